@@ -1,0 +1,44 @@
+using BusinessObject.HelperClasses;
+
+namespace BusinessObject.CustomProgram.Step.Provider
+{
+	public static class CustomProgramStepPositionYProvider
+	{
+		private const int _DEFAULT_ASSIST_PLUS = 0;
+		private const int _Min_ASSIST_PLUS = -28000;
+		private const int _Max_ASSIST_PLUS = 28000;
+
+		public static int Max(ICustomProgramStepPositionYProvider step) { return _Max_ASSIST_PLUS; }
+		public static int Min(ICustomProgramStepPositionYProvider step) { return _Min_ASSIST_PLUS; }
+		public static int Default(ICustomProgramStepPositionYProvider step) { return _DEFAULT_ASSIST_PLUS; }
+
+		public static void Validate(ICustomProgramStepPositionYProvider step)
+		{
+			// Clamps a local copy only; the step's PositionY is left as it is.
+			var positionY = step.PositionY;
+			MinMaxValidator.ValidateMinMaxValue(ref positionY, Min(step), Max(step));
+		}
+
+		/// <summary>
+		/// The step must implement ICustomProgramStepPositionYProvider, or the cast throws. Range
+		/// errors are raised only for assist programs or the Viaflo96 pipette.
+		/// </summary>
+		public static void Validate(CustomProgramStep step, ValidationData validator)
+		{
+			var assist = (ICustomProgramStepPositionYProvider)step;
+			if (assist.CustomProgram.IsAssistCustomProgram || assist.CustomProgram.PipetteId == PipetteId.Viaflo96)
+			{
+				// Checks the cumulative Y across steps against ±28000, not this step's own value.
+				if (validator.TotalPositionY < Min(assist))
+				{
+					validator.AddError(StepErrorType.YPositionUnderload, step);
+				}
+
+				if (validator.TotalPositionY > Max(assist))
+				{
+					validator.AddError(StepErrorType.YPositionOverload, step);
+				}
+			}
+		}
+	}
+}

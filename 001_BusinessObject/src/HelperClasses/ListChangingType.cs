@@ -1,0 +1,13 @@
+namespace BusinessObject.HelperClasses
+{
+	public enum ListChangingType
+	{
+		/// <summary>
+		/// Members have implicit values, so reordering changes their numbers.
+		/// </summary>
+		ItemAdding,
+		ItemDeleting,
+		ItemMoving,
+		ItemChanging
+	}
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using UTILS.Logging;
+
+namespace GARTATEC
+{
+    /// <summary>
+    /// Entry point: logs the start, reports analytics, enforces a single instance, validates the
+    /// database and then runs the controller.
+    /// </summary>
+    public class ApplicationRunner
+    {
+        internal static string GetVersionAndBuildInfoOfAssembly(
+            string assemblyPath,
+            string assemblyFileName,
+            string assemblyName)
+        {
+            // The assemblyName argument is not used; the version is read from the loaded file's
+            // ProductVersion.
+            var assembly = UTILS.AssemblyLoader.LoadAssembly(assemblyPath, assemblyFileName);
+
+            var versionInfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(assembly.Location);
+
+            return versionInfo.ProductVersion;
+
+        }
+        /// <summary>
+        /// True when more than one process shares this executable's name. The current process is
+        /// always one of them, so a count above 1 means another copy is running.
+        /// </summary>
+        public static bool checkProcessAllreadyRunning()
+        {
+            if (System.Diagnostics.Process.GetProcessesByName(
+                System.IO.Path.GetFileNameWithoutExtension(System.Diagnostics.Process.GetCurrentProcess().MainModule.ModuleName)).Length > 1)
+            {
+                return true;
+            }
+            return false;
+        }
+        [STAThread]
+        public static void Main(string[] args)
+        {
+            Logger.Instance().Write(LogLevel.Info, "");
+            Logger.Instance().Write(LogLevel.Info, "****************************************************");
+            Logger.Instance().Write(LogLevel.Info, "New Run");
+            Logger.Instance().Write(LogLevel.Info, "****************************************************");
+
+            Logger.Instance().Write(LogLevel.Info,
+                "Start application " + AppDomain.CurrentDomain.FriendlyName + " / " +
+                $"v{Assembly.GetExecutingAssembly().GetName().Version} " +
+                "(5.7.1-0-22870b0)");
+            Logger.Instance().Write(LogLevel.Info,
+                                "Using " + GetVersionAndBuildInfoOfAssembly(
+                                    AppDomain.CurrentDomain.BaseDirectory, "BusinessObject.dll", "BusinessObject"));
+            Logger.Instance().Write(LogLevel.Info,
+                                "Using " + GetVersionAndBuildInfoOfAssembly(
+                                    AppDomain.CurrentDomain.BaseDirectory, "DatabaseInterface.dll", "DatabaseInterface"));
+            var googleAnalytics = (Properties.Settings.Default.Test)
+                ? new Utils.GoogleAnalyticsHelper("YOUR_TEST_TRACKING_ID", "GARTATEC")
+                : new Utils.GoogleAnalyticsHelper("YOUR_TRACKING_ID", "GARTATEC");
+            // Blocks startup until the analytics call completes.
+            googleAnalytics.TrackEvent("startup", "version", System.Diagnostics.FileVersionInfo.GetVersionInfo(Assembly.GetEntryAssembly().Location).ProductVersion).Wait();
+
+            if (checkProcessAllreadyRunning()) //There can only be one instance of Gartatec
+            {
+                // After a short wait the check is repeated, so only an instance that is still
+                // present after 500 ms triggers the message.
+                System.Threading.Thread.Sleep(500); // wait some moments
+                                                    // this effectivly stops any runaway. So the Messagebox will only be created once
+                if (checkProcessAllreadyRunning())
+                {
+                    MessageBox.Show(string.Format("There is an instance of {0} running.", ApplicationController.ApplicationName));
+                    return;
+                }
+            }
+
+            // The first manager only checks that the database is valid. It is disposed, and a
+            // fresh one is handed to the controller, so the controller does not inherit the state
+            // left by validation.
+            var databaseManager = new Database.GartatecDatabaseManager(ApplicationController.DatabaseFullFilename, true);
+            if (!databaseManager.DatabaseValid)
+            {
+                return;
+            }
+
+            databaseManager.Dispose();
+            databaseManager = new Database.GartatecDatabaseManager(ApplicationController.DatabaseFullFilename, true);
+
+            Application.Run(new ApplicationController(databaseManager));
+            
+            var filename = databaseManager.Filename;
+            databaseManager?.Dispose();
+         }
+    }
+}

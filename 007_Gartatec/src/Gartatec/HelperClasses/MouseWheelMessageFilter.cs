@@ -1,0 +1,37 @@
+using System.Drawing;
+using System.Windows.Forms;
+using GARTATEC.UTILS;
+
+namespace GARTATEC.HelperClasses
+{
+    class MouseWheelMessageFilter : IMessageFilter
+    {
+        private const int WM_MOUSEWHEEL = 0x020A;
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        static extern System.IntPtr WindowFromPoint(Point pt);
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        static extern System.IntPtr SendMessage(System.IntPtr hWnd, int msg, System.IntPtr wp,
+            System.IntPtr lp);
+
+        #region IMessageFilter Members
+
+        public bool PreFilterMessage(ref Message m)
+        {
+            if (m.Msg == WM_MOUSEWHEEL)
+            {
+                System.IntPtr controlUnderMouseHandle = WindowFromPoint(new Point(m.LParam.ToInt32() & 0xFFFF,
+                                                                                  m.LParam.ToInt32() >> 16));
+                if (controlUnderMouseHandle != System.IntPtr.Zero
+                    && controlUnderMouseHandle != m.HWnd
+                    && Control.FromHandle(controlUnderMouseHandle) != null)
+                {
+                    SendMessage(controlUnderMouseHandle, m.Msg, m.WParam, m.LParam);
+                    return true;
+                }
+            }
+            return false;
+        }
+        #endregion
+    }
+}

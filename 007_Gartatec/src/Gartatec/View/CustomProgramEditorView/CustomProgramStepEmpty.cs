@@ -1,0 +1,17 @@
+using BusinessObject.CustomProgram.Step;
+
+namespace GARTATEC.View.CustomProgramEditorView
+{
+    /// <summary>
+    /// Registered for ActionId.Empty through its attribute; an empty step has nothing to summarise,
+    /// so the summary is always blank.
+    /// </summary>
+    [CustomProgramStepAction(ActionId.Empty)]
+    public class CustomProgramStepEmpty : CustomProgramStep
+    {
+        public override string Summary
+        {
+            get { return string.Empty; }
+        }
+    }
+}

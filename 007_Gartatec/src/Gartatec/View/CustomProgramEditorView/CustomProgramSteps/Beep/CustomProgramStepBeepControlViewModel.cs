@@ -1,0 +1,43 @@
+using BusinessObject.CustomProgram.Step.Type;
+
+using System.Windows.Forms;
+
+namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Beep
+{
+    /// <summary>
+    /// A beep step needs no settings, so the view is an empty control and only the hint is
+    /// localized.
+    /// </summary>
+    internal class CustomProgramStepBeepControlViewModel : CustomProgramStepViewModel
+    {
+        public CustomProgramStepBeep Step { get; private set; }
+
+        #region Constructor
+
+        public CustomProgramStepBeepControlViewModel(CustomProgramStepWrapper wrapper, CustomProgramStepBeep step) : base(wrapper)
+        {
+            Step = step;
+        }
+
+        #endregion
+
+        #region Methods
+
+        public override void SetLanguage(LocalizationManager languageManager)
+        {
+            // The base texts are applied first, so the hint set here overrides any hint set there.
+            base.SetLanguage(languageManager);
+
+            Hint = languageManager[LANGUAGE.TEXT.TEXT_BEEP];
+        }
+
+        #endregion
+
+        #region [Property] View
+
+        private Control _view;
+        public override Control View => _view ?? (_view = new Control());
+
+        #endregion
+    }
+}

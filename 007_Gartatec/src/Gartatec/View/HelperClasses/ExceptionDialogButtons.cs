@@ -1,0 +1,28 @@
+namespace GARTATEC.View.HelperClasses
+{
+    using System;
+    using System.Drawing.Imaging;
+    using System.Windows.Forms;
+
+    using Ionic.Zip;
+    using DevComponents.DotNetBar;
+
+    using LANGUAGE;
+
+    using UTILS.HelperClasses;
+    using UTILS.Extensions;
+
+    using GARTATEC.Database;
+
+    /// <summary>
+    /// Flag values are powers of two and can be combined, for example Ok | Exit = 5.
+    /// </summary>
+    [Flags]
+    internal enum ExceptionDialogButtons
+    {
+        None = 0,
+        Ok = 1,
+        Ignore = 2,
+        Exit = 4
+    }
+}
