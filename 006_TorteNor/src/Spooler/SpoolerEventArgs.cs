@@ -1,6 +1,6 @@
 using System;
 
-namespace Spooler
+namespace TorteNor.Spooler
 {
 	/// <summary>
 	/// Carries the item for the starting and completed notifications.
