@@ -44,5 +44,10 @@ namespace BusinessObject
     MODEL_SINGLE_CHANNEL_5000 = 30, // 0x0000001E
     MODEL_VOYAGER_SC_20 = 31, // 0x0000001F
     MODEL_VOYAGER_SC_125 = 32, // 0x00000020
+    /// <summary>
+    /// Models whose volume the device does not report; GetInfo sets 300 and 1250.
+    /// </summary>
+    M1000 = 33,
+    M1001 = 34,
   }
 }

@@ -8,6 +8,7 @@ namespace BusinessObject.HelperClasses
 		ItemAdding,
 		ItemDeleting,
 		ItemMoving,
-		ItemChanging
+		ItemChanging,
+		Remove_All
 	}
 }

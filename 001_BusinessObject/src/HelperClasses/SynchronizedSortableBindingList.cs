@@ -71,8 +71,8 @@ namespace BusinessObject.HelperClasses
         }
 
         /// <summary>
-        /// Every insert, replace or remove renumbers the whole list, so one change costs a pass
-        /// over all items.
+        /// Every insert, replace, remove or move renumbers the whole list, so one change costs a
+        /// pass over all items.
         /// </summary>
         protected override void InsertItem(int index, T item)
         {
@@ -90,6 +90,14 @@ namespace BusinessObject.HelperClasses
         {
             base.RemoveItem(index);
             SynchronizeObjects();
+        }
+
+        protected override void OnListChanged(ListChangedEventArgs e)
+        {
+            // A move reorders the items without an insert or remove, so it renumbers here.
+            if (e.ListChangedType == ListChangedType.ItemMoved)
+                SynchronizeObjects();
+            base.OnListChanged(e);
         }
 
         private void SynchronizeObjects()

@@ -320,7 +320,7 @@ namespace HardwareInterface.SerialPorts
 
                     break;
 
-                case ActionId.Zheight:
+                case ActionId.SetZHeight:
                     {
                         var obj = (CustomProgramStepSetZHeight)step;
                         data += (char)obj.ZHeightPos;
@@ -331,7 +331,7 @@ namespace HardwareInterface.SerialPorts
 
                     break;
 
-                case ActionId.Align:
+                case ActionId.TipAlign:
                     {
                         var obj = (CustomProgramStepTipAlign)step;
                         data += (char)(obj.PositionA ? 1 : 0);
@@ -342,7 +342,7 @@ namespace HardwareInterface.SerialPorts
 
                     break;
 
-                case ActionId.Move:
+                case ActionId.MoveAbsolute:
                     {
                         var obj = (CustomProgramStepMoveAbsolute)step;
                         data += this.ConvertToByteString(this.ConvertXPosition(obj.PositionX), 4);
@@ -372,14 +372,14 @@ namespace HardwareInterface.SerialPorts
 
                     break;
 
-                case ActionId.Makeup:
+                case ActionId.BlowOut:
                     data += '\0';
                     data += '\0';
                     data += '\0';
                     data += '\0';
                     break;
 
-                case ActionId.Rinse:
+                case ActionId.BlowIn:
                     data += '\0';
                     data += '\0';
                     data += '\0';
@@ -495,7 +495,7 @@ namespace HardwareInterface.SerialPorts
                     index = index + 2;
                     return spacingStep;
 
-                case ActionId.Zheight:
+                case ActionId.SetZHeight:
                     var setZHeightStep = new CustomProgramStepSetZHeight()
                     {
                         ZHeightPos = (ZHeightPos)this.ParseIntValue(result, ref index, 1),
@@ -503,7 +503,7 @@ namespace HardwareInterface.SerialPorts
                     };
                     return setZHeightStep;
 
-                case ActionId.Align:
+                case ActionId.TipAlign:
                     var alignStep = new CustomProgramStepTipAlign()
                     {
                         PositionA = this.ParseIntValue(result, ref index, 1) == 1,
@@ -513,7 +513,7 @@ namespace HardwareInterface.SerialPorts
                     };
                     return alignStep;
 
-                case ActionId.Move:
+                case ActionId.MoveAbsolute:
                     var moveAbsoluteStep = new CustomProgramStepMoveAbsolute()
                     {
                         PositionX = this.ConvertXPosition(this.ParseIntValue(result, ref index, 4)),
@@ -538,11 +538,11 @@ namespace HardwareInterface.SerialPorts
 
                     return moveZStep;
 
-                case ActionId.Makeup:
+                case ActionId.BlowOut:
                     index = index + 4;
                     return new CustomProgramStepBlowOut();
 
-                case ActionId.Rinse:
+                case ActionId.BlowIn:
                     index = index + 4;
                     return new CustomProgramStepBlowIn();
 

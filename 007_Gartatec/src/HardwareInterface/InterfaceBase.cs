@@ -25,7 +25,7 @@ namespace HardwareInterface
             // null. Equals(IInterface) relies on that.
             SerialNumber = string.Empty;
             Port = port;
-            ModelNumber = PipetteModels.Unknown;
+            ModelNumber = PipetteModels.MODEL_NOT_RECOGNIZED;
         }
 
         public TPortInformation Port { get; private set; }

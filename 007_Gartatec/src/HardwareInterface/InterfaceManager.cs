@@ -105,9 +105,9 @@ namespace HardwareInterface
         {
             // Both cases are handled on ListChanging, so a port being removed is still readable
             // while its interface is torn down.
-            if (e.ListChangingType == ListChangingType.Insert)
+            if (e.ListChangingType == ListChangingType.ItemAdding)
                 AddInterface(e.Item);
-            if (e.ListChangingType == ListChangingType.Remove)
+            if (e.ListChangingType == ListChangingType.ItemDeleting)
                 RemoveInterface(e.Item);
         }
 

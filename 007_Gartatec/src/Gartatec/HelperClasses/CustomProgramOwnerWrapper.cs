@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using GARTATEC.BusinessObject;
-using GARTATEC.BusinessObject.CustomProgram;
-using GARTATEC.BusinessObject.HelperClasses;
-using GARTATEC.DatabaseInterface;
+using BusinessObject;
+using BusinessObject.CustomProgram;
+using BusinessObject.HelperClasses;
+using DatabaseInterface;
 
 namespace GARTATEC.HelperClasses
 {
@@ -59,7 +59,7 @@ namespace GARTATEC.HelperClasses
 
         public void AddRange(IEnumerable<CustomProgram> customPrograms)
         {
-            var cProgGeneration = CustomProgramGeneration.Gen2;
+            var cProgGeneration = CustomProgramGeneration.Generation2;
             if (OwnerObject != null)
             {
                 var pip = (Pipette)OwnerObject;

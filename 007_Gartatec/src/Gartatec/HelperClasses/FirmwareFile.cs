@@ -2,8 +2,8 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
-using GARTATEC.BusinessObject;
-using GARTATEC.BusinessObject.HelperClasses;
+using BusinessObject;
+using BusinessObject.HelperClasses;
 using Ionic.Zip;
 using GARTATEC.UTILS.Logging;
 

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using GARTATEC.BusinessObject.HelperClasses;
+using BusinessObject.HelperClasses;
 
 namespace GARTATEC.HelperClasses
 {

@@ -25,7 +25,7 @@ public class LibraryMini96 : Library
     {
         var list = new List<VolumeType>();
         foreach (var vol in customProgram.Owner.AvailableVolumes)
-            if (customProgram.Generation == CustomProgramGeneration.Ixveren96Generation)
+            if (customProgram.Generation == CustomProgramGeneration.Generation3)
                 list.Add(vol);
         // Sorted so callers get a stable volume order regardless of how the owner's list was
         // filled.

@@ -37,7 +37,7 @@ public class LibraryStartupPictures : Library
         }
     }
 
-    public override PipetteId SupportedPipetteId => PipetteId.Vision;
+    public override PipetteId SupportedPipetteId => PipetteId.Pipette;
 
     public override GartatecNavigationElement GetNavigationElement(ApplicationController context)
     {

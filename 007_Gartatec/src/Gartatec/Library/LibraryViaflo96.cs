@@ -26,9 +26,9 @@ public class LibraryViaflo96 : Library
         var list = new List<VolumeType>();
 
         foreach (var vol in customProgram.Owner.AvailableVolumes)
-            if (customProgram.Generation == CustomProgramGeneration.Viaflo96Generation)
+            if (customProgram.Generation == CustomProgramGeneration.Generation2)
                 list.Add(vol);
-            else if (customProgram.Generation == CustomProgramGeneration.Ixveren96Generation)
+            else if (customProgram.Generation == CustomProgramGeneration.Generation3)
                 list.Add(vol);
         // Sorted so the volume order does not depend on the owner's list.
         list.Sort(new VolumeTypeComparer());

@@ -22,14 +22,14 @@ namespace BusinessObject.CustomProgram.Step.StepData
 		{
 			MinMaxValidator.ValidateMinMaxValue(ref value, MinPositionX, MaxPositionX);
 
-			// Clamped to ±94.4 first, then rounded; the second argument is converted to an int
-			// number of decimals.
+			// Clamped to ±94.4 first, then rounded to a multiple of 0.1.
 			value = Math.Round(value, new decimal(0.1));
 		}
 
 		/// <summary>
-		/// Well spacings for 96- and 384-well plates, and the nest A to B distance, in mm.
+		/// Well spacings for 24-, 96- and 384-well plates, and the nest A to B distance, in mm.
 		/// </summary>
+		public decimal Well24Plate => 18.0m;
 		public decimal Well96Plate => 9.0m;
 		public decimal Well384Plate => 4.5m;
 		public decimal NestAToNestB => 160.0m;

@@ -189,7 +189,7 @@ public class CustomProgramStepDispense : CustomProgramStepLiquidHandling,
         validationData.TotalVolume -= Volume;
 
         StepErrorType error = CustomProgramStepVolumeProvider.GetError(this, validationData.TotalVolume);
-        if (error != StepErrorType.NoError)
+        if (error != StepErrorType.None)
             validationData.AddError(error, this);
 
         base.ValidateInternal(validationData);

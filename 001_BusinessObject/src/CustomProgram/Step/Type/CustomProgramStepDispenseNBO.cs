@@ -192,7 +192,7 @@ public class CustomProgramStepDispenseNBO : CustomProgramStepLiquidHandling,
         validationData.TotalVolume -= Volume;
 
         StepErrorType error = CustomProgramStepVolumeProvider.GetError(this, validationData.TotalVolume);
-        if (error != StepErrorType.NoError)
+        if (error != StepErrorType.None)
             validationData.AddError(error, this);
 
         base.ValidateInternal(validationData);

@@ -3,6 +3,7 @@ namespace BusinessObject.CustomProgram.Step.Type;
 using System.ComponentModel;
 using ActionId = BusinessObject.CustomProgram.Step.ActionId;
 using BusinessObject.CustomProgram.Step.Provider;
+using BusinessObject.HelperClasses;
 
 /// <summary>
 /// Mix step that repeats a liquid cycle a set number of times; Volume rescales when the owning

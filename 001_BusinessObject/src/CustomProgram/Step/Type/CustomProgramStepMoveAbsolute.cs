@@ -2,6 +2,7 @@ namespace BusinessObject.CustomProgram.Step.Type;
 
 using ActionId = BusinessObject.CustomProgram.Step.ActionId;
 using BusinessObject.CustomProgram.Step.Provider;
+using BusinessObject.HelperClasses;
 
 /// <summary>
 /// Moves the head to an absolute X and Z; the X range depends on the pipette model and assist

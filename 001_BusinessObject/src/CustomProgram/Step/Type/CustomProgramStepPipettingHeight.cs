@@ -15,6 +15,7 @@ namespace BusinessObject.CustomProgram.Step.Type
 		public decimal MinHeigth => CustomProgramStepPipettingHeigthProvider.Min(this);
 		public decimal MaxHeight => CustomProgramStepPipettingHeigthProvider.Max(this);
 
+		[Data(true)]
 		public decimal CurrentHeight
 		{
 			get => _currentHeight;

@@ -11,7 +11,6 @@ using GARTATEC.Library;
 using DatabaseInterface; 
 using DataAccess;  
 
-using BusinessObject.Filter;using BusinessObject.User;
 using TelvaTroSpooling;
 
 

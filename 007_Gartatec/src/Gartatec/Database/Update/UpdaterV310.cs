@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Data.Common;
 using BusinessObject.CustomProgram;
-using BusinessObject.Pipette;
 
 namespace GARTATEC.Database.Update
 {

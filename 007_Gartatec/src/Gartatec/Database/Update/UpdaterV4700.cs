@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using BusinessObject.CustomProgram;
-using BusinessObject.Pipette;
 using GARTATEC.Database;
 
 namespace GARTATEC.Database.Update
@@ -41,7 +40,7 @@ namespace GARTATEC.Database.Update
                 {
                     // Only TeachInPip programs are deleted; every other generation stays in the
                     // library.
-                    if (item.Generation == CustomProgramGeneration.TeachInPip)
+                    if (item.Generation == CustomProgramGeneration.Generation1)
                     {
                         // Update4700Delete is used here because a deletion also has to remove each
                         // program's steps.
@@ -58,7 +57,7 @@ namespace GARTATEC.Database.Update
                 List<CustomProgram> cstmPrgms = new List<CustomProgram>(targetDatabase.Libraries[1].CustomPrograms);
                 foreach (CustomProgram item in cstmPrgms)
                 {
-                    if (item.Generation == CustomProgramGeneration.TeachInPip)
+                    if (item.Generation == CustomProgramGeneration.Generation1)
                     {
                         targetDatabase.Update4700Delete(item);
                     }

@@ -2,7 +2,6 @@ using System;
 using System.Data.OleDb;
 using System.Data.Common;
 using BusinessObject.CustomProgram;
-using BusinessObject.Pipette;
 using GARTATEC.Database.Update;
 using GARTATEC.Database;
 

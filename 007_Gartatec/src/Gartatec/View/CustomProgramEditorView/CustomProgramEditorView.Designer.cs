@@ -143,7 +143,7 @@ namespace GARTATEC.View.CustomProgramEditorView
             ckbAssistPlus.Command = DataContext.ChangeAssistPlusCommand;
             ckbAssistPlus.Visible = DataContext.ChangeAssistPlusCommand.Visible;
 
-            if (DataContext.CustomProgram.PipetteId == BusinessObject.PipetteId.VIAFLO)
+            if (DataContext.CustomProgram.PipetteId == BusinessObject.PipetteId.Pipette)
             {
                 ckbAutomaticMode.Command = DataContext.ChangeAssistCommand;
                 ckbAutomaticMode.Visible = DataContext.ChangeAssistCommand.Visible;
@@ -280,8 +280,8 @@ namespace GARTATEC.View.CustomProgramEditorView
 
             if (!DataContext.IsLibrary)
             {
-                if (DataContext.CustomProgram.Generation == BusinessObject.CustomProgram.CustomProgramGeneration.ViafloSt 
-                    || DataContext.CustomProgram.Generation == BusinessObject.CustomProgram.CustomProgramGeneration.ViafloMt)
+                if (DataContext.CustomProgram.Generation == BusinessObject.CustomProgram.CustomProgramGeneration.Generation2 
+                    || DataContext.CustomProgram.Generation == BusinessObject.CustomProgram.CustomProgramGeneration.Generation3)
                 {
                     cboTipType.SelectedIndex = (int)((BusinessObject.Pipette)DataContext.CustomProgram.Owner).Type.Tips;
                 }

@@ -3,10 +3,10 @@ using BusinessObject.CustomProgram.Step;
 namespace GARTATEC.View.CustomProgramEditorView
 {
     /// <summary>
-    /// Registered for ActionId.Empty through its attribute; an empty step has nothing to summarise,
+    /// Registered for ActionId.None through its attribute; an empty step has nothing to summarise,
     /// so the summary is always blank.
     /// </summary>
-    [CustomProgramStepAction(ActionId.Empty)]
+    [CustomProgramStepAction(ActionId.None)]
     public class CustomProgramStepEmpty : CustomProgramStep
     {
         public override string Summary

@@ -49,11 +49,11 @@ namespace GARTATEC.View.HelperClasses
         void OnImagesListChanging(object sender, ListChangingEventArgs<Image> e)
         {
             {
-                if (e.ListChangingType == ListChangingType.ItemAdded)
+                if (e.ListChangingType == ListChangingType.ItemAdding)
                 {
                     AddPictureControl(e.Item);
                 }
-                if (e.ListChangingType == ListChangingType.ItemRemoved)
+                if (e.ListChangingType == ListChangingType.ItemDeleting)
                 {
                     // Images are matched by reference; the return stops after the first match,
                     // which also avoids iterating a collection just modified.

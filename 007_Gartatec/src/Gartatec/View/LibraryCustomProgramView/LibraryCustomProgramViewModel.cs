@@ -121,7 +121,7 @@ namespace GARTATEC.View.LibraryCustomProgramView
         }
 
         /// <summary>
-        /// Returns the first library that is not this one and does not target the VIAFLO384, or
+        /// Returns the first library that is not this one and does not target the Mini96, or
         /// null when there is none. Every entry in Libraries is cast with "as", so each must be a
         /// LibraryElementCustomPrograms.
         /// </summary>
@@ -132,7 +132,7 @@ namespace GARTATEC.View.LibraryCustomProgramView
                 var libraryElement = item as LibraryElementCustomPrograms;
                 if (libraryElement.Library != LibraryElement.Library)
                 {
-                    if (libraryElement.Library.SupportedPipetteId != PipetteId.VIAFLO384)
+                    if (libraryElement.Library.SupportedPipetteId != PipetteId.Mini96)
                         return libraryElement;
                 }
             }
@@ -159,11 +159,11 @@ namespace GARTATEC.View.LibraryCustomProgramView
                 expression &= customProgram.VolumeType.Volume != 5000m;
             }
             ConvertCommand.Enabled = expression;
-            // For VIAFLO384 libraries the convert command and the generation and constraint
+            // For Mini96 libraries the convert command and the generation and constraint
             // columns are hidden, not just disabled.
-            ConvertCommand.Visible = !(LibraryElement.Library.SupportedPipetteId == PipetteId.VIAFLO384);
-            LibraryGenerationColumn.Visible = !(LibraryElement.Library.SupportedPipetteId == PipetteId.VIAFLO384);
-            LibraryConstraintColumn.Visible = !(LibraryElement.Library.SupportedPipetteId == PipetteId.VIAFLO384);
+            ConvertCommand.Visible = !(LibraryElement.Library.SupportedPipetteId == PipetteId.Mini96);
+            LibraryGenerationColumn.Visible = !(LibraryElement.Library.SupportedPipetteId == PipetteId.Mini96);
+            LibraryConstraintColumn.Visible = !(LibraryElement.Library.SupportedPipetteId == PipetteId.Mini96);
         }
 
         #region column header texts
@@ -447,7 +447,7 @@ namespace GARTATEC.View.LibraryCustomProgramView
 
                 // Only generations Four and Five are accepted; any other generation offers to open
                 // the product web page instead.
-                if (importedProgram.Generation == CustomProgramGeneration.Four || importedProgram.Generation == CustomProgramGeneration.Five)
+                if (importedProgram.Generation == CustomProgramGeneration.Generation2 || importedProgram.Generation == CustomProgramGeneration.Generation3)
                 {
                     // A program with no errors is added directly; a program with errors is added
                     // only if the user answers Yes to the list of errors.
@@ -518,7 +518,7 @@ namespace GARTATEC.View.LibraryCustomProgramView
         private void OnConvertCommandPreviewExecuted(object sender, CancelEventArgs e)
         {
             var text = "";
-            if (LibraryElement.Library.SupportedPipetteId == PipetteId.VIAFLO)
+            if (LibraryElement.Library.SupportedPipetteId == PipetteId.Pipette)
             {
                 text = LanguageManager[LANGUAGE.TEXT.TEXT_ConvertProgramToViaflo96Library];
             }
@@ -553,9 +553,9 @@ namespace GARTATEC.View.LibraryCustomProgramView
                     copiedProgram.IsAssistCustomProgram = false;
                 }
                 // A VIAFLO96 target receives Generation Five programs downgraded to Four.
-                if (libraryElement.Library.SupportedPipetteId == PipetteId.VIAFLO96 && copiedProgram.Generation == CustomProgramGeneration.Five)
+                if (libraryElement.Library.SupportedPipetteId == PipetteId.Viaflo96 && copiedProgram.Generation == CustomProgramGeneration.Generation3)
                 {
-                    copiedProgram.Generation = CustomProgramGeneration.Four;
+                    copiedProgram.Generation = CustomProgramGeneration.Generation2;
                 }
 
                 copiedProgram.Owner = libraryElement.Library;

@@ -83,7 +83,7 @@ namespace GARTATEC.View.PipetteCustomProgramView
                 {
                     // A program that is assist but of neither known version falls into none of the
                     // three lists. It is counted here only when both conditions hold.
-                    if (p.IsAssistCustomProgram && p.AssistVersion == CustomProgramAssistVersion.AssistPipetting) {_assistProgs.Add(p);}
+                    if (p.IsAssistCustomProgram && p.AssistVersion == CustomProgramAssistVersion.Standard) {_assistProgs.Add(p);}
                 }
                 return _assistProgs;
             }
@@ -101,7 +101,7 @@ namespace GARTATEC.View.PipetteCustomProgramView
                 // separate collections.
                 foreach (CustomProgram p in PipettorElement.Pipettor.CustomPrograms)
                 {
-                    if (p.IsAssistCustomProgram && p.AssistVersion == CustomProgramAssistVersion.AssistPlusPipetting) {_assistPlusProgs.Add(p);}
+                    if (p.IsAssistCustomProgram && p.AssistVersion == CustomProgramAssistVersion.Plus) {_assistPlusProgs.Add(p);}
                 }
                 return _assistPlusProgs;
             }
@@ -145,11 +145,11 @@ namespace GARTATEC.View.PipetteCustomProgramView
             // Applied after the volume loop, so a generation mismatch hides the program even when
             // its volume type matches.
             volumeMatched &= (int) customProgram.Generation == PipettorElement.Pipettor.Type.Generation;
-            if (customProgram.IsAssistCustomProgram && customProgram.AssistVersion == CustomProgramAssistVersion.AssistPipetting)
+            if (customProgram.IsAssistCustomProgram && customProgram.AssistVersion == CustomProgramAssistVersion.Standard)
                 volumeMatched &= PipettorElement.Pipettor.Type.MultiChannel;
 
             //At least a 125ul tip is required for 384-pipetting
-            if (PipettorElement.Pipettor.SupportedPipetteId == PipetteId.Viaflo384 && customProgram.VolumeType.Volume == 50m &&
+            if (PipettorElement.Pipettor.SupportedPipetteId == PipetteId.Viaflo96 && customProgram.VolumeType.Volume == 50m &&
                 !((PipetteTypePluginViaflo96) PipettorElement.PipettePlugin).Supports50ul)
             {
                 volumeMatched = false;
@@ -884,7 +884,7 @@ namespace GARTATEC.View.PipetteCustomProgramView
                         PipettorElement.Pipettor.Type.MultiChannel)
                     {
                         if (progToAdd.IsAssistCustomProgram && progToAdd.AssistVersion ==
-                            CustomProgramAssistVersion.AssistPipetting)
+                            CustomProgramAssistVersion.Standard)
                         {
                             if (AssistProgs.Count >=
                                 PipettorElement.Pipettor.MaxAssistCustomProgramCount)
@@ -897,7 +897,7 @@ namespace GARTATEC.View.PipetteCustomProgramView
                             }
                         }
                         else if (progToAdd.IsAssistCustomProgram && progToAdd.AssistVersion ==
-                            CustomProgramAssistVersion.AssistPlusPipetting)
+                            CustomProgramAssistVersion.Plus)
                         {
                             if (AssistPlusProgs.Count >=
                                 PipettorElement.Pipettor.MaxAssistPlusCustomProgramCount)
@@ -947,7 +947,7 @@ namespace GARTATEC.View.PipetteCustomProgramView
             // differs from the copy command, which tests the pipette's generation.
             if ((int)progToAdd.Generation == 3)
             {
-                if (progToAdd.IsAssistCustomProgram && progToAdd.AssistVersion == CustomProgramAssistVersion.AssistPipetting)
+                if (progToAdd.IsAssistCustomProgram && progToAdd.AssistVersion == CustomProgramAssistVersion.Standard)
                 {
                     foreach (CustomProgram cp in AssistProgs)
                     {
@@ -960,7 +960,7 @@ namespace GARTATEC.View.PipetteCustomProgramView
                         }
                     }
                 }
-                else if (progToAdd.IsAssistCustomProgram && progToAdd.AssistVersion == CustomProgramAssistVersion.AssistPlusPipetting)
+                else if (progToAdd.IsAssistCustomProgram && progToAdd.AssistVersion == CustomProgramAssistVersion.Plus)
                 {
                     foreach (CustomProgram cp in AssistPlusProgs)
                     {

@@ -201,7 +201,7 @@ namespace GARTATEC.View.ServiceView
                     HelpText = " - " + LanguageManager[LANGUAGE.TEXT.TEXT_EnterBackdoorSelectFirmware] + Environment.NewLine +
                         " - " + LanguageManager[LANGUAGE.TEXT.TEXT_AfterClickingOnDeviceTypeButtonSelectFirmwareFile];
                     break;
-                case FirmwareFileIdTyp.IntraMag:
+                case FirmwareFileIdTyp.Intramag:
                     HelpText = " - " + LanguageManager[LANGUAGE.TEXT.TEXT_EnterBootloaderIntramag] + Environment.NewLine +
                         " - " + LanguageManager[LANGUAGE.TEXT.TEXT_AfterClickingOnDeviceTypeButtonSelectFirmwareFile];
                     break;
@@ -286,7 +286,7 @@ namespace GARTATEC.View.ServiceView
             {
                 // Pipettor firmware is accepted for both the pipetting id and the 384 control id.
                 // The base-unit flag defaults to false, so a base-unit file is rejected here.
-                if (!IsFirmwareCompatible(firmwareFile, new PipetteId[] { PipetteId.Pipetting, PipetteId.ViaFlo384Control }))
+                if (!IsFirmwareCompatible(firmwareFile, new PipetteId[] { PipetteId.Pipette, PipetteId.Viaflo384 }))
                     return;
             }
             else
@@ -371,7 +371,7 @@ namespace GARTATEC.View.ServiceView
                 // The base-unit path requires the transparent id and a file marked as base unit.
                 // The control-unit handler uses the same id with false, so the two files cannot be
                 // swapped.
-                if (!IsFirmwareCompatible(firmware, PipetteId.Transparent, true))
+                if (!IsFirmwareCompatible(firmware, PipetteId.Viaflo96, true))
                     return;
             }
             else
@@ -494,7 +494,7 @@ namespace GARTATEC.View.ServiceView
 
             if (FirmwareFile.ErrorStatus.NoError == firmware.State)
             {
-                if (!IsFirmwareCompatible(firmware, PipetteId.Transparent, false))
+                if (!IsFirmwareCompatible(firmware, PipetteId.Viaflo96, false))
                     return;
             }
             else
@@ -611,7 +611,7 @@ namespace GARTATEC.View.ServiceView
 
             if (FirmwareFile.ErrorStatus.NoError == firmware.State)
             {
-                if (!IsFirmwareCompatible(firmware, PipetteId.AssistEmbedded))
+                if (!IsFirmwareCompatible(firmware, PipetteId.Assist))
                     return;
 
             }
@@ -941,21 +941,21 @@ namespace GARTATEC.View.ServiceView
                 case FirmwareFileIdTyp.AssistPlus:
                     return IsFirmwareCompatible(firmwareFile, PipetteId.AssistPlus, baseUnit);
                 case FirmwareFileIdTyp.AssistEmbedded:
-                    return IsFirmwareCompatible(firmwareFile, PipetteId.AssistEmbedded, baseUnit);
+                    return IsFirmwareCompatible(firmwareFile, PipetteId.Assist, baseUnit);
                 case FirmwareFileIdTyp.Assist:
                 case FirmwareFileIdTyp.ViaFlo384Control:
                 case FirmwareFileIdTyp.ViaFlo384Base:
                 case FirmwareFileIdTyp.VPrep:
                 case FirmwareFileIdTyp.PipettorBase:
                 case FirmwareFileIdTyp.Pipettor:
-                    return IsFirmwareCompatible(firmwareFile, PipetteId.Pipetting, baseUnit);
+                    return IsFirmwareCompatible(firmwareFile, PipetteId.Pipette, baseUnit);
                 case FirmwareFileIdTyp.Mini96:
                     return IsFirmwareCompatible(firmwareFile, PipetteId.Mini96, baseUnit);
                 case FirmwareFileIdTyp.ViaFlo96Control:
                 case FirmwareFileIdTyp.ViaFlo96Base:
                 case FirmwareFileIdTyp.MiniFaFill58_256Tips:
                 case FirmwareFileIdTyp.MiniFaFill58_96Tips:
-                    return IsFirmwareCompatible(firmwareFile, PipetteId.Transparent, baseUnit);
+                    return IsFirmwareCompatible(firmwareFile, PipetteId.Viaflo96, baseUnit);
             }
 
             return false;

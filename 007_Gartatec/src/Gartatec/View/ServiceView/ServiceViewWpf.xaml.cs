@@ -33,7 +33,7 @@ namespace GARTATEC.View.ServiceView
         /// </summary>
         private void Button_MouseEnter(object sender, MouseEventArgs e)
         {
-            (DataContext as ServiceViewModel).ChangeHelptext(BusinessObject.FirmwareFileIdTyp.ScanArray);
+            (DataContext as ServiceViewModel).ChangeHelptext(BusinessObject.FirmwareFileIdTyp.Pipettor);
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace GARTATEC.View.ServiceView
         /// </summary>
         private void Button_Mini96Hovered(object sender, MouseEventArgs e)
         {
-            (DataContext as ServiceViewModel).ChangeHelptext(BusinessObject.FirmwareFileIdTyp.SingleMode);
+            (DataContext as ServiceViewModel).ChangeHelptext(BusinessObject.FirmwareFileIdTyp.Mini96);
         }
 
         /// <summary>
@@ -57,22 +57,22 @@ namespace GARTATEC.View.ServiceView
         /// </summary>
         private void Button_AssistHovered(object sender, MouseEventArgs e)
         {
-            (DataContext as ServiceViewModel).ChangeHelptext(BusinessObject.FirmwareFileIdTyp.Info);
+            (DataContext as ServiceViewModel).ChangeHelptext(BusinessObject.FirmwareFileIdTyp.AssistEmbedded);
         }
 
         private void Button_V96BuHover(object sender, MouseEventArgs e)
         {
-            (DataContext as ServiceViewModel).ChangeHelptext(BusinessObject.FirmwareFileIdTyp.V96BuMode);
+            (DataContext as ServiceViewModel).ChangeHelptext(BusinessObject.FirmwareFileIdTyp.ViaFlo96Base);
         }
 
         private void Button_V96CuHover(object sender, MouseEventArgs e)
         {
-            (DataContext as ServiceViewModel).ChangeHelptext(BusinessObject.FirmwareFileIdTyp.V96CuMode);
+            (DataContext as ServiceViewModel).ChangeHelptext(BusinessObject.FirmwareFileIdTyp.ViaFlo96Control);
         }
 
         private void Button_IntramagHovered(object sender, MouseEventArgs e)
         {
-            (DataContext as ServiceViewModel).ChangeHelptext(BusinessObject.FirmwareFileIdTyp.IntraMag);
+            (DataContext as ServiceViewModel).ChangeHelptext(BusinessObject.FirmwareFileIdTyp.Intramag);
         }
 
         #endregion

@@ -32,39 +32,38 @@ namespace GARTATEC.View.UpdateView
           : base(context)
         {
             this.ImageGartatec = GARTATEC.Images.Resources.Symbol_Integra_32x32;
-            // The generation II and III image properties both use the ViaflO2 lookup, so the two
+            // The generation II and III image properties both use the PipetteII lookup, so the two
             // generations show the same picture.
-            this.ImagePipettesII = context.DatabaseManager.GetPipettorType(12.5M, false, 1, (int)PipetteModels.ViaflO2).Image;
-            this.ImagePipettesIII = context.DatabaseManager.GetPipettorType(12.5M, false, 1, (int)PipetteModels.ViaflO2).Image;
-            this.ImageVoyagerII = context.DatabaseManager.GetPipettorType(12.5M, false, 8, (int)PipetteModels.Voyager2).Image;
-            this.ImageVoyagerIII = context.DatabaseManager.GetPipettorType(12.5M, false, 8, (int)PipetteModels.Voyager2).Image;            
+            this.ImagePipettesII = context.DatabaseManager.GetPipettorType(12.5M, false, 1, (int)GetInfoFirmwareIdTyp.PipetteII).Image;
+            this.ImagePipettesIII = context.DatabaseManager.GetPipettorType(12.5M, false, 1, (int)GetInfoFirmwareIdTyp.PipetteII).Image;
+            this.ImageVoyagerII = context.DatabaseManager.GetPipettorType(12.5M, false, 8, (int)GetInfoFirmwareIdTyp.VoyagerII).Image;
+            this.ImageVoyagerIII = context.DatabaseManager.GetPipettorType(12.5M, false, 8, (int)GetInfoFirmwareIdTyp.VoyagerII).Image;            
             // The last argument is the literal 2 rather than a PipetteModels value.
             this.ImageViaflo96 = context.DatabaseManager.GetPipettorType(12.5M, true, 96, 2).Image;
-            this.ImageAssist = context.DatabaseManager.GetPipettorType(0, false, 0, (int)PipetteModels.ViaflOAssist).Image;
-            this.ImageAssistPlus = context.DatabaseManager.GetPipettorType(0, false, 0, (int)PipetteModels.ViaflOAssistPlus).Image;
-            this.ImageMini96 = context.DatabaseManager.GetPipettorType(12.5M, true, 96, (int)PipetteModels.viaflO96Mini).Image;
-            // Unlike the other lookups this overload takes a second model, here viaflO96Mini,
-            // alongside the single-channel model.
-            this.ImageDone = context.DatabaseManager.GetPipettorType((int)PipetteModels.SingleChannelDOne, PipetteModels.viaflO96Mini).Image;
-            this.ImageIntramag = context.DatabaseManager.GetPipettorType((int)PipetteModels.INTRAMAG, PipetteModels.Unknown, DeviceUniqueIdentifier.INTRAMAG).Image;
+            this.ImageAssist = context.DatabaseManager.GetPipettorType(0, false, 0, (int)GetInfoFirmwareIdTyp.Assist).Image;
+            this.ImageAssistPlus = context.DatabaseManager.GetPipettorType(0, false, 0, (int)GetInfoFirmwareIdTyp.AssistPlus).Image;
+            this.ImageMini96 = context.DatabaseManager.GetPipettorType(12.5M, true, 96, (int)GetInfoFirmwareIdTyp.Mini96).Image;
+            // Unlike the other lookups this overload takes a model as well; none is named here.
+            this.ImageDone = context.DatabaseManager.GetPipettorType((int)GetInfoFirmwareIdTyp.SingleChannel, PipetteModels.MODEL_NOT_RECOGNIZED).Image;
+            this.ImageIntramag = context.DatabaseManager.GetPipettorType((int)GetInfoFirmwareIdTyp.Intramag, PipetteModels.MODEL_NOT_RECOGNIZED, DeviceUniqueIdentifier.INTRAMAG_MAG).Image;
             this.ImageUpdateSummary = GARTATEC.Images.Resources.Pdf_16x16;
 
             UpdateItemGartatec = new UpdateItemGartatecViewModel(context) { Image = this.ImageGartatec };
-            UpdateItemPipetteII = new UpdateItemFirmwareViewModel(context, LanguageManager[LANGUAGE.TEXT.TEXT_VIAFLOII], "2", "", (int)PipetteModels.ViaflO2) { Image = this.ImagePipettesII };
+            UpdateItemPipetteII = new UpdateItemFirmwareViewModel(context, LanguageManager[LANGUAGE.TEXT.TEXT_VIAFLOII], "2", "", (int)GetInfoFirmwareIdTyp.PipetteII) { Image = this.ImagePipettesII };
             // Generation III rows get an empty name and no image, so each shows as a continuation
             // of the generation II row above it.
-            UpdateItemPipetteIII = new UpdateItemFirmwareViewModel(context, "", "3", "", (int)PipetteModels.ViaflO3);
-            UpdateItemVoyagerII = new UpdateItemFirmwareViewModel(context, LanguageManager[LANGUAGE.TEXT.TEXT_VOYAGER], "2", "", (int)PipetteModels.Voyager2) { Image = this.ImageVoyagerII };
-            UpdateItemVoyagerIII = new UpdateItemFirmwareViewModel(context, "", "3", "", (int)PipetteModels.Voyager3);
-            UpdateItemDOne = new UpdateItemFirmwareViewModel(context, LanguageManager[LANGUAGE.TEXT.TEXT_DeviceName_SingleChannelDOne], "-", "", (int)PipetteModels.SingleChannelDOne) { Image = this.ImageDone };
-            UpdateItemIntramag = new UpdateItemFirmwareViewModel(context, "MAG / HEATMAG", "-", "", (int)PipetteModels.INTRAMAG) { Image = this.ImageIntramag };
-            UpdateItemMini96 = new UpdateItemFirmwareViewModel(context, LanguageManager[LANGUAGE.TEXT.TEXT_MINI96], "-", "", (int)PipetteModels.viaflO96Mini) { Image = this.ImageMini96 };
-            UpdateItemViaflo96ControlUnit = new UpdateItemFirmwareViewModel(context, LanguageManager[LANGUAGE.TEXT.TEXT_VIAFLO96384], "2", LanguageManager[LANGUAGE.TEXT.TEXT_ControlUnit], (int)PipetteModels.ViaflO96) { Image = this.ImageViaflo96 };
+            UpdateItemPipetteIII = new UpdateItemFirmwareViewModel(context, "", "3", "", (int)GetInfoFirmwareIdTyp.PipetteIII);
+            UpdateItemVoyagerII = new UpdateItemFirmwareViewModel(context, LanguageManager[LANGUAGE.TEXT.TEXT_VOYAGER], "2", "", (int)GetInfoFirmwareIdTyp.VoyagerII) { Image = this.ImageVoyagerII };
+            UpdateItemVoyagerIII = new UpdateItemFirmwareViewModel(context, "", "3", "", (int)GetInfoFirmwareIdTyp.VoyagerIII);
+            UpdateItemDOne = new UpdateItemFirmwareViewModel(context, LanguageManager[LANGUAGE.TEXT.TEXT_DeviceName_SingleChannelDOne], "-", "", (int)GetInfoFirmwareIdTyp.SingleChannel) { Image = this.ImageDone };
+            UpdateItemIntramag = new UpdateItemFirmwareViewModel(context, "MAG / HEATMAG", "-", "", (int)GetInfoFirmwareIdTyp.Intramag) { Image = this.ImageIntramag };
+            UpdateItemMini96 = new UpdateItemFirmwareViewModel(context, LanguageManager[LANGUAGE.TEXT.TEXT_MINI96], "-", "", (int)GetInfoFirmwareIdTyp.Mini96) { Image = this.ImageMini96 };
+            UpdateItemViaflo96ControlUnit = new UpdateItemFirmwareViewModel(context, LanguageManager[LANGUAGE.TEXT.TEXT_VIAFLO96384], "2", LanguageManager[LANGUAGE.TEXT.TEXT_ControlUnit], (int)GetInfoFirmwareIdTyp.V96II) { Image = this.ImageViaflo96 };
             // The trailing true and the empty name and generation mark this as the second row of
             // the ViaflO96 pair, under the control unit row.
-            UpdateItemViaflo96Base = new UpdateItemFirmwareViewModel(context, "", "", LanguageManager[LANGUAGE.TEXT.TEXT_BaseUnit], (int)PipetteModels.ViaflO96, true);
-            UpdateItemAssist = new UpdateItemFirmwareViewModel(context, LanguageManager[LANGUAGE.TEXT.TEXT_VIAFLOASSIST], "-", "", (int)PipetteModels.ViaflOAssist) { Image = this.ImageAssist };
-            UpdateItemAssistPlus = new UpdateItemFirmwareViewModel(context, LanguageManager[LANGUAGE.TEXT.TEXT_ASSISTPLUS], "-", "", (int)PipetteModels.ViaflOAssistPlus) { Image = this.ImageAssistPlus };
+            UpdateItemViaflo96Base = new UpdateItemFirmwareViewModel(context, "", "", LanguageManager[LANGUAGE.TEXT.TEXT_BaseUnit], (int)GetInfoFirmwareIdTyp.V96II, true);
+            UpdateItemAssist = new UpdateItemFirmwareViewModel(context, LanguageManager[LANGUAGE.TEXT.TEXT_VIAFLOASSIST], "-", "", (int)GetInfoFirmwareIdTyp.Assist) { Image = this.ImageAssist };
+            UpdateItemAssistPlus = new UpdateItemFirmwareViewModel(context, LanguageManager[LANGUAGE.TEXT.TEXT_ASSISTPLUS], "-", "", (int)GetInfoFirmwareIdTyp.AssistPlus) { Image = this.ImageAssistPlus };
 
             // The order here is the order in which Activate checks rows for updates. The Intramag
             // row is last, although it is built before Mini96.

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using GARTATEC.BusinessObject.CustomProgram;
+using BusinessObject.CustomProgram;
 using GARTATEC.HelperClasses;
 using GARTATEC.View.CustomProgramEditorView;
 using GARTATEC.View.LibraryCustomProgramView;

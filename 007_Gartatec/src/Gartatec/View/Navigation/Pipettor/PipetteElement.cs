@@ -1296,14 +1296,14 @@ namespace GARTATEC.View.Navigation.Pipettor
             foreach (CustomProgram customProgram in Pipettor.CustomPrograms)
             {
                 if (customProgram.IsAssistCustomProgram &&
-                    customProgram.AssistVersion == CustomProgramAssistVersion.AssistPlus)
+                    customProgram.AssistVersion == CustomProgramAssistVersion.Standard)
                 {
                     assistPlusCustomPrograms.Add(customProgram);
                     continue;
                 }
 
                 if (customProgram.IsAssistCustomProgram &&
-                    customProgram.AssistVersion == CustomProgramAssistVersion.Assist2)
+                    customProgram.AssistVersion == CustomProgramAssistVersion.Plus)
                 {
                     assist2CustomPrograms.Add(customProgram);
                     continue;
@@ -1341,7 +1341,7 @@ namespace GARTATEC.View.Navigation.Pipettor
                     new CommandWriteAssistCustomPrograms(
                         assistPlusCustomPrograms,
                         Pipettor,
-                        CustomProgramAssistVersion.AssistPlus,
+                        CustomProgramAssistVersion.Standard,
                         OnWriteCustomProgramComplete)
                     {
                         ProgressChangedHandler = OnProgressChanged
@@ -1359,7 +1359,7 @@ namespace GARTATEC.View.Navigation.Pipettor
                         new CommandWriteAssistCustomPrograms(
                             assist2CustomPrograms,
                             Pipettor,
-                            CustomProgramAssistVersion.Assist2,
+                            CustomProgramAssistVersion.Plus,
                             OnWriteCustomProgramComplete)
                         {
                             ProgressChangedHandler = OnProgressChanged
@@ -1426,7 +1426,7 @@ namespace GARTATEC.View.Navigation.Pipettor
                     var commandAssist =
                         new CommandReadAssistCustomPrograms(
                             Pipettor,
-                            CustomProgramAssistVersion.AssistPlus)
+                            CustomProgramAssistVersion.Standard)
                         {
                             ProgressChangedHandler = OnProgressChanged,
                             CommandCompletedHandler = OnReadAssistCustomProgramCommandCompleted
@@ -1440,7 +1440,7 @@ namespace GARTATEC.View.Navigation.Pipettor
                         var commandAssist2 =
                             new CommandReadAssistCustomPrograms(
                                 Pipettor,
-                                CustomProgramAssistVersion.Assist2)
+                                CustomProgramAssistVersion.Plus)
                             {
                                 ProgressChangedHandler = OnProgressChanged,
                                 CommandCompletedHandler = OnReadAssistCustomProgramCommandCompleted
@@ -1457,7 +1457,7 @@ namespace GARTATEC.View.Navigation.Pipettor
                 var commandAssist2 =
                     new CommandReadAssistCustomPrograms(
                         Pipettor,
-                        CustomProgramAssistVersion.Assist2)
+                        CustomProgramAssistVersion.Plus)
                     {
                         ProgressChangedHandler = OnProgressChanged,
                         CommandCompletedHandler = OnReadAssistCustomProgramCommandCompleted

@@ -22,13 +22,13 @@ namespace GARTATEC.View.Navigation.Pipettor
         {
             switch (pipettor.Type.PipetteId)
             {
-                case PipetteId.Vision:
+                case PipetteId.Pipette:
                     return new PipetteTypePluginVision(pipettorElement, context);
                 // DOne gets its own plugin, which derives from the Vision plugin and only changes
                 // the volume text.
                 case PipetteId.DOne:
                     return new PipetteTypePluginDOne(pipettorElement, context);
-                case PipetteId.Viaflo96ControlUnit:
+                case PipetteId.Viaflo96:
                     return new PipetteTypePluginViaflo96(pipettorElement, context);
                 case PipetteId.Assist:
                     return new PipetteTypePluginAssist(pipettorElement, context);
@@ -37,7 +37,7 @@ namespace GARTATEC.View.Navigation.Pipettor
                 case PipetteId.Mini96:
                     return new PipetteTypePluginMini96(pipettorElement, context);
 
-                case PipetteId.Intramag:
+                case PipetteId.IntraMag:
                     return new PipetteTypePluginIntramag(pipettorElement, context);
                 default:
                     return new PipetteTypePluginUnknownDevice(pipettorElement, context);

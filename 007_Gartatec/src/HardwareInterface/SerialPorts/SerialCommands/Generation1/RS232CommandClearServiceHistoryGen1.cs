@@ -1,4 +1,3 @@
-using BusinessObject.RecordHandling;
 using HardwareInterface.Commands;
 using HardwareInterface.SerialPorts.SerialIO;
 

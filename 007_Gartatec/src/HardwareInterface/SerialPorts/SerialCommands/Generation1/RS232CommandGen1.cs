@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using BusinessObject.RecordHandling;
 using HardwareInterface.Commands;
 using HardwareInterface.SerialPorts.SerialIO;
 

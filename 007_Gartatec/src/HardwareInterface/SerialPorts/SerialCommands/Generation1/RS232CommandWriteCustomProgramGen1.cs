@@ -82,7 +82,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                 {
                     parameters = string.Empty;
                     parameters += (char) 0x01;
-                    ParserMethods.ParseCustomProgramStep(ref parameters, customProgramStep, VolumeStepsMultiplicatorMap[_customProgram.VolumeType.Volume], _customProgram.TipSpacingType, CustomProgramGeneration.AeosGen1);
+                    ParserMethods.ParseCustomProgramStep(ref parameters, customProgramStep, VolumeStepsMultiplicatorMap[_customProgram.VolumeType.Volume], _customProgram.TipSpacingType, CustomProgramGeneration.Generation1);
                     Add(SerialPortCommandType.NewWriteCustomProgram, parameters);
                 }
                 #endregion  
@@ -97,9 +97,9 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
             parameters += (char)_customProgram.SortId;
             parameters += (char)_customProgram.Name.Length;
             parameters += _customProgram.Name;
-            // Voyager pipettes take three extra bytes after the name: a 0x00, the volume type id
+            // Viaflo96 pipettes take three extra bytes after the name: a 0x00, the volume type id
             // and the mode.
-            if (_customProgram.PipetteId == PipetteId.Voyager)
+            if (_customProgram.PipetteId == PipetteId.Viaflo96)
             {
                 parameters += (char)0x00;
                 parameters += (char)_customProgram.VolumeType.Id;

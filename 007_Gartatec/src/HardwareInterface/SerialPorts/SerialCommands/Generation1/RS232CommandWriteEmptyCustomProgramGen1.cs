@@ -65,9 +65,9 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
             parameters += (char)_customProgram.SortId;
             parameters += (char)_customProgram.Name.Length;
             parameters += _customProgram.Name;
-            // Unlike the full program write, the Voyager check uses the connected interface's
+            // Unlike the full program write, the Viaflo96 check uses the connected interface's
             // pipette id, and no mode byte is appended.
-            if (InterfaceSerial.PipetteId == PipetteId.Voyager)
+            if (InterfaceSerial.PipetteId == PipetteId.Viaflo96)
             {
                 parameters += (char)0x00;
                 parameters += (char)_customProgram.VolumeType.Id;

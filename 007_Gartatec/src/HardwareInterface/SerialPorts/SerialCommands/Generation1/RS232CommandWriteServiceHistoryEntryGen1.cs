@@ -1,5 +1,4 @@
 using BusinessObject;
-using BusinessObject.AeosPeripherals.Common;
 using HardwareInterface.Commands;
 using HardwareInterface.SerialPorts.SerialCommands.EventHandler;
 using CommandType = HardwareInterface.Commands.Command.CommandType;

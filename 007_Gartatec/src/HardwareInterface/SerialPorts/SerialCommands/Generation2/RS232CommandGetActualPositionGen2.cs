@@ -92,7 +92,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
                 // still reported as completed.
                 if(_interface.AssistVersion == 0) //ASSIST or ASSIST TWIN
                 {
-                    customProgramStep.CustomProgram.AssistVersion = CustomProgramAssistVersion.Assist;
+                    customProgramStep.CustomProgram.AssistVersion = CustomProgramAssistVersion.Standard;
                     // On a platform, field 2 (the height) is skipped and only X, Z and the error
                     // fields are used.
                     string[] values = e.Result.Substring((2)).Split(new[] { ',' }, 5);
@@ -115,7 +115,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
                 }
                 else if(_interface.AssistVersion == 1) //ASSIST PLUS
                 {
-                    customProgramStep.CustomProgram.AssistVersion = CustomProgramAssistVersion.AssistPlus;
+                    customProgramStep.CustomProgram.AssistVersion = CustomProgramAssistVersion.Plus;
 
                     string[] values = e.Result.Substring((2)).Split(new[] { ',' }, 5);
 

@@ -72,10 +72,10 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
             // everything else to BravoA.
             if (_pipettor.Type.Generation == 3)
             {
-                customprogram.Generation = CustomProgramGeneration.Ads;
+                customprogram.Generation = CustomProgramGeneration.Generation3;
             }
             else{
-                customprogram.Generation = CustomProgramGeneration.BravoA;
+                customprogram.Generation = CustomProgramGeneration.Generation2;
             }
 
             int index = 16 + nameLength;

@@ -47,27 +47,27 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 		{
 			get
 			{
-				if (InterfaceSerial.PipetteId == PipetteId.Gen2Assist)
+				if (InterfaceSerial.PipetteId == PipetteId.Assist)
 				{
 					return "ASSIST";
 				}
 
-				if (InterfaceSerial.PipetteId == PipetteId.Gen2AssistPlus)
+				if (InterfaceSerial.PipetteId == PipetteId.AssistPlus)
 				{
 					return "ASSIST_PLUS";
 				}
 
-				if (InterfaceSerial.PipetteId == PipetteId.Gen2Pipette)
+				if (InterfaceSerial.PipetteId == PipetteId.Pipette)
 				{
 					return "PIPETTE-II";
 				}
 
-				if (InterfaceSerial.PipetteId == PipetteId.Gen2DispenserP96 && _v96BaseUnit)
+				if (InterfaceSerial.PipetteId == PipetteId.Viaflo96 && _v96BaseUnit)
 				{
 					return "VIAFLO96";
 				}
 
-				if (InterfaceSerial.PipetteId == PipetteId.Gen2DispenserP96 && !_v96BaseUnit)
+				if (InterfaceSerial.PipetteId == PipetteId.Viaflo96 && !_v96BaseUnit)
 				{
 					return "CU-II";
 				}
@@ -427,7 +427,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 				}
 
 				// A P96 that is not the base unit is reached through transparent mode.
-				if ((InterfaceSerial.PipetteId == PipetteId.Gen2DispenserP96) && !_v96BaseUnit)
+				if ((InterfaceSerial.PipetteId == PipetteId.Viaflo96) && !_v96BaseUnit)
 				{
 					Add(SerialPortCommandType.EnterTransparentMode, string.Empty, OnEnterTransparentModeCompleted);
 				}

@@ -55,7 +55,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 			{
 				// Each step is appended to str in place, with volumes scaled by the volume type's
 				// Gen2 multiplier.
-				ParserMethods.ParseCustomProgramStep(ref str, step, _customProgram.VolumeType.VolumeToStepsMultiplicatorGen2, _customProgram.TipSpacingType, BusinessObject.CustomProgram.CustomProgramGeneration.Gen2);
+				ParserMethods.ParseCustomProgramStep(ref str, step, _customProgram.VolumeType.VolumeToStepsMultiplicatorGen2, _customProgram.TipSpacingType, BusinessObject.CustomProgram.CustomProgramGeneration.Generation2);
 			}
 
 			Add(SerialPortCommandType.WriteCustomProgram_Com, str, OnWriteCustomprogramCompleted, true);

@@ -148,7 +148,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
     {
       get
       {
-        if (_assistversion == CustomProgramAssistVersion.Std)
+        if (_assistversion == CustomProgramAssistVersion.Standard)
           return _pipettor.MaxAssistCustomProgramCount;
 
         return 0;

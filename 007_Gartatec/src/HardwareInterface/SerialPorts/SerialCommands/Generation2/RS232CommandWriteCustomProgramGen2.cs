@@ -48,7 +48,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
       foreach (var step in _customProgram.Steps)
       {
         //Generation 2 = Com Interpreter
-        ParserMethods.ParseCustomProgramStep(ref parameter, step, _customProgram.VolumeType.VolumeToStepsMultiplicatorGen2, _customProgram.TipSpacingType, CustomProgramGeneration.Gen2);
+        ParserMethods.ParseCustomProgramStep(ref parameter, step, _customProgram.VolumeType.VolumeToStepsMultiplicatorGen2, _customProgram.TipSpacingType, CustomProgramGeneration.Generation2);
       }
 
       Add(SerialPortCommandType.WriteCustomProgram_Com, parameter, OnWriteCustomprogramCompleted, true, 0, 2);

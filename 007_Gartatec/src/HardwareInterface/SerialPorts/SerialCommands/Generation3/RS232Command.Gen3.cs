@@ -99,11 +99,11 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
             // Set pipettor generation
             if (_pipettor.Type.Generation == 3) 
             {
-                program.Generation = CustomProgramGeneration.Gen3;
+                program.Generation = CustomProgramGeneration.Generation3;
             } 
             else
             {
-                program.Generation = CustomProgramGeneration.Gen2;
+                program.Generation = CustomProgramGeneration.Generation2;
             }
             #endregion
 

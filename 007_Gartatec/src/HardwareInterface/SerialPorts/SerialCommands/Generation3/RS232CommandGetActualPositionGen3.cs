@@ -101,7 +101,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
                 // v1 ASSIST Plus
                 if (_interface.AssistVersion == 0)
                 {
-                    step.CustomProgram.AssistVersion = CustomProgramAssistVersion.v1ASSISTPlus;
+                    step.CustomProgram.AssistVersion = CustomProgramAssistVersion.Standard;
                     var position2 = e.Result.Substring(2).Split(new[] { ',', }, 5);
                     int convertedValue;
 
@@ -124,7 +124,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
                 // v2 ASSIST Plus
                 else if (_interface.AssistVersion == 1)
                 {
-                    step.CustomProgram.AssistVersion = CustomProgramAssistVersion.v2ASSISTPlus;
+                    step.CustomProgram.AssistVersion = CustomProgramAssistVersion.Plus;
                     var position2 = e.Result.Substring(2).Split(new[] {',',}, 5);
                     int convertedValue;
 

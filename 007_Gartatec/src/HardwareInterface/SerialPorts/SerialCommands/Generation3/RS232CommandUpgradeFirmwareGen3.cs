@@ -56,7 +56,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
             // first complete line.
             get
             {
-                if (InterfaceSerial.PipetteId == PipetteId.PipetteIII)
+                if (InterfaceSerial.PipetteId == PipetteId.Pipette)
                 {
                     return "PIPETTE-III";
                 }

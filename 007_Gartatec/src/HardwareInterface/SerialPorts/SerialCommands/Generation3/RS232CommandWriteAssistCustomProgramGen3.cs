@@ -57,7 +57,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
             {
                 // Steps are encoded with Gen2 rules and the volume type's Gen2 multiplier.
                 ParserMethods.ParseCustomProgramStep(ref commandStr, step, _customProgram.VolumeType.VolumeToStepsMultiplicatorGen2,
-                                                     _customProgram.TipSpacingType, CustomProgramGeneration.Gen2);
+                                                     _customProgram.TipSpacingType, CustomProgramGeneration.Generation2);
             }
 
             Add(SerialPortCommandType.WriteCustomProgram_Com, commandStr, OnWriteCustomprogramCompleted, true, 0);

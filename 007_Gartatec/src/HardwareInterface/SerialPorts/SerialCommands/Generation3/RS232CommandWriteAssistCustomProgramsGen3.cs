@@ -52,7 +52,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
 
             int progress = 0;
 
-            if (_assistversion == CustomProgramAssistVersion.Assist)
+            if (_assistversion == CustomProgramAssistVersion.Standard)
             {
                 progress = (100 * _index) / _customPrograms.Count;
 
@@ -119,7 +119,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
 
         protected override void OnCompleted(RS232CommandCompletedEventArgs e)
         {
-            if (_assistversion == CustomProgramAssistVersion.Assist)
+            if (_assistversion == CustomProgramAssistVersion.Standard)
             {
                 ReportProgressChanged(100, "Writing Assist custom programs completed!");
             }
@@ -133,7 +133,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
 
         protected override void ExecuteCommandInternal()
         {
-            if (_assistversion == CustomProgramAssistVersion.Assist)
+            if (_assistversion == CustomProgramAssistVersion.Standard)
             {
                 ReportProgressChanged(33, "Writing Assist custom programs...");
             }

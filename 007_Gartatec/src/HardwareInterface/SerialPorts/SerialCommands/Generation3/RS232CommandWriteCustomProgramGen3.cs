@@ -52,7 +52,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
             foreach (var step in prog.Steps)
             {
                 ParserMethods.ParseCustomProgramStep(ref commandStr, step, prog.VolumeType.VolumeToStepsMultiplicatorGen2,
-                                                     prog.TipSpacingType, CustomProgramGeneration.Gen2);
+                                                     prog.TipSpacingType, CustomProgramGeneration.Generation2);
             }
             return commandStr;
         }

@@ -61,7 +61,7 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Call
                     {
                         // A program that already calls another is excluded, so calls never nest
                         // more than one level deep.
-                        if (item.ActionId == BusinessObject.CustomProgram.Step.ActionId.CALL)
+                        if (item.ActionId == BusinessObject.CustomProgram.Step.ActionId.Call)
                         {
                             isCallAllowed = false;
 

@@ -68,8 +68,8 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.DispenseNBO
 
             // Tracking is shown only for assisted programs on the first pipette. The label and the
             // input must stay in step.
-            diTracking.Visible = customProgram.IsAssistCustomProgram && customProgram.PipetteId == PipetteId.Pipette1;
-            lblTracking.Visible = customProgram.IsAssistCustomProgram && customProgram.PipetteId == PipetteId.Pipette1;
+            diTracking.Visible = customProgram.IsAssistCustomProgram && customProgram.PipetteId == PipetteId.Pipette;
+            lblTracking.Visible = customProgram.IsAssistCustomProgram && customProgram.PipetteId == PipetteId.Pipette;
         }
 
     }

@@ -142,8 +142,8 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Mix
                 if (customProgram != null)
                 {
                     // Label and editor must get the same condition so they are never shown apart.
-                    this.diTracking.Visible = customProgram.IsAssistCustomProgram && customProgram.PipetteId == BusinessObject.PipetteId.Left;
-                    this.lblTracking.Visible = customProgram.IsAssistCustomProgram && customProgram.PipetteId == BusinessObject.PipetteId.Left;
+                    this.diTracking.Visible = customProgram.IsAssistCustomProgram && customProgram.PipetteId == BusinessObject.PipetteId.Pipette;
+                    this.lblTracking.Visible = customProgram.IsAssistCustomProgram && customProgram.PipetteId == BusinessObject.PipetteId.Pipette;
                 }
             }
         }

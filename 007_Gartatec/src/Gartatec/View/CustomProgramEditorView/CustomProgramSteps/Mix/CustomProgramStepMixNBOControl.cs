@@ -63,8 +63,8 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Mix
             if (customProgram != null)
             {
                 // Show Tracking control only in the case: NBO and Assist custom program
-                diTracking.Visible = customProgram.IsAssistCustomProgram && customProgram.PipetteId == BusinessObject.PipetteId.Micropump;
-                lblTracking.Visible = customProgram.IsAssistCustomProgram && customProgram.PipetteId == BusinessObject.PipetteId.Micropump;
+                diTracking.Visible = customProgram.IsAssistCustomProgram && customProgram.PipetteId == BusinessObject.PipetteId.Pipette;
+                lblTracking.Visible = customProgram.IsAssistCustomProgram && customProgram.PipetteId == BusinessObject.PipetteId.Pipette;
             }
         }
 

@@ -72,8 +72,8 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.MoveAbsolute
                 {
                     if (dataCon.IsConnectedOverAssist)
                     {
-                        if ((tempSender.AssistVersion == BusinessObject.CustomProgram.CustomProgramAssistVersion.Assist3 && (dataCon.ConnectedAssistVersion == 0))
-                            || (tempSender.AssistVersion == BusinessObject.CustomProgram.CustomProgramAssistVersion.Assist4 && (dataCon.ConnectedAssistVersion == 1)))
+                        if ((tempSender.AssistVersion == BusinessObject.CustomProgram.CustomProgramAssistVersion.Standard && (dataCon.ConnectedAssistVersion == 0))
+                            || (tempSender.AssistVersion == BusinessObject.CustomProgram.CustomProgramAssistVersion.Plus && (dataCon.ConnectedAssistVersion == 1)))
                         {
                             tlpActualPosition.Visible = true;
                         }

@@ -40,8 +40,8 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.MoveAbsolute
             {
                 if (IsConnectedOverAssist)
                 {
-                    if ((ConnectedAssistVersion == 0 && Step.CustomProgram.AssistVersion == CustomProgramAssistVersion.X1) ||
-                        (ConnectedAssistVersion == 1 && Step.CustomProgram.AssistVersion == CustomProgramAssistVersion.X2))
+                    if ((ConnectedAssistVersion == 0 && Step.CustomProgram.AssistVersion == CustomProgramAssistVersion.Standard) ||
+                        (ConnectedAssistVersion == 1 && Step.CustomProgram.AssistVersion == CustomProgramAssistVersion.Plus))
                     {
                         return true;
                     }

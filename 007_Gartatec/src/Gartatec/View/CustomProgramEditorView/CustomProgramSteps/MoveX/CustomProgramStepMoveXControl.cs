@@ -146,7 +146,7 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.MoveX
             {
                 // Version2 steps by 0.01 and shows two decimals; any other version steps by 0.1
                 // and shows one, e.g. 9.0.
-                if (customProgram.AssistVersion == CustomProgramAssistVersion.Version2)
+                if (customProgram.AssistVersion == CustomProgramAssistVersion.Plus)
                 {
                     diXPosition.Increment = 0.01;
                     diXPosition.DisplayFormat = "0.00";

@@ -50,8 +50,8 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.MoveZ
                 // The live panel is shown only when connected over Assist and the connected
                 // version number matches the program's version: Assist pairs with 0, Assist2 with
                 // 1. Any other combination hides it.
-                if (dataCon.IsConnectedOverAssist && ((cp.AssistVersion == CustomProgramAssistVersion.Assist && dataCon.ConnectedAssistVersion == 0)
-                    || (cp.AssistVersion == CustomProgramAssistVersion.Assist2 && dataCon.ConnectedAssistVersion == 1))
+                if (dataCon.IsConnectedOverAssist && ((cp.AssistVersion == CustomProgramAssistVersion.Standard && dataCon.ConnectedAssistVersion == 0)
+                    || (cp.AssistVersion == CustomProgramAssistVersion.Plus && dataCon.ConnectedAssistVersion == 1))
                     )
                 {
                     tlpActualPosition.Visible = true;

@@ -65,19 +65,19 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Prompt
             // the text boxes.
             this.txtLine1.DataBindings.Add(new Binding("Text", dataContext, "Step.Line1", true, DataSourceUpdateMode.OnPropertyChanged));
             // The default allowed set replaces the list that the designer loaded from resources.
-            this.txtLine1.AllowedChars = TextFormatter.TextFormatterBase.AllowedCharsDefault;
+            this.txtLine1.AllowedChars = BusinessObject.TextFormatter.TextFormatterBase.AllowedCharsDefault;
             this.txtLine1.DataBindings.Add(new Binding("BalloonTipText", dataContext, "AllowedCharsText"));
             this.txtLine1.TextChanged += this.OnTextChanged;
             this.txtLine1.GotFocus += this.txtLine1_GotFocus;
 
             this.txtLine2.DataBindings.Add(new Binding("Text", dataContext, "Step.Line2", true, DataSourceUpdateMode.OnPropertyChanged));
-            this.txtLine2.AllowedChars = TextFormatter.TextFormatterBase.AllowedCharsDefault;
+            this.txtLine2.AllowedChars = BusinessObject.TextFormatter.TextFormatterBase.AllowedCharsDefault;
             this.txtLine2.DataBindings.Add(new Binding("BalloonTipText", dataContext, "AllowedCharsText"));
             this.txtLine2.TextChanged += this.OnTextChanged;
             this.txtLine2.GotFocus += this.txtLine2_GotFocus;
 
             this.txtLine3.DataBindings.Add(new Binding("Text", dataContext, "Step.Line3", true, DataSourceUpdateMode.OnPropertyChanged));
-            this.txtLine3.AllowedChars = TextFormatter.TextFormatterBase.AllowedCharsDefault;
+            this.txtLine3.AllowedChars = BusinessObject.TextFormatter.TextFormatterBase.AllowedCharsDefault;
             this.txtLine3.DataBindings.Add(new Binding("BalloonTipText", dataContext, "AllowedCharsText"));
             this.txtLine3.TextChanged += this.OnTextChanged;
             this.txtLine3.GotFocus += this.txtLine3_GotFocus;

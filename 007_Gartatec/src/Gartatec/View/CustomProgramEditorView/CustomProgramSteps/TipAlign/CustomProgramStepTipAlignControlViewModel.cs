@@ -79,7 +79,7 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.TipAlign
       {
         SwitchColumnDetentACommand.Checked = Step.ColumnDetent == ColumnDetent.A;
         SwitchColumnDetentBCommand.Checked = Step.ColumnDetent == ColumnDetent.B;
-        SwitchColumnDetentOffCommand.Checked = Step.ColumnDetent == ColumnDetent.None;
+        SwitchColumnDetentOffCommand.Checked = Step.ColumnDetent == ColumnDetent.Off;
       }
     }
 
@@ -197,7 +197,7 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.TipAlign
       {
         if (_switchColumnDetentOffCommand == null)
         {
-          _switchColumnDetentOffCommand = new Command { Checked = Step.ColumnDetent == ColumnDetent.None };
+          _switchColumnDetentOffCommand = new Command { Checked = Step.ColumnDetent == ColumnDetent.Off };
           _switchColumnDetentOffCommand.Executed += OnSwitchColumnDetentCommandExecuted;
 
         }
@@ -214,7 +214,7 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.TipAlign
     {
       if (SwitchColumnDetentACommand.Checked) Step.ColumnDetent = ColumnDetent.A;
       else if (SwitchColumnDetentBCommand.Checked) Step.ColumnDetent = ColumnDetent.B;
-      else if (SwitchColumnDetentOffCommand.Checked) Step.ColumnDetent = ColumnDetent.None;
+      else if (SwitchColumnDetentOffCommand.Checked) Step.ColumnDetent = ColumnDetent.Off;
 
     }
 

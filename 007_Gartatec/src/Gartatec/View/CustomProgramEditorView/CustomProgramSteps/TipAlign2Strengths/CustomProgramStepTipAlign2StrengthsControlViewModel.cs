@@ -90,8 +90,8 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.TipAlign2Stre
             {
                 // Each detent command is checked only for its own value, keeping the three as a
                 // radio group.
-                SwitchColumnDetentACommand.Checked = Step.ColumnDetent == ColumnDetent.Front;
-                SwitchColumnDetentBCommand.Checked = Step.ColumnDetent == ColumnDetent.Back;
+                SwitchColumnDetentACommand.Checked = Step.ColumnDetent == ColumnDetent.A;
+                SwitchColumnDetentBCommand.Checked = Step.ColumnDetent == ColumnDetent.B;
                 SwitchColumnDetentOffCommand.Checked = Step.ColumnDetent == ColumnDetent.Off;
             }
         }
@@ -180,7 +180,7 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.TipAlign2Stre
             {
                 if (_switchColumnDetentACommand == null)
                 {
-                    _switchColumnDetentACommand = new Command() { Checked = Step.ColumnDetent == ColumnDetent.Front };
+                    _switchColumnDetentACommand = new Command() { Checked = Step.ColumnDetent == ColumnDetent.A };
                     _switchColumnDetentACommand.Executed += OnSwitchColumnDetentCommandExecuted;
                 }
 
@@ -195,7 +195,7 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.TipAlign2Stre
             {
                 if (_switchColumnDetentBCommand == null)
                 {
-                    _switchColumnDetentBCommand = new Command() { Checked = Step.ColumnDetent == ColumnDetent.Back };
+                    _switchColumnDetentBCommand = new Command() { Checked = Step.ColumnDetent == ColumnDetent.B };
                     _switchColumnDetentBCommand.Executed += OnSwitchColumnDetentCommandExecuted;
                 }
 
@@ -224,8 +224,8 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.TipAlign2Stre
         /// </summary>
         private void OnSwitchColumnDetentCommandExecuted(object sender, EventArgs e)
         {
-            if (SwitchColumnDetentACommand.Checked) Step.ColumnDetent = ColumnDetent.Front;
-            else if (SwitchColumnDetentBCommand.Checked) Step.ColumnDetent = ColumnDetent.Back;
+            if (SwitchColumnDetentACommand.Checked) Step.ColumnDetent = ColumnDetent.A;
+            else if (SwitchColumnDetentBCommand.Checked) Step.ColumnDetent = ColumnDetent.B;
             else if (SwitchColumnDetentOffCommand.Checked) Step.ColumnDetent = ColumnDetent.Off;
         }
 

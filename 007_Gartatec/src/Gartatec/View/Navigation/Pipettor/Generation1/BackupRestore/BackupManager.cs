@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using HardwareInterface;
 using HardwareInterface.Commands;
-using GARTATEC.BusinessObject;
+using BusinessObject;
 
 namespace GARTATEC.View.Navigation.Pipettor.Generation1.BackupRestore
 {

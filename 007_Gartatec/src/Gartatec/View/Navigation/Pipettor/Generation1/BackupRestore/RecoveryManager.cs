@@ -4,7 +4,7 @@ using System.Timers;
 using System.Windows.Forms;
 using HardwareInterface;
 using HardwareInterface.Commands;
-using GARTATEC.BusinessObject;
+using BusinessObject;
 
 namespace GARTATEC.View.Navigation.Pipettor.Generation1.BackupRestore
 {

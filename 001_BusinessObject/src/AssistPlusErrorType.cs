@@ -1,0 +1,7 @@
+namespace BusinessObject
+{
+    public enum AssistPlusErrorType
+    {
+        None = 0,
+    }
+}
