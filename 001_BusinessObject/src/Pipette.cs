@@ -12,8 +12,7 @@ namespace BusinessObject
     public class Pipette : CustomProgramOwner
     {
         /// <summary>
-        /// Gen1 firmware versions from which a device supports a feature (Viaflo96 settings from
-        /// 2.79, all head settings in one request from 2.83).
+        /// Gen1 firmware versions (major.minor) from which a device supports a feature.
         /// </summary>
         public static readonly Version Version277 = new Version(2, 77);
         public static readonly Version Version279 = new Version(2, 79);
@@ -43,9 +42,14 @@ namespace BusinessObject
             {
                 _type = value;
                 AvailableVolumes.Clear();
+                AvailableTipSpacing.Clear();
                 if (value != null)
                 {
                     AvailableVolumes.AddRange(value.VolumeTypes);
+                    if (value.TipSpacingType != null)
+                    {
+                        AvailableTipSpacing.Add(value.TipSpacingType);
+                    }
                 }
                 RaisePropertyChanged(nameof(Type));
             }

@@ -72,6 +72,9 @@ namespace BusinessObject.CustomProgram
             set
             {
                 if (ReferenceEquals(_volumeType, value)) return;
+                // The steps rescale their volumes on these events; validation waits until all of
+                // them have, so it never clamps a volume that is still about to be rescaled.
+                BeginLoadData();
                 RaisePropertyChanging(nameof(VolumeType));
                 RaisePropertyChanging(nameof(MinVolume));
                 RaisePropertyChanging(nameof(MaxVolume));
@@ -80,7 +83,7 @@ namespace BusinessObject.CustomProgram
                 RaisePropertyChanged(nameof(MinVolume));
                 RaisePropertyChanged(nameof(MaxVolume));
                 RaisePropertyChanged(nameof(VolumeTypeWithUnit));
-                Validate();
+                EndLoadData();
             }
         }
 
