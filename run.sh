@@ -4,9 +4,30 @@
 set -eu
 cd "$(dirname "$0")"
 exe=007_Gartatec/bin/Debug/net48/Gartatec.exe
-if [ ! -f 007_Gartatec/Gartatec.csproj ] || ! grep -q Gartatec.csproj Gartatec.sln; then
-    echo "Gartatec.exe is not built yet: 007_Gartatec is not part of the solution's build." >&2
+if ! grep -q '<OutputType>WinExe</OutputType>' 007_Gartatec/Gartatec.csproj; then
+    echo "Gartatec.exe is not built yet: 007_Gartatec builds only the hardware interface so far." >&2
     exit 1
 fi
 [ -f "$exe" ] || dotnet build Gartatec.sln -nologo -v q -clp:ErrorsOnly
-exec mono "$exe" "$@"
+[ "${1:-}" = "--" ] && shift
+
+# Mono opens a pseudo-terminal as a serial port only with this shim preloaded.
+mkdir -p stubs/pipette/bin
+gcc -shared -fPIC -o stubs/pipette/bin/ptyshim.so stubs/pipette/ptyshim.c -ldl
+
+# The stand-in pipette prints its terminal's path; a /dev/ttyUSB<n> link to it is what the program lists.
+out=$(mktemp)
+mono stubs/pipette/bin/Debug/net48/PipetteStandIn.exe --firmware-id 10 --serial 3000000001 --owner "Lab 1" \
+    --volume 300 --channels 8 > "$out" &
+standin=$!
+n=40
+while [ -e /dev/ttyUSB$n ] || [ -L /dev/ttyUSB$n ]; do n=$((n + 1)); done
+link=/dev/ttyUSB$n
+trap 'kill $standin 2>/dev/null; rm -f "$link" "$out"' EXIT
+until [ -s "$out" ]; do sleep 0.1; done
+ln -s "$(head -1 "$out")" "$link"
+echo "stand-in pipette on $link" >&2
+
+run=(env LD_PRELOAD="$PWD/stubs/pipette/bin/ptyshim.so" MONO_IOMAP=all mono "$exe" "$@")
+[ -z "${DISPLAY:-}" ] && run=(xvfb-run -a "${run[@]}")
+"${run[@]}"

@@ -5,10 +5,13 @@ set -u
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build Gartatec.sln -nologo -v q -clp:ErrorsOnly || { echo "build failed"; exit 1; }
+# The serial tests talk to the stand-in pipette on a pseudo-terminal, which Mono opens only with the shim.
+mkdir -p stubs/pipette/bin
+gcc -shared -fPIC -o stubs/pipette/bin/ptyshim.so stubs/pipette/ptyshim.c -ldl || { echo "build failed"; exit 1; }
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 tests=tests/Gartatec.Tests/bin/Debug/net48/Gartatec.Tests.dll
-run=(mono "$runner" "$tests" -noshadow -parallel none)
+run=(env LD_PRELOAD="$PWD/stubs/pipette/bin/ptyshim.so" mono "$runner" "$tests" -noshadow -parallel none)
 [ -z "${DISPLAY:-}" ] && run=(xvfb-run -a "${run[@]}")
 out=$(mktemp)
 "${run[@]}" 2>&1 | tee "$out"
