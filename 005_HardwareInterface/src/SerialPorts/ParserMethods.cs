@@ -1,4 +1,4 @@
-namespace HardwareInterface.SerialPorts
+namespace HardwareInterface.HelperClasses
 {
     using System;
     using System.Collections.Generic;
@@ -8,6 +8,7 @@ namespace HardwareInterface.SerialPorts
     using TorteNor.Spooler;
 
     using BusinessObject;
+    using BusinessObject.CustomProgram;
     using BusinessObject.CustomProgram.Step;
     using BusinessObject.CustomProgram.Step.Type;
 
@@ -89,7 +90,7 @@ namespace HardwareInterface.SerialPorts
         /// <summary>
         /// Wraps the ref overload so the caller's index is left unchanged.
         /// </summary>
-        public int ParseIntValue(string result, int index, int byteCount, int defaultValue = 0)
+        public int ParseIntValue(string result, int index, int byteCount = 1, int defaultValue = 0)
         {
             var indexRef = index;
             return this.ParseIntValue(result, ref indexRef, byteCount, defaultValue);
@@ -203,14 +204,16 @@ namespace HardwareInterface.SerialPorts
 
         /// <summary>
         /// Appends one step as SortId (2 bytes), ActionId (1 byte) and a type-specific payload.
-        /// Every payload except Prompt is 4 bytes. The read overload below must consume the same
-        /// layout.
+        /// Every payload except Prompt, Call and TipAlign2Strengths is 4 bytes. The read overload
+        /// below must consume the same layout. The layout is the same for every program
+        /// generation; the generation's volume steps come in volumeStepsMultiplicator.
         /// </summary>
         public void ParseCustomProgramStep(
             ref string data,
             CustomProgramStep step,
             decimal volumeStepsMultiplicator,
-            TipSpacingType tipSpacingType)
+            TipSpacingType tipSpacingType,
+            CustomProgramGeneration generation)
         {
             data += this.ConvertToByteString(step.SortId, 2);
             data += this.ConvertToByteString((int)step.ActionId, 1);
@@ -244,6 +247,70 @@ namespace HardwareInterface.SerialPorts
                         data += this.ConvertVolume(obj.Volume, volumeStepsMultiplicator);
                         data += (char)obj.Cycles;
                         data += (char)obj.Speed;
+                    }
+
+                    break;
+
+                // The steps added after the first firmware take the payload of the step they
+                // extend; TipAlign2Strengths appends its second strength.
+                case ActionId.DispenseNBO:
+                    {
+                        var obj = (CustomProgramStepDispenseNBO)step;
+                        data += this.ConvertVolume(obj.Volume, volumeStepsMultiplicator);
+                        data += '\0';
+                        data += (char)obj.Speed;
+                    }
+
+                    break;
+
+                case ActionId.MixNBO:
+                    {
+                        var obj = (CustomProgramStepMixNBO)step;
+                        data += this.ConvertVolume(obj.Volume, volumeStepsMultiplicator);
+                        data += (char)obj.Cycles;
+                        data += (char)obj.Speed;
+                    }
+
+                    break;
+
+                case ActionId.TipAlign2Strengths:
+                    {
+                        var obj = (CustomProgramStepTipAlign2Strengths)step;
+                        data += (char)(obj.PositionA ? 1 : 0);
+                        data += (char)(obj.PositionB ? 1 : 0);
+                        data += (char)obj.ColumnDetent;
+                        data += (char)obj.AlignmentStrengthA;
+                        data += (char)obj.AlignmentStrengthB;
+                    }
+
+                    break;
+
+                case ActionId.MoveY:
+                    data += this.ConvertToByteString(((CustomProgramStepMoveY)step).PositionY, 4);
+                    break;
+
+                case ActionId.PipettingHeight:
+                    data += this.ConvertToByteString(this.ConvertZPosition(((CustomProgramStepPipettingHeight)step).CurrentHeight), 4);
+                    break;
+
+                case ActionId.Timer:
+                    {
+                        var obj = (CustomProgramStepTimer)step;
+                        data += this.ConvertToByteString(obj.Delay, 2);
+                        data += (char)(obj.Unit ? 1 : 0);
+                        data += '\0';
+                    }
+
+                    break;
+
+                case ActionId.Call:
+                    {
+                        var obj = (CustomProgramStepCall)step;
+                        data += '\0';
+                        data += '\0';
+                        data += '\0';
+                        data += (char)obj.NameSubProgram.Length;
+                        data += obj.NameSubProgram;
                     }
 
                     break;
@@ -320,7 +387,7 @@ namespace HardwareInterface.SerialPorts
 
                     break;
 
-                case ActionId.Zheight:
+                case ActionId.SetZHeight:
                     {
                         var obj = (CustomProgramStepSetZHeight)step;
                         data += (char)obj.ZHeightPos;
@@ -331,7 +398,7 @@ namespace HardwareInterface.SerialPorts
 
                     break;
 
-                case ActionId.Align:
+                case ActionId.TipAlign:
                     {
                         var obj = (CustomProgramStepTipAlign)step;
                         data += (char)(obj.PositionA ? 1 : 0);
@@ -342,7 +409,7 @@ namespace HardwareInterface.SerialPorts
 
                     break;
 
-                case ActionId.Move:
+                case ActionId.MoveAbsolute:
                     {
                         var obj = (CustomProgramStepMoveAbsolute)step;
                         data += this.ConvertToByteString(this.ConvertXPosition(obj.PositionX), 4);
@@ -372,14 +439,18 @@ namespace HardwareInterface.SerialPorts
 
                     break;
 
-                case ActionId.Makeup:
+                case ActionId.BlowOut:
+                case ActionId.TipChange:
+                case ActionId.TipLoad:
+                case ActionId.TipEject:
+                case ActionId.Beep:
                     data += '\0';
                     data += '\0';
                     data += '\0';
                     data += '\0';
                     break;
 
-                case ActionId.Rinse:
+                case ActionId.BlowIn:
                     data += '\0';
                     data += '\0';
                     data += '\0';
@@ -414,9 +485,9 @@ namespace HardwareInterface.SerialPorts
 
         /// <summary>
         /// Reads a step payload starting at index and advances index past it. Unknown step types
-        /// return null without moving index.
+        /// return null without moving index. Spacing is converted with the program's tip spacing.
         /// </summary>
-        public CustomProgramStep ParseCustomProgramStep(string result, ref int index, ActionId stepType, decimal volumeStepsMultiplicator, TipSpacingType tipSpacingType)
+        public CustomProgramStep ParseCustomProgramStep(string result, ref int index, ActionId stepType, decimal volumeStepsMultiplicator, CustomProgram customProgram)
         {
             switch (stepType)
             {
@@ -443,6 +514,67 @@ namespace HardwareInterface.SerialPorts
                         Speed = this.ParseIntValue(result, ref index, 1)
                     };
                     return mixStep;
+
+                case ActionId.DispenseNBO:
+                    var dispenseNboStep = new CustomProgramStepDispenseNBO();
+                    dispenseNboStep.Volume = this.ParseIntValue(result, ref index, 2) / volumeStepsMultiplicator;
+                    index = index + 1;
+                    dispenseNboStep.Speed = this.ParseIntValue(result, ref index, 1);
+                    return dispenseNboStep;
+
+                case ActionId.MixNBO:
+                    return new CustomProgramStepMixNBO
+                    {
+                        Volume = this.ParseIntValue(result, ref index, 2) / volumeStepsMultiplicator,
+                        Cycles = this.ParseIntValue(result, ref index, 1),
+                        Speed = this.ParseIntValue(result, ref index, 1)
+                    };
+
+                case ActionId.TipAlign2Strengths:
+                    return new CustomProgramStepTipAlign2Strengths
+                    {
+                        PositionA = this.ParseIntValue(result, ref index, 1) == 1,
+                        PositionB = this.ParseIntValue(result, ref index, 1) == 1,
+                        ColumnDetent = (ColumnDetent)this.ParseIntValue(result, ref index, 1),
+                        AlignmentStrengthA = this.ParseIntValue(result, ref index, 1),
+                        AlignmentStrengthB = this.ParseIntValue(result, ref index, 1)
+                    };
+
+                case ActionId.MoveY:
+                    return new CustomProgramStepMoveY { PositionY = this.ParseIntValue(result, ref index, 4) };
+
+                case ActionId.PipettingHeight:
+                    return new CustomProgramStepPipettingHeight { CurrentHeight = this.ConvertZPosition(this.ParseIntValue(result, ref index, 4)) };
+
+                case ActionId.Timer:
+                    var timerStep = new CustomProgramStepTimer
+                    {
+                        Delay = this.ParseIntValue(result, ref index, 2),
+                        Unit = this.ParseIntValue(result, ref index, 1) == 1
+                    };
+                    index = index + 1;
+                    return timerStep;
+
+                case ActionId.Call:
+                    index = index + 3;
+                    var nameLength = this.ParseIntValue(result, ref index, 1);
+                    return new CustomProgramStepCall { NameSubProgram = this.ParseStringValue(result, ref index, nameLength) };
+
+                case ActionId.TipChange:
+                    index = index + 4;
+                    return new CustomProgramStepTipChange();
+
+                case ActionId.TipLoad:
+                    index = index + 4;
+                    return new CustomProgramStepTipLoad();
+
+                case ActionId.TipEject:
+                    index = index + 4;
+                    return new CustomProgramStepTipEject();
+
+                case ActionId.Beep:
+                    index = index + 4;
+                    return new CustomProgramStepBeep();
 
                 case ActionId.Purge:
                     index = index + 3;
@@ -489,13 +621,13 @@ namespace HardwareInterface.SerialPorts
 
                     var spacingStep = new CustomProgramStepSpacing();
                     var spacing = this.ParseIntValue(result, ref index, 2);
-                    spacingStep.Spacing = this.ConvertStopsToTipSpacing(spacing, tipSpacingType);
+                    spacingStep.Spacing = this.ConvertStopsToTipSpacing(spacing, customProgram.TipSpacingType);
 
                     // Skips the two trailing padding bytes.
                     index = index + 2;
                     return spacingStep;
 
-                case ActionId.Zheight:
+                case ActionId.SetZHeight:
                     var setZHeightStep = new CustomProgramStepSetZHeight()
                     {
                         ZHeightPos = (ZHeightPos)this.ParseIntValue(result, ref index, 1),
@@ -503,7 +635,7 @@ namespace HardwareInterface.SerialPorts
                     };
                     return setZHeightStep;
 
-                case ActionId.Align:
+                case ActionId.TipAlign:
                     var alignStep = new CustomProgramStepTipAlign()
                     {
                         PositionA = this.ParseIntValue(result, ref index, 1) == 1,
@@ -513,7 +645,7 @@ namespace HardwareInterface.SerialPorts
                     };
                     return alignStep;
 
-                case ActionId.Move:
+                case ActionId.MoveAbsolute:
                     var moveAbsoluteStep = new CustomProgramStepMoveAbsolute()
                     {
                         PositionX = this.ConvertXPosition(this.ParseIntValue(result, ref index, 4)),
@@ -538,11 +670,11 @@ namespace HardwareInterface.SerialPorts
 
                     return moveZStep;
 
-                case ActionId.Makeup:
+                case ActionId.BlowOut:
                     index = index + 4;
                     return new CustomProgramStepBlowOut();
 
-                case ActionId.Rinse:
+                case ActionId.BlowIn:
                     index = index + 4;
                     return new CustomProgramStepBlowIn();
 
@@ -612,6 +744,30 @@ namespace HardwareInterface.SerialPorts
         internal int ConvertXPosition(decimal xPositionInMillimeter)
         {
             return (int)(xPositionInMillimeter / new decimal(0.002032));
+        }
+
+        /// <summary>
+        /// Positions reported over an ASSIST (Plus) are taken as thousandths of a millimetre, the
+        /// unit of the Y position: X counts from 0, Z counts down from the highest Z position.
+        /// </summary>
+        internal decimal ConvertXPosition_Assist(int xPosition)
+        {
+            return xPosition / 1000m;
+        }
+
+        internal decimal ConvertZPosition_Assist(int zPosition, decimal maxZPositionInMillimeter)
+        {
+            return maxZPositionInMillimeter - (zPosition / 1000m);
+        }
+
+        internal decimal ConvertXPosition_Assist_Plus(int xPosition)
+        {
+            return this.ConvertXPosition_Assist(xPosition);
+        }
+
+        internal decimal ConvertZPosition_Assist_Plus(int zPosition, decimal maxZPositionInMillimeter)
+        {
+            return this.ConvertZPosition_Assist(zPosition, maxZPositionInMillimeter);
         }
 
         /// <summary>

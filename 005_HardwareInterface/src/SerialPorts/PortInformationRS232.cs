@@ -27,7 +27,9 @@ namespace HardwareInterface.SerialPorts
                 this._portName = value;
                 // Setting the name runs a WMI query every time, so building one of these objects
                 // costs a system lookup.
-                this.Description = GetInterface(this.PortName);
+                // Without WMI (under Mono it throws) the description stays empty.
+                try { this.Description = GetInterface(this.PortName); }
+                catch (Exception) { this.Description = string.Empty; }
 
             }
         }

@@ -4,6 +4,7 @@ using System.Text;
 using System.Timers;
 using System.IO.Ports;
 using HardwareInterface.Exceptions;
+using HardwareInterface.HelperClasses;
 
 namespace HardwareInterface.SerialPorts
 {
@@ -88,6 +89,7 @@ namespace HardwareInterface.SerialPorts
         private static int _globalSequenceNumber;
 
         private Timer _timeoutTimer;
+        private readonly Timer _pollTimer = new Timer { Interval = 10 };
         private int _repeatCount;
         private bool _busyFlg;
 
@@ -119,15 +121,19 @@ namespace HardwareInterface.SerialPorts
         public void Execute(SerialPort serialPort)
         {
             _serialPort = serialPort;
-            _serialPort.DataReceived += OnDataReceived;
+            _serialPort.DataReceived += OnDataArrived;
+            _pollTimer.Elapsed += OnDataArrived;
+            _pollTimer.Start();
             SendMessage();
         }
 
         private void CommunicationFinished(string result, RS232Exception exception = null)
         {
             // After this, handlers are cleared, so a late byte or timer tick cannot report a
-            // second result.
-            _serialPort.DataReceived -= OnDataReceived;
+            // second result, and nothing more is read for this message.
+            _busyFlg = false;
+            _pollTimer.Stop();
+            _serialPort.DataReceived -= OnDataArrived;
             if (exception == null)
             {
                 var ea = new RS232CommunicatorCompletedEventArgs(result);
@@ -284,6 +290,17 @@ namespace HardwareInterface.SerialPorts
             {
                 CommunicationFinished(string.Empty, new RS232Exception("See inner exception for more details.", new TimeoutException("Timeout"), 0));
             }
+        }
+
+        /// <summary>
+        /// SerialPort.DataReceived never fires under Mono, so what arrives is also polled; both feed
+        /// OnDataReceived, one at a time.
+        /// </summary>
+        private void OnDataArrived(object sender, System.EventArgs e)
+        {
+            lock (_inBuffer)
+                if (_busyFlg && _serialPort.IsOpen && _serialPort.BytesToRead > 0)
+                    OnDataReceived(sender, null);
         }
 
         private void OnDataReceived(object sender, SerialDataReceivedEventArgs e)

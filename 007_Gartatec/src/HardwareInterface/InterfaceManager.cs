@@ -184,9 +184,9 @@ namespace HardwareInterface
             foreach (IInterface pipettorInterface in new List<IInterface>(InterfaceCache.Values))
             {
                 // try to connect pipettor
-                if (pipettorInterface.State == TorteNor.Spooler.State.Stopped && pipettorInterface.Enabled)
+                if (pipettorInterface.State == TorteNor.Spooler.State.Idle && pipettorInterface.Enabled)
                 {
-                    // Only idle (Stopped) and enabled interfaces get a Connect. Repeated calls
+                    // Only idle and enabled interfaces get a Connect. Repeated calls
                     // therefore skip interfaces that are still busy.
                     connectCmd = new Command(Command.CommandType.Connect, null);
                     pipettorInterface.Add(connectCmd);

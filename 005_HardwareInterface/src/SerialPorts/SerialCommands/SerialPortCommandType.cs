@@ -2,7 +2,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands
 {
     /// <summary>
     /// Command codes sent to the device. Members without a value continue counting from the
-    /// previous one, so SetPipettorAction is 4 and TerminateHighLevelProtokoll is 27. Inserting a
+    /// previous one, so SetPipettorAction is 4 and TerminateHighLevelProtokoll is 26. Inserting a
     /// member shifts every code after it.
     /// </summary>
     internal enum SerialPortCommandType
@@ -89,6 +89,13 @@ namespace HardwareInterface.SerialPorts.SerialCommands
 
         ResetUncriticalError,
 
+        /// <summary>
+        /// 0x84 and 0x85 are chosen, continuing the analyser block; the stand-in pipette answers them.
+        /// </summary>
+        GetActualYPosition,
+
+        GetActionState,
+
         #endregion Analyser
 
         #region Gen2
@@ -96,19 +103,19 @@ namespace HardwareInterface.SerialPorts.SerialCommands
         /// <summary>
         /// The Gen2 commands run consecutively from 100 to 106.
         /// </summary>
-        WriteServiceHistoryEntryGen2 = 100,
+        WriteServiceHistoryEntry = 100,
 
-        ReadServiceHistroyEntryGen2,
+        ReadServiceHistroyEntry,
 
-        ReadCustomProgramGen2,
+        ReadCustomProgram_Com,
 
-        WriteCustomProgramGen2,
+        WriteCustomProgram_Com,
 
-        DeleteCustomProgramGen2,
+        DeleteCustomProgram,
 
-        ReadStartupScreenGen2,
+        ReadStartupScreen,
 
-        WriteStartupScreenGen2,
+        WriteStartupScreen,
 
         #endregion Gen2
 

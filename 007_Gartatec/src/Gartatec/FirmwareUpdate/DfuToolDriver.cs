@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
-using DevComponents.DotNetBar.Metro;
 using HardwareInterface.Exceptions;
 using UTILS.Logging;
 using GARTATEC;

@@ -2,7 +2,6 @@ namespace UTILS.Logging
 {
     using System.Diagnostics;
     using BusinessObject;
-    using DatabaseInterface;
     using NLog;
     using NLog.Layouts;
 

@@ -29,7 +29,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands
         /// The handler given to the constructor runs before any subscribers to Completed, so that
         /// caller sees the result first.
         /// </summary>
-        protected virtual void OnCompleted(EventArgs e)
+        protected virtual void OnCompleted(System.EventArgs e)
         {
             if (_completedHandler != null)
                 _completedHandler(this, e);

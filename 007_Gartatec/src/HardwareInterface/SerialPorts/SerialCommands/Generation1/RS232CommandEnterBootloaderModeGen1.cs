@@ -4,7 +4,6 @@ using System.Text;
 using System.Threading;
 using HardwareInterface.Commands;
 using HardwareInterface.Exceptions;
-using HardwareInterface.SerialPorts.SerialIO;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
 {

@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using BusinessObject.RecordHandling;
 using HardwareInterface.Commands;
-using HardwareInterface.SerialPorts.SerialIO;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
 {

@@ -1,7 +1,6 @@
 using System;
 using BusinessObject;
 using HardwareInterface.Commands;
-using HardwareInterface.SerialPorts.SerialIO;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
 {

@@ -1,6 +1,5 @@
 using System;
 using HardwareInterface.Commands;
-using HardwareInterface.SerialPorts.SerialIO;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
 {

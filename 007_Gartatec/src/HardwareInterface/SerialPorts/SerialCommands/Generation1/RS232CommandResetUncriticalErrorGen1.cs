@@ -1,4 +1,3 @@
-using Common.Logging;
 using HardwareInterface.Commands;
 
 
@@ -39,7 +38,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
         {
 
             // Empty payload; the final argument pair allows up to three attempts before giving up.
-            Add(SerialPortCommandType.ResetUncriticalError, string.Empty, OnResetCriticalErrorCompleted, true, tryCount:3);
+            Add(SerialPortCommandType.ResetUncriticalError, string.Empty, OnResetCriticalErrorCompleted, true, sendCountMaximum:3);
 
         }
 

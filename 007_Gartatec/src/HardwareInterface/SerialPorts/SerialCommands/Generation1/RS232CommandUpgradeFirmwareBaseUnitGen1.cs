@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.IO.Ports;
 using System.Threading;
-using Common.Logging;
 using HardwareInterface.Commands;
 using HardwareInterface.Exceptions;
 using System.Text;

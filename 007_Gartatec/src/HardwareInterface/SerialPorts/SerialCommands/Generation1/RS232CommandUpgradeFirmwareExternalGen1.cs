@@ -7,7 +7,6 @@ using HardwareInterface.SerialPorts;
 using HardwareInterface.SerialPorts.SerialCommands;
 using HardwareInterface.SerialPorts.SerialCommands.Generation1;
 using HardwareInterface.Commands;
-using HardwareInterface.Commands.FactoryInterfaces;
 using HardwareInterface.Exceptions;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation1

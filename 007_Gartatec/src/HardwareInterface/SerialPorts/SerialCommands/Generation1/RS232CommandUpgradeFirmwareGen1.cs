@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using HardwareInterface.Commands;
-using HardwareInterface.SerialPorts.SerialCommands.EventHandler;
 using CommandType = HardwareInterface.Commands.Command.CommandType;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation1

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using BusinessObject;
 using BusinessObject.CustomProgram;
 using HardwareInterface.Commands;
-using HardwareInterface.SerialPorts.SerialCommands.EventHandler;
-using HardwareInterface.SerialPorts.SerialCommands.Parser;
-using SerialPortCommunication.SerialCommands.EventHandler;
 using CommandType = HardwareInterface.Commands.Command.CommandType;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation1

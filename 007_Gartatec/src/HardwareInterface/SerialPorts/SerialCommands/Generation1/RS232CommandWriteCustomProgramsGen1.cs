@@ -5,9 +5,6 @@ using BusinessObject.CustomProgram;
 using BusinessObject.CustomProgram.Step;
 using HardwareInterface.Commands;
 using HardwareInterface.SerialPorts;
-using HardwareInterface.SerialPorts.SerialCommands.EventHandler;
-using IAsyncResultLib;
-using SerialPortCommunication.SerialCommands.EventHandler;
 using CommandType = HardwareInterface.Commands.Command.CommandType;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation1

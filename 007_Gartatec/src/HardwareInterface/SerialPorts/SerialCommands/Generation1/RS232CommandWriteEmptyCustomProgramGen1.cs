@@ -2,10 +2,6 @@ using System;
 using BusinessObject;
 using BusinessObject.CustomProgram.Step;
 using HardwareInterface.Commands;
-using HardwareInterface.SerialPorts.SerialCommands.EventHandler;
-using HardwareInterface.SerialPorts.SerialCommands.Parser;
-using IAsyncResultLib;
-using SerialPortCommunication.SerialCommands.EventHandler;
 using CommandType = HardwareInterface.Commands.Command.CommandType;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
@@ -33,7 +29,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
             _lastProgramId = ((CommandWriteEmptyCustomProgram)command).LastEmptyPrg;
         }
 
-        private void OnWriteCustomProgramCompleted(object sender, EventArgs e)
+        private void OnWriteCustomProgramCompleted(object sender, System.EventArgs e)
         {
             OnCompleted(new RS232CommandCompletedEventArgs());
         }

@@ -63,7 +63,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
         #region GetPage1Completed Evevnt Handler
         private void OnGetPageCompleted(object sender, RS232CommunicatorCompletedEventArgs e)
         {
-            char[] results = e.Result;
+            string results = e.Result;
             // The three flash page numbers are read as two-byte values at fixed offsets of the
             // returned page. _flashPage1 is the base for the block numbers used later.
             _flashPage1 = ParserMethods.ParseIntValue(results, 20, 2);

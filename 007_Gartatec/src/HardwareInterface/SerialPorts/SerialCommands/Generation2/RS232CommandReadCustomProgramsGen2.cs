@@ -7,7 +7,6 @@ using HardwareInterface.Commands;
 using HardwareInterface.Exceptions;
 using HardwareInterface.SerialPorts;
 using HardwareInterface.SerialPorts.SerialCommands;
-using HardwareInterface.SerialPorts.SerialCommands.Mappings;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 {

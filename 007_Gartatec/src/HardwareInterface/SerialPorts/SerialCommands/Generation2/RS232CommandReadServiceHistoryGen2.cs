@@ -4,7 +4,6 @@ using System.Linq;
 using BusinessObject;
 using HardwareInterface.Commands;
 using HardwareInterface.Exceptions;
-using HardwareInterface.SerialPorts.SerialCommands.Mappings;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 {

@@ -2,7 +2,6 @@ using System.Drawing;
 using BusinessObject;
 using HardwareInterface.Commands;
 using HardwareInterface.Exceptions;
-using HardwareInterface.SerialPorts.SerialCommands.Mappings;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 {

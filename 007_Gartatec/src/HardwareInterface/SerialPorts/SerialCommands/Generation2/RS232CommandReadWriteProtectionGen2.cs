@@ -1,6 +1,5 @@
 using BusinessObject;
 using HardwareInterface.Commands;
-using HardwareInterface.SerialPorts.SerialCommands.Mappings;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 {

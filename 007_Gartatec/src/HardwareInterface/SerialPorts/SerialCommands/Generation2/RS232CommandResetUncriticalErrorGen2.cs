@@ -1,5 +1,4 @@
 using HardwareInterface.Commands;
-using HardwareInterface.SerialPorts.SerialCommands.Mappings;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 {

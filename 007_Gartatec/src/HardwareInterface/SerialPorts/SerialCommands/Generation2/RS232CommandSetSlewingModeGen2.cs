@@ -1,6 +1,5 @@
 using System;
 using HardwareInterface.Commands;
-using HardwareInterface.SerialPorts.SerialCommands.Mappings;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 {

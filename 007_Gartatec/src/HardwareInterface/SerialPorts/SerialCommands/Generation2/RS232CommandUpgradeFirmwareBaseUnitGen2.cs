@@ -5,7 +5,6 @@ using System.Text;
 using System.Threading;
 using HardwareInterface.Commands;
 using HardwareInterface.Exceptions;
-using HardwareInterface.SerialPorts.SerialCommands.Mappings;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 {

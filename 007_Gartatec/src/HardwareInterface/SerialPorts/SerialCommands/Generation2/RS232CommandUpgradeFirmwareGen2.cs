@@ -7,7 +7,6 @@ using System.Threading;
 using BusinessObject;
 using HardwareInterface.Commands;
 using HardwareInterface.Exceptions;
-using HardwareInterface.SerialPorts.SerialCommands.Mappings;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 {

@@ -22,7 +22,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
       _pipettor = ((CommandWriteServiceHistoryEntry)command).Pipettor;
     }
 
-    private void OnWriteServiceHistoryCompleted(object sender, EventArgs e)
+    private void OnWriteServiceHistoryCompleted(object sender, System.EventArgs e)
     {
       OnCompleted(new RS232CommandCompletedEventArgs());
     }

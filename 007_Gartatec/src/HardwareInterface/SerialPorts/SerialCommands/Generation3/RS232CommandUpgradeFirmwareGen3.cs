@@ -100,7 +100,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
 
             dfuTool.SuccessEvent += (o) =>
             {
-                OnDownloadExited(this, new EventArgs());
+                OnDownloadExited(this, new System.EventArgs());
             };
 
             dfuTool.ProgressChangedEvent += (percent, msg) =>
@@ -473,7 +473,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
             }
         }
 
-        private void OnDownloadExited(object sender, EventArgs e)
+        private void OnDownloadExited(object sender, System.EventArgs e)
         {
             Thread.Sleep(2000);
         }

@@ -30,7 +30,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
 
         #region Methods
 
-        private void OnWriteServiceHistoryCompleted(object sender, EventArgs e)
+        private void OnWriteServiceHistoryCompleted(object sender, System.EventArgs e)
         {
             OnCompleted(new RS232CommandCompletedEventArgs());
         }
