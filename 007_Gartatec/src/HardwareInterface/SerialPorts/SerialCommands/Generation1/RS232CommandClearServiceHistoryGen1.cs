@@ -1,4 +1,3 @@
-using BusinessObject.RecordHandling;
 using HardwareInterface.Commands;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
