@@ -3,7 +3,7 @@
 # Arguments after -- go to Gartatec.exe, e.g. ./run.sh -- --set-update-url http://127.0.0.1:8090/
 set -eu
 cd "$(dirname "$0")"
-exe=007_Gartatec/bin/Debug/net48/Gartatec.exe
+exe=$PWD/007_Gartatec/bin/Debug/net48/Gartatec.exe
 if ! grep -q '<OutputType>WinExe</OutputType>' 007_Gartatec/Gartatec.csproj; then
     echo "Gartatec.exe is not built yet: 007_Gartatec builds only the hardware interface so far." >&2
     exit 1
@@ -28,6 +28,8 @@ until [ -s "$out" ]; do sleep 0.1; done
 ln -s "$(head -1 "$out")" "$link"
 echo "stand-in pipette on $link" >&2
 
+# The program reads NLog.config and its folders from where it starts.
 run=(env LD_PRELOAD="$PWD/stubs/pipette/bin/ptyshim.so" MONO_IOMAP=all mono "$exe" "$@")
 [ -z "${DISPLAY:-}" ] && run=(xvfb-run -a "${run[@]}")
+cd "$(dirname "$exe")"
 "${run[@]}"
