@@ -1,5 +1,4 @@
 using HardwareInterface.Commands;
-using HardwareInterface.SerialPorts.SerialIO;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
 {
