@@ -175,6 +175,19 @@ namespace GARTATEC.Database
       }
     }
 
+    /// <summary>
+    /// Steps get ever higher ids as programs are saved, while the step tables key them as smallint.
+    /// A re-index is due once the highest step id passes 90 % of the smallint range;
+    /// numberOfRowsDbShouldHave is the number of steps stored, the highest id after a re-index.
+    /// </summary>
+    public bool ReIndexNecessity(out long numberOfRowsDbShouldHave)
+    {
+      numberOfRowsDbShouldHave = GetDbValue<long>(CreateNewCommand("SELECT COUNT(fldId) FROM tblCustomProgramStep", false));
+      var highestStepId = GetDbValue<long>(CreateNewCommand("SELECT MAX(fldId) FROM tblCustomProgramStep", false));
+
+      return highestStepId > short.MaxValue * 9L / 10 && highestStepId > numberOfRowsDbShouldHave;
+    }
+
     public bool ReindexingDatabase()
     {
       var result = true;
