@@ -96,11 +96,12 @@ INSERT INTO tblVolumeType VALUES (6, 50, 12, '0.0', 2, 1, 50, 60, 2, 0.1, 25, 25
 -- Tip spacing of the adjustable-spacing pipettes, in millimetres.
 CREATE TABLE [tblTipSpacingType] ([fldId] smallint PRIMARY KEY NOT NULL, [fldSpacingMax] numeric NOT NULL,
   [fldSpacingMin] numeric NOT NULL, [fldSpacingStep] numeric NOT NULL, [fldChannels] smallint NOT NULL,
-  [fldDefaultFirst] numeric NOT NULL, [fldDefaultMiddle] numeric NOT NULL, [fldDefaultLast] numeric NOT NULL);
-INSERT INTO tblTipSpacingType VALUES (1, 33, 9, 0.1, 4, 9, 18, 33);
-INSERT INTO tblTipSpacingType VALUES (2, 19.8, 9, 0.1, 6, 9, 13.5, 19.8);
-INSERT INTO tblTipSpacingType VALUES (3, 14, 4.5, 0.1, 8, 4.5, 9, 14);
-INSERT INTO tblTipSpacingType VALUES (4, 9, 4.5, 0.1, 12, 4.5, 6, 9);
+  [fldDefaultFirst] numeric NOT NULL, [fldDefaultMiddle] numeric NOT NULL, [fldDefaultLast] numeric NOT NULL,
+  [fldAccuracy] nvarchar(16) NOT NULL DEFAULT('0.0'));
+INSERT INTO tblTipSpacingType VALUES (1, 33, 9, 0.1, 4, 9, 18, 33, '0.0');
+INSERT INTO tblTipSpacingType VALUES (2, 19.8, 9, 0.1, 6, 9, 13.5, 19.8, '0.0');
+INSERT INTO tblTipSpacingType VALUES (3, 14, 4.5, 0.1, 8, 4.5, 9, 14, '0.0');
+INSERT INTO tblTipSpacingType VALUES (4, 9, 4.5, 0.1, 12, 4.5, 6, 9, '0.0');
 
 -- Pipette types, pipettes and libraries share the id space of tblCustomProgramOwner.
 CREATE TABLE [tblCustomProgramOwner] ([fldId] smallint PRIMARY KEY NOT NULL);
@@ -181,13 +182,13 @@ CREATE TABLE [tblCustomProgramStep] ([fldId] INTEGER PRIMARY KEY NOT NULL, [fldC
   CONSTRAINT [FK_tblCustomProgramStep_fldCustomProgramId_tblCustomProgram_fldId] FOREIGN KEY ([fldCustomProgramId]) REFERENCES [tblCustomProgram] ([fldId]));
 
 CREATE TABLE [tblCustomProgramStepAspirate] ([fldId] smallint PRIMARY KEY NOT NULL, [fldVolume] numeric NOT NULL,
-  [fldSpeed] smallint NOT NULL, [fldTracking] numeric NOT NULL DEFAULT(0.0),
+  [fldSpeed] smallint NOT NULL, [fldTracking] numeric NOT NULL DEFAULT(0.0), [fldPositionZ] numeric,
   CONSTRAINT [FK_tblCustomProgramStepAspirate_fldId_tblCustomProgramStep_fldId] FOREIGN KEY ([fldId]) REFERENCES [tblCustomProgramStep] ([fldId]));
 CREATE TABLE [tblCustomProgramStepDispense] ([fldId] smallint PRIMARY KEY NOT NULL, [fldVolume] numeric NOT NULL,
   [fldSpeed] smallint NOT NULL, [fldTracking] numeric NOT NULL DEFAULT(0.0), [fldPositionZ] numeric,
   CONSTRAINT [FK_tblCustomProgramStepDispense_fldId_tblCustomProgramStep_fldId] FOREIGN KEY ([fldId]) REFERENCES [tblCustomProgramStep] ([fldId]));
 CREATE TABLE [tblCustomProgramStepMix] ([fldId] smallint PRIMARY KEY NOT NULL, [fldVolume] numeric NOT NULL,
-  [fldSpeed] smallint NOT NULL, [fldCycles] smallint NOT NULL, [fldTracking] numeric NOT NULL DEFAULT(0.0),
+  [fldSpeed] smallint NOT NULL, [fldCycles] smallint NOT NULL, [fldTracking] numeric NOT NULL DEFAULT(0.0), [fldPositionZ] numeric,
   CONSTRAINT [FK_tblCustomProgramStepMix_fldId_tblCustomProgramStep_fldId] FOREIGN KEY ([fldId]) REFERENCES [tblCustomProgramStep] ([fldId]));
 CREATE TABLE [tblCustomProgramStepDispenseNBO] ([fldId] smallint PRIMARY KEY NOT NULL, [fldVolume] numeric NOT NULL,
   [fldSpeed] smallint NOT NULL, [fldTracking] numeric NOT NULL DEFAULT(0.0), [fldPositionZ] numeric,
