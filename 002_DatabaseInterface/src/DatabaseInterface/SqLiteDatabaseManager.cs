@@ -112,38 +112,51 @@ namespace DatabaseInterface
             }
         }
 
-        private void Prepare(SqliteConnection connection, DbCommand command)
+        /// <summary>
+        /// Runs the command on the connection and detaches it again: that finalizes its statements, without
+        /// which the connection's file handle would stay open after closing.
+        /// </summary>
+        private T Execute<T>(SqliteConnection connection, DbCommand command, Func<DbCommand, T> execute)
         {
             command.Connection = connection;
             LoggingEvent?.Invoke(this, command.CommandText);
+            try
+            {
+                return execute(command);
+            }
+            finally
+            {
+                command.Connection = null;
+            }
         }
 
         private DataTable Table(SqliteConnection connection, DbCommand command)
         {
-            Prepare(connection, command);
-            var table = new DataTable();
-            using (var reader = command.ExecuteReader())
+            return Execute(connection, command, c =>
             {
-                for (var i = 0; i < reader.FieldCount; i++)
+                var table = new DataTable();
+                using (var reader = c.ExecuteReader())
                 {
-                    table.Columns.Add(reader.GetName(i), typeof(object));
+                    for (var i = 0; i < reader.FieldCount; i++)
+                    {
+                        table.Columns.Add(reader.GetName(i), typeof(object));
+                    }
+
+                    var values = new object[reader.FieldCount];
+                    while (reader.Read())
+                    {
+                        reader.GetValues(values);
+                        table.Rows.Add(values);
+                    }
                 }
 
-                var values = new object[reader.FieldCount];
-                while (reader.Read())
-                {
-                    reader.GetValues(values);
-                    table.Rows.Add(values);
-                }
-            }
-
-            return table;
+                return table;
+            });
         }
 
         private int NonQuery(SqliteConnection connection, DbCommand command)
         {
-            Prepare(connection, command);
-            var count = command.ExecuteNonQuery();
+            var count = Execute(connection, command, c => c.ExecuteNonQuery());
             // Mono.Data.Sqlite counts 0 for a PRAGMA; callers expect -1 there, as for any statement
             // that cannot change rows.
             return count == 0 && command.CommandText.TrimStart().StartsWith("PRAGMA", StringComparison.OrdinalIgnoreCase) ? -1 : count;
@@ -182,8 +195,7 @@ namespace DatabaseInterface
 
         private object Scalar(SqliteConnection connection, DbCommand command)
         {
-            Prepare(connection, command);
-            return command.ExecuteScalar();
+            return Execute(connection, command, c => c.ExecuteScalar());
         }
 
         private int NextId(SqliteConnection connection, string table)
