@@ -274,7 +274,7 @@ namespace GARTATEC
             {
                 MainForm.Close();
             }
-            MainForm = mainView;
+            MainForm = (Form)mainView;
             MainForm.Show();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using UTILS.Logging;
@@ -31,12 +32,39 @@ namespace GARTATEC
         /// </summary>
         public static bool checkProcessAllreadyRunning()
         {
-            if (System.Diagnostics.Process.GetProcessesByName(
-                System.IO.Path.GetFileNameWithoutExtension(System.Diagnostics.Process.GetCurrentProcess().MainModule.ModuleName)).Length > 1)
+            var name = System.IO.Path.GetFileNameWithoutExtension(System.Diagnostics.Process.GetCurrentProcess().MainModule.ModuleName);
+            if (System.Diagnostics.Process.GetProcessesByName(name).Length + CountOtherMonoCopies(name) > 1)
             {
                 return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// Mono lists the other copies of a program under the runtime's name ("mono-sgen"), so they
+        /// are found by their command lines; elsewhere there are none to add.
+        /// </summary>
+        private static int CountOtherMonoCopies(string name)
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+            {
+                return 0;
+            }
+
+            var self = System.Diagnostics.Process.GetCurrentProcess().Id.ToString();
+            return System.IO.Directory.GetDirectories("/proc").Count(directory =>
+            {
+                try
+                {
+                    var args = System.IO.File.ReadAllText(directory + "/cmdline").Split('\0');
+                    return System.IO.Path.GetFileName(directory) != self && System.IO.Path.GetFileName(args[0]).StartsWith("mono")
+                           && args.Skip(1).Any(arg => System.IO.Path.GetFileNameWithoutExtension(arg) == name);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
+            });
         }
         [STAThread]
         public static void Main(string[] args)

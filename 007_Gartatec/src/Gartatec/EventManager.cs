@@ -11,6 +11,7 @@ using GARTATEC.View.HelperClasses;
 using ApplicationController = GARTATEC.ApplicationController;
 using Application = System.Windows.Forms.Application;
 using Button = System.Windows.Controls.Button;
+using MessageBoxEx = DevComponents.DotNetBar.MessageBoxEx;
 using UTILS.Logging;
 
 namespace GARTATEC

@@ -10,16 +10,11 @@ namespace GARTATEC.Config
     using DevComponents.DotNetBar;
 
     using GARTATEC.Database;
-    using GARTATEC.Exceptions;
     using UTILS.Logging;
     using GARTATEC.View;
-    using GARTATEC.Services;
-    using GARTATEC.View.ComPortView;
-    using GARTATEC.Utilities;
-    using Helper_Functions;
 
     using BusinessObject;
-    using LocalizationManager;
+    using static GARTATEC.LocalizationManager;
 
     /// <summary>
     /// Identifies the stored configuration record; only one default record exists.

@@ -13,7 +13,7 @@ using System.Linq;
 using System.Reflection;
 using GARTATEC.Database.Update;
 using GARTATEC.Library;
-using GARTATEC.UTILS.Logging;
+using UTILS.Logging;
 
 namespace GARTATEC.Database
 {

@@ -5,7 +5,7 @@ using System.Xml;
 using BusinessObject;
 using BusinessObject.HelperClasses;
 using Ionic.Zip;
-using GARTATEC.UTILS.Logging;
+using UTILS.Logging;
 
 namespace GARTATEC.HelperClasses
 {

@@ -5,8 +5,6 @@ namespace GARTATEC.View
     using System;
     using System.Windows.Forms;
 
-    using UTILS.HelperClasses;
-    using UTILS.Extensions;
 
     /// <summary>
     /// A view model that owns its control and must be disposed together with it.

@@ -47,6 +47,7 @@ namespace GARTATEC.View
                     // The language handler is attached only once, when the view is first created,
                     // so later reads of View add no further subscriptions.
                     _view = CreateView();
+                    BindingRefresh.Hook(_view);
                     // LanguageManager is read without a null check here, so a view model built
                     // with a null context throws on first access to View.
                     LanguageManager.LanguageChanged += (sender, args) => SetLanguage();

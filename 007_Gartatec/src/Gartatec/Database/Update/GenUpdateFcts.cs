@@ -2,16 +2,11 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using System.Linq;
-using GARTATEC.Construction;
 using UTILS.Logging;
-using UTILS.Info;
-using GARTATEC.MachineDevice;
 using BusinessObject.CustomProgram.Step;
 using GARTATEC.Library; 
 using DatabaseInterface; 
-using DataAccess;  
 
-using TelvaTroSpooling;
 
 
 

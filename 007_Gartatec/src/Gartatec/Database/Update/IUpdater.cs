@@ -6,7 +6,6 @@ namespace GARTATEC.Database.Update
 
     using DatabaseInterface;
 
-    using Utilities;
 
     /// <summary>
     /// One database migration step, tied to the version it brings the database to.

@@ -3,11 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using GARTATEC.Construction;
-using TelvaTroCommonControls;
 using UTILS.Logging;
-using UTILS.Info;
-using SELRENEX.Found.Helper;
 
 namespace GARTATEC.Database.Update
 {

@@ -1,6 +1,6 @@
 using System;
 using Microsoft.Win32;
-using GARTATEC.UTILS.Logging;
+using UTILS.Logging;
 
 namespace GARTATEC.Download.Helper
 {

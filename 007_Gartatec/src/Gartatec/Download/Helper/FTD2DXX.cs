@@ -2,7 +2,6 @@ namespace GARTATEC.Download.Helper
 {
     using System.Runtime.InteropServices;
 
-    using Helper_Functions;
 
     /// <summary>
     /// Native binding into the FTDI D2XX driver library.

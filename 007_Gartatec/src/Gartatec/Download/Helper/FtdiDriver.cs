@@ -1,5 +1,5 @@
 using System;
-using GARTATEC.UTILS.Logging;
+using UTILS.Logging;
 
 namespace GARTATEC.Download.Helper
 {

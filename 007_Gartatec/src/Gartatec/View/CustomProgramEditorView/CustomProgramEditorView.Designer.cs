@@ -1162,7 +1162,7 @@ namespace GARTATEC.View.CustomProgramEditorView
             // 
             // 
             // 
-            this.txtProgramName.AllowedChars = ((System.Collections.Generic.List<char>)(resources.GetObject("txtProgramName.AllowedChars")));
+            this.txtProgramName.AllowedChars = global::BusinessObject.TextFormatter.TextFormatterBase.AllowedCharsDefault;
             this.txtProgramName.AlwaysUpper = true;
             this.txtProgramName.BalloonTipText = null;
             this.txtProgramName.Border.Class = "TextBoxBorder";

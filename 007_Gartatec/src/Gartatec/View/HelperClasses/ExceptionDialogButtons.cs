@@ -9,8 +9,6 @@ namespace GARTATEC.View.HelperClasses
 
     using LANGUAGE;
 
-    using UTILS.HelperClasses;
-    using UTILS.Extensions;
 
     using GARTATEC.Database;
 

@@ -11,7 +11,6 @@ using HardwareInterface.SerialPorts;
 using UTILS.Logging;
 using GARTATEC.Images;
 using GARTATEC.Library;
-using GARTATEC.Vpin;
 using GARTATEC.Config;
 using GARTATEC.Download;
 using GARTATEC.View.AboutView;

@@ -2,13 +2,7 @@ using System;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using GARTATEC.Config;
-using GARTATEC.View.Base;
-using GARTATEC.View.Home;
-using GARTATEC.View.Main;
 using GARTATEC.View.MainView;
-using GARTATEC.View.Pipettor;
-using GARTATEC.View.Recipes;
-using GARTATEC.View.Settings;
 
 namespace GARTATEC.View.Navigation
 {

@@ -3,7 +3,6 @@ namespace GARTATEC.View.Navigation
     using System;
 
     using DevComponents.DotNetBar;
-    using DevComponents.AdvTree;
     using System.Windows.Forms;
 
     /// <summary>

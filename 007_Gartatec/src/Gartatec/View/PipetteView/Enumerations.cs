@@ -2,10 +2,8 @@ namespace GARTATEC.View.PipetteView
 {
     using LANGUAGE;
     using BusinessObject;
-    using LocalizationManager;
 
     using GARTATEC.View.Navigation;
-    using GARTATEC.View.Annotations;
 
     /// <summary>
     /// Tab order on the pipette view; the values are used as tab indices, so they must match the

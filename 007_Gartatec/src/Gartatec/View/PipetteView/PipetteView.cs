@@ -85,7 +85,7 @@ namespace GARTATEC.View.PipetteView
         private DevComponents.DotNetBar.PanelEx panelEx6;
         private View.HelperClasses.TextboxEx txtGeneration;
         private DevComponents.DotNetBar.LabelX lblGeneration;
-        private System.Windows.Forms.Integration.ElementHost ehoServiceHistory;
+        private System.Windows.Forms.Control ehoServiceHistory;
 
         private PipetteViewModel DataContext { get; set; }
 
@@ -273,10 +273,29 @@ namespace GARTATEC.View.PipetteView
 
             tabPipettorServiceHistory.Command = DataContext.TabServiceHistoryCommand;
 
-            // The WPF child is hosted first, then given its own view model. That view model is
-            // built from the shared context and this view model.
-            ehoServiceHistory.Child = new ServiceHistoryView();
-            (ehoServiceHistory.Child as ServiceHistoryView).DataContext = new ServiceHistoryViewModel(DataContext.Context, DataContext);
+            // Where WPF is absent (Mono), only this tab is missing.
+            try
+            {
+                HostServiceHistory();
+            }
+            catch (System.IO.FileNotFoundException)
+            {
+                tabcPipettor.Tabs.Remove(tabPipettorServiceHistory);
+            }
+        }
+
+        /// <summary>
+        /// The WPF host is made here, in a method of its own, so that the view loads where WPF is
+        /// absent. The WPF child is hosted first, then given its own view model. That view model is
+        /// built from the shared context and this view model.
+        /// </summary>
+        private void HostServiceHistory()
+        {
+            var host = new System.Windows.Forms.Integration.ElementHost { Dock = DockStyle.Fill, Child = new ServiceHistoryView() };
+            (host.Child as ServiceHistoryView).DataContext = new ServiceHistoryViewModel(DataContext.Context, DataContext);
+            tabPipettorPanelServiceHistory.Controls.Remove(ehoServiceHistory);
+            ehoServiceHistory = host;
+            tabPipettorPanelServiceHistory.Controls.Add(ehoServiceHistory);
         }
 
         #endregion
@@ -478,7 +497,7 @@ namespace GARTATEC.View.PipetteView
             this.pCustomProgramSimpleView = new GARTATEC.View.HelperClasses.ContentPanel();
             this.tabPipettorCustomProgram = new DevComponents.DotNetBar.SuperTabItem();
             this.tabPipettorPanelServiceHistory = new DevComponents.DotNetBar.SuperTabControlPanel();
-            this.ehoServiceHistory = new System.Windows.Forms.Integration.ElementHost();
+            this.ehoServiceHistory = new System.Windows.Forms.Control();
             this.tabPipettorServiceHistory = new DevComponents.DotNetBar.SuperTabItem();
             this.tabPipettorPanelStartupPictures = new DevComponents.DotNetBar.SuperTabControlPanel();
             this.btnCustom1ToLibrary = new DevComponents.DotNetBar.ButtonX();
@@ -613,7 +632,7 @@ namespace GARTATEC.View.PipetteView
             // 
             // txtGeneration
             // 
-            this.txtGeneration.AllowedChars = ((System.Collections.Generic.List<char>)(resources.GetObject("txtGeneration.AllowedChars")));
+            this.txtGeneration.AllowedChars = global::BusinessObject.TextFormatter.TextFormatterBase.AllowedCharsDefault;
             this.txtGeneration.AlwaysUpper = true;
             this.txtGeneration.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.txtGeneration.BackColor = System.Drawing.Color.White;
@@ -668,7 +687,7 @@ namespace GARTATEC.View.PipetteView
             // 
             // txtInteface
             // 
-            this.txtInteface.AllowedChars = ((System.Collections.Generic.List<char>)(resources.GetObject("txtInteface.AllowedChars")));
+            this.txtInteface.AllowedChars = global::BusinessObject.TextFormatter.TextFormatterBase.AllowedCharsDefault;
             this.txtInteface.AlwaysUpper = true;
             this.txtInteface.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.txtInteface.BackColor = System.Drawing.Color.White;
@@ -737,7 +756,7 @@ namespace GARTATEC.View.PipetteView
             // 
             // txtVolume
             // 
-            this.txtVolume.AllowedChars = ((System.Collections.Generic.List<char>)(resources.GetObject("txtVolume.AllowedChars")));
+            this.txtVolume.AllowedChars = global::BusinessObject.TextFormatter.TextFormatterBase.AllowedCharsDefault;
             this.txtVolume.AlwaysUpper = true;
             this.txtVolume.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.txtVolume.BackColor = System.Drawing.Color.White;
@@ -820,7 +839,7 @@ namespace GARTATEC.View.PipetteView
             // 
             // txtChannels
             // 
-            this.txtChannels.AllowedChars = ((System.Collections.Generic.List<char>)(resources.GetObject("txtChannels.AllowedChars")));
+            this.txtChannels.AllowedChars = global::BusinessObject.TextFormatter.TextFormatterBase.AllowedCharsDefault;
             this.txtChannels.AlwaysUpper = true;
             this.txtChannels.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.txtChannels.BackColor = System.Drawing.Color.White;
@@ -875,7 +894,7 @@ namespace GARTATEC.View.PipetteView
             // 
             // txtOwner
             // 
-            this.txtOwner.AllowedChars = ((System.Collections.Generic.List<char>)(resources.GetObject("txtOwner.AllowedChars")));
+            this.txtOwner.AllowedChars = global::BusinessObject.TextFormatter.TextFormatterBase.AllowedCharsDefault;
             this.txtOwner.AlwaysUpper = true;
             this.txtOwner.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.txtOwner.BackColor = System.Drawing.Color.White;
@@ -915,7 +934,7 @@ namespace GARTATEC.View.PipetteView
             // 
             // txtSerialNumber
             // 
-            this.txtSerialNumber.AllowedChars = ((System.Collections.Generic.List<char>)(resources.GetObject("txtSerialNumber.AllowedChars")));
+            this.txtSerialNumber.AllowedChars = global::BusinessObject.TextFormatter.TextFormatterBase.AllowedCharsDefault;
             this.txtSerialNumber.AlwaysUpper = true;
             this.txtSerialNumber.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.txtSerialNumber.BackColor = System.Drawing.Color.White;
@@ -956,7 +975,7 @@ namespace GARTATEC.View.PipetteView
             // 
             // txtVersion
             // 
-            this.txtVersion.AllowedChars = ((System.Collections.Generic.List<char>)(resources.GetObject("txtVersion.AllowedChars")));
+            this.txtVersion.AllowedChars = global::BusinessObject.TextFormatter.TextFormatterBase.AllowedCharsDefault;
             this.txtVersion.AlwaysUpper = true;
             this.txtVersion.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.txtVersion.BackColor = System.Drawing.Color.White;
@@ -1179,7 +1198,6 @@ namespace GARTATEC.View.PipetteView
             this.ehoServiceHistory.Size = new System.Drawing.Size(738, 541);
             this.ehoServiceHistory.TabIndex = 0;
             this.ehoServiceHistory.Text = "elementHost1";
-            this.ehoServiceHistory.Child = null;
             // 
             // tabPipettorServiceHistory
             // 

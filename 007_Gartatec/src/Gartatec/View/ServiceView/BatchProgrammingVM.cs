@@ -9,7 +9,6 @@ using HardwareInterface;
 using GARTATEC.HelperClasses;
 using GARTATEC.Models.Programming;
 using UTILS;
-using HardwareInterface.IO;
 using Action = System.Action;
 
 #endregion

@@ -12,16 +12,14 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using UTILS;
-using UTILS.Exceptions;
 using UTILS.Logging;
 using GARTATEC.View.HelperClasses;
 using GARTATEC.View.Navigation.Pipettor;
 using GARTATEC.Database;
 using GARTATEC.HelperClasses;
-using GARTATEC.ML;
-using GARTATEC.Objects.Pipetting;
 using Command = DevComponents.DotNetBar.Command;
 using HardwareCommand = HardwareInterface.Commands.Command;
+using MessageBoxEx = GARTATEC.View.HelperClasses.MessageBoxEx;
 
 namespace GARTATEC.View.ServiceView
 {

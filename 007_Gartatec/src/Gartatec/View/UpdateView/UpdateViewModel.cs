@@ -10,7 +10,7 @@ using System.Windows.Forms.Integration;
 using System.Windows.Input;
 using BusinessObject;
 using GARTATEC.Download;
-using GARTATEC.UTILS;
+using UTILS;
 using GARTATEC.Utils;
 
 namespace GARTATEC.View.UpdateView

@@ -1,10 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
-using GARTATEC.View.Base;
-using GARTATEC.View.Main;
-using GARTATEC.View.Settings;
-using GARTATEC.View.Pipettor;
 using BusinessObject;
 using GARTATEC.View.MainView;
 

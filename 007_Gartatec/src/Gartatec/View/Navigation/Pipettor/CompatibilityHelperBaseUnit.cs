@@ -1,5 +1,4 @@
 using System;
-using GARTATEC.View.Main;
 
 namespace GARTATEC.View.Navigation.Pipettor
 {

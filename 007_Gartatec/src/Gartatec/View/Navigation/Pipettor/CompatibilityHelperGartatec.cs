@@ -1,6 +1,4 @@
 using System;
-using GARTATEC.View.Home;
-using GARTATEC.View.Main;
 
 namespace GARTATEC.View.Navigation.Pipettor
 {

@@ -1,4 +1,3 @@
-using GARTATEC.View.Main;
 
 namespace GARTATEC.View.Navigation.Pipettor
 {

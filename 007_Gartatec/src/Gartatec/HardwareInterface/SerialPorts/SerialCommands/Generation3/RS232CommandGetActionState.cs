@@ -3,7 +3,7 @@ using HardwareInterface.SerialPorts;
 using HardwareInterface.SerialPorts.SerialCommands;
 using HardwareInterface.SerialPorts.SerialCommands.Generation3;
 
-namespace GARTATEC.HardwareInterface.SerialPorts.SerialCommands.Generation3
+namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
 {
     [CommandGen3Mapping(Command.CommandType.GetActionState)]
     internal class RS232CommandGetActionState : RS232Command

@@ -1,4 +1,3 @@
-using GARTATEC.ViewModel.Base;
 
 namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.PipettingHeight
 {

@@ -1,6 +1,5 @@
 using BusinessObject.CustomProgram.Step.Type;
 using System.Windows.Forms;
-using GARTATEC.ViewModel.Base;
 
 namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.PipettingHeight
 {

@@ -232,7 +232,7 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Prompt
             // 
             // 
             // 
-            this.txtLine1.AllowedChars = ((System.Collections.Generic.List<char>)(resources.GetObject("txtLine1.AllowedChars")));
+            this.txtLine1.AllowedChars = global::BusinessObject.TextFormatter.TextFormatterBase.AllowedCharsDefault;
             this.txtLine1.AlwaysUpper = true;
             this.txtLine1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
@@ -252,7 +252,7 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Prompt
             // 
             // 
             // 
-            this.txtLine2.AllowedChars = ((System.Collections.Generic.List<char>)(resources.GetObject("txtLine2.AllowedChars")));
+            this.txtLine2.AllowedChars = global::BusinessObject.TextFormatter.TextFormatterBase.AllowedCharsDefault;
             this.txtLine2.AlwaysUpper = true;
             this.txtLine2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
@@ -272,7 +272,7 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Prompt
             // 
             // 
             // 
-            this.txtLine3.AllowedChars = ((System.Collections.Generic.List<char>)(resources.GetObject("txtLine3.AllowedChars")));
+            this.txtLine3.AllowedChars = global::BusinessObject.TextFormatter.TextFormatterBase.AllowedCharsDefault;
             this.txtLine3.AlwaysUpper = true;
             this.txtLine3.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));

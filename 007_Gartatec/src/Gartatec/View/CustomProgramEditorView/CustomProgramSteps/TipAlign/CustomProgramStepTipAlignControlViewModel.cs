@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using BusinessObject.CustomProgram.Step.Type;
 using DevComponents.DotNetBar;
-using GARTATEC.Customs;
 using DevComponents.DotNetBar.Controls;
 using System.ComponentModel;
 

@@ -12,7 +12,6 @@ using HardwareInterface.Commands;
 using GARTATEC.View.HelperClasses;
 
 using Timer = System.Timers.Timer;
-using GARTATEC.Tools;
 
 namespace GARTATEC.View.Navigation.Pipettor.Generation1.FirmwareManager
 {

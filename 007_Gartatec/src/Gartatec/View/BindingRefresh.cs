@@ -1,0 +1,92 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+namespace GARTATEC.View
+{
+    /// <summary>
+    /// Mono mend: under Mono a Windows Forms Binding to a plain object (also through a
+    /// BindingSource) ignores INotifyPropertyChanged, so changes of a view model would not reach
+    /// the controls. Hook follows a view's controls, those there now and those added later, and
+    /// reads a binding's value again on the UI thread whenever an object on its path raises
+    /// PropertyChanged for the bound property. Where the bindings already do this, the extra read
+    /// changes nothing.
+    /// </summary>
+    internal static class BindingRefresh
+    {
+        private static readonly ConditionalWeakTable<object, object> Hooked = new ConditionalWeakTable<object, object>();
+
+        public static void Hook(Control control)
+        {
+            if (!Mark(control))
+            {
+                return;
+            }
+
+            foreach (Binding binding in control.DataBindings)
+            {
+                HookBinding(control, binding);
+            }
+
+            control.DataBindings.CollectionChanged += (sender, e) =>
+            {
+                if (e.Element is Binding binding)
+                {
+                    HookBinding(control, binding);
+                }
+            };
+            control.ControlAdded += (sender, e) => Hook(e.Control);
+            foreach (Control child in control.Controls)
+            {
+                Hook(child);
+            }
+        }
+
+        private static void HookBinding(Control control, Binding binding)
+        {
+            if (!Mark(binding))
+            {
+                return;
+            }
+
+            // Each object along the member path (e.g. "Pipettor.Owner") is followed for the next part.
+            object source = binding.DataSource is BindingSource bindingSource ? bindingSource.DataSource : binding.DataSource;
+            foreach (string member in binding.BindingMemberInfo.BindingMember.Split('.'))
+            {
+                if (source is INotifyPropertyChanged notifier)
+                {
+                    notifier.PropertyChanged += (sender, e) =>
+                    {
+                        if (!string.IsNullOrEmpty(e.PropertyName) && e.PropertyName != member || control.IsDisposed || binding.BindingManagerBase == null)
+                        {
+                            return;
+                        }
+
+                        if (control.InvokeRequired)
+                        {
+                            control.BeginInvoke((Action)binding.ReadValue);
+                        }
+                        else
+                        {
+                            binding.ReadValue();
+                        }
+                    };
+                }
+
+                source = source == null ? null : TypeDescriptor.GetProperties(source)[member]?.GetValue(source);
+            }
+        }
+
+        private static bool Mark(object item)
+        {
+            if (Hooked.TryGetValue(item, out _))
+            {
+                return false;
+            }
+
+            Hooked.Add(item, null);
+            return true;
+        }
+    }
+}
