@@ -19,7 +19,7 @@ namespace GARTATEC.Config
     using Helper_Functions;
 
     using BusinessObject;
-    using LocalizationManager;
+    using static LocalizationManager;
 
     /// <summary>
     /// Identifies the stored configuration record; only one default record exists.

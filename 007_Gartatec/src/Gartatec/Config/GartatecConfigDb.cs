@@ -1,4 +1,3 @@
-using LocalizationManager;
 using DevComponents.DotNetBar;
 using System;
 using System.Collections.Generic;
@@ -11,7 +10,7 @@ namespace GARTATEC.Config
 {
     using System.Windows.Forms;
 
-    using LocalizationManager;
+    using static LocalizationManager;
 
     using GARTATEC.Properties;
     using GARTATEC.Utils;

@@ -10,7 +10,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
 using GARTATEC.HelperClasses;
 using GARTATEC.View.Navigation.Library;
-using LANGUAGE = GARTATEC.Language.Language.LANGUAGE;
 using BusinessObject;
 
 

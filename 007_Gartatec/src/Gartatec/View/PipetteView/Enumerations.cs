@@ -2,7 +2,6 @@ namespace GARTATEC.View.PipetteView
 {
     using LANGUAGE;
     using BusinessObject;
-    using LocalizationManager;
 
     using GARTATEC.View.Navigation;
     using GARTATEC.View.Annotations;

@@ -1,5 +1,4 @@
 using GARTATEC.Library;
-using GARTATEC.View.Catalog.Favorites;
 using GARTATEC.View.Navigation;
 using GARTATEC.View.LibraryStartupPicturesView;
 

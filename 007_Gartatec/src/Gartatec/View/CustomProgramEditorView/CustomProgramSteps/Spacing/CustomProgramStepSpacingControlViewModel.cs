@@ -74,7 +74,7 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Spacing
         /// <summary>
         /// Texts feed the bound labels; the hint warns that changing tip spacing may take minutes.
         /// </summary>
-        public override void SetLanguage(HelperClasses.LocalizationManager languageManager)
+        public override void SetLanguage(LocalizationManager languageManager)
         {
             DistanceText = languageManager[LanguageData.Distance];
             DefaultValuesText = languageManager[LanguageData.DefaultValuesText];
