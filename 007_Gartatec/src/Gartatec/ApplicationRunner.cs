@@ -51,13 +51,13 @@ namespace GARTATEC
                 return 0;
             }
 
-            var self = System.Diagnostics.Process.GetCurrentProcess().Id.ToString();
-            return System.IO.Directory.GetDirectories("/proc").Count(directory =>
+            var self = System.Diagnostics.Process.GetCurrentProcess().Id;
+            return System.Diagnostics.Process.GetProcesses().Count(process =>
             {
                 try
                 {
-                    var args = System.IO.File.ReadAllText(directory + "/cmdline").Split('\0');
-                    return System.IO.Path.GetFileName(directory) != self && System.IO.Path.GetFileName(args[0]).StartsWith("mono")
+                    var args = System.IO.File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0');
+                    return process.Id != self && System.IO.Path.GetFileName(args[0]).StartsWith("mono")
                            && args.Skip(1).Any(arg => System.IO.Path.GetFileNameWithoutExtension(arg) == name);
                 }
                 catch (Exception)

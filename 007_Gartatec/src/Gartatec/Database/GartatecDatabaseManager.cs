@@ -104,7 +104,7 @@ namespace GARTATEC.Database
 
     private Type GetTypeOf(string className)
     {
-      foreach (var type in GetType().Assembly.GetTypes())
+      foreach (var type in Globals.LoadableTypes())
       {
         if (type.Name == className)
         {

@@ -52,7 +52,7 @@ namespace GARTATEC.Database.Update
             // constructor is instantiated, even ones the version check later drops. This class
             // also implements IUpdater but has no such constructor, so the constructor check skips
             // it.
-            foreach (var type in GetType().Assembly.GetTypes())
+            foreach (var type in Globals.LoadableTypes())
             {
                 if (!typeof(IUpdater).IsAssignableFrom(type))
                 {

@@ -560,7 +560,7 @@ namespace GARTATEC.View.MainView
         {
             foreach (GartatecNavigationElement element in Libraries)
             {
-                element.NavigationControl.Selected = false;
+                ((INavigationControl)element.NavigationControl).Selected = false;
             }
             SelectedLibrary = null;
         }
@@ -597,7 +597,7 @@ namespace GARTATEC.View.MainView
         {
             foreach (PipetteElement element in Pipettors)
             {
-                element.NavigationControl.Selected = false;
+                ((INavigationControl)element.NavigationControl).Selected = false;
             }
             SelectedPipettor = null;
         }

@@ -1091,7 +1091,7 @@ namespace GARTATEC.View.PipetteView
             _FWFile = FirmwareFile.SelectAndExtractFile();
             if (_FWFile == null) return;
 
-            if (_FWFile.State == FirmwareFile.ErrorStatus.None)
+            if (_FWFile.State == FirmwareFile.ErrorStatus.NoError)
             {
                 // The file must match the device type and the selected unit. A base-unit file is
                 // refused while ControlUnit is selected, and the reverse.

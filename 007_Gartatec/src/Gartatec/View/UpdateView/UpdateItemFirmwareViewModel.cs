@@ -10,7 +10,7 @@ namespace GARTATEC.View.UpdateView
         private readonly int _firmwareId;
         private readonly bool _isBaseUnit;
 
-        public UpdateItemFirmwareViewModel(ApplicationController context, string pipetteTypeName, string generation, string specText, int firmwareId, bool isbaseUnit) : base(context)
+        public UpdateItemFirmwareViewModel(ApplicationController context, string pipetteTypeName, string generation, string specText, int firmwareId, bool isbaseUnit = false) : base(context)
         {
             // Name, Generation and Details are set only here and never raise a change
             // notification, so they must be final before the view binds.
