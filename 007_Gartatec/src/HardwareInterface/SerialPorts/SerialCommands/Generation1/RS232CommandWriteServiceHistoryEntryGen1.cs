@@ -1,6 +1,5 @@
 using BusinessObject;
 using HardwareInterface.Commands;
-using HardwareInterface.SerialPorts.SerialCommands.EventHandler;
 using CommandType = HardwareInterface.Commands.Command.CommandType;
 
 namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
