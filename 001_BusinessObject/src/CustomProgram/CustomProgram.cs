@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text;
@@ -27,11 +28,18 @@ namespace BusinessObject.CustomProgram
         private PipetteId _pipetteId;
         private bool _isAssistCustomProgram;
         private bool _extendedVolume;
+        private string _description = string.Empty;
+        private DateTime _lastChangedDate = DateTime.Now;
         private int _loadingData;
         private bool _validating;
 
         public event PropertyChangingEventHandler PropertyChanging;
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Raised after each validation, when the errors of the steps are up to date.
+        /// </summary>
+        public event EventHandler Validated;
 
         public CustomProgram()
         {
@@ -58,6 +66,21 @@ namespace BusinessObject.CustomProgram
         {
             get => _sortId;
             set => Set(ref _sortId, value, nameof(SortId));
+        }
+
+        /// <summary>
+        /// Free text of a library program.
+        /// </summary>
+        public string Description
+        {
+            get => _description;
+            set => Set(ref _description, value, nameof(Description));
+        }
+
+        public DateTime LastChangedDate
+        {
+            get => _lastChangedDate;
+            set => Set(ref _lastChangedDate, value, nameof(LastChangedDate));
         }
 
         public CustomProgramOwner Owner
@@ -204,6 +227,8 @@ namespace BusinessObject.CustomProgram
                 PipetteId = PipetteId,
                 IsAssistCustomProgram = IsAssistCustomProgram,
                 ExtendedVolume = ExtendedVolume,
+                Description = Description,
+                LastChangedDate = LastChangedDate,
             };
             copy.BeginLoadData();
             foreach (var step in Steps)
@@ -255,6 +280,8 @@ namespace BusinessObject.CustomProgram
             {
                 _validating = false;
             }
+
+            Validated?.Invoke(this, EventArgs.Empty);
         }
 
         private void Set<T>(ref T field, T value, string propertyName)

@@ -64,7 +64,7 @@ namespace BusinessObject.CustomProgram.Step
         /// <summary>
         /// Errors found by the last validation of the program.
         /// </summary>
-        internal List<StepErrorType> ErrorList { get; private set; } = new List<StepErrorType>();
+        public List<StepErrorType> ErrorList { get; private set; } = new List<StepErrorType>();
 
         public bool HasErrors => ErrorList.Count > 0;
 
@@ -134,7 +134,7 @@ namespace BusinessObject.CustomProgram.Step
         /// <summary>
         /// A copy of the step's data that belongs to no program yet and has no database id.
         /// </summary>
-        internal CustomProgramStep Copy()
+        public CustomProgramStep Copy()
         {
             var copy = (CustomProgramStep)MemberwiseClone();
             copy.PropertyChanging = null;

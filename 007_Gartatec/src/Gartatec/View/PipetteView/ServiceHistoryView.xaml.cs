@@ -150,5 +150,17 @@ namespace GARTATEC.View.PipetteView
 			// PipettorElement_PropertyChanged.
 			_serviceHistoryList.Clear();
 		}
+
+		/// <summary>
+		/// Hosts the WPF view with this view model as its DataContext, as UpdateViewModel does.
+		/// </summary>
+		protected override System.Windows.Forms.Control CreateView()
+		{
+			return new System.Windows.Forms.Integration.ElementHost
+			{
+				Dock = System.Windows.Forms.DockStyle.Fill,
+				Child = new ServiceHistoryView { DataContext = this }
+			};
+		}
 	}
 }
