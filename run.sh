@@ -4,10 +4,6 @@
 set -eu
 cd "$(dirname "$0")"
 exe=$PWD/007_Gartatec/bin/Debug/net48/Gartatec.exe
-if ! grep -q '<OutputType>WinExe</OutputType>' 007_Gartatec/Gartatec.csproj; then
-    echo "Gartatec.exe is not built yet: 007_Gartatec builds only the hardware interface so far." >&2
-    exit 1
-fi
 [ -f "$exe" ] || dotnet build Gartatec.sln -nologo -v q -clp:ErrorsOnly
 [ "${1:-}" = "--" ] && shift
 

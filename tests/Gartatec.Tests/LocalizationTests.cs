@@ -15,8 +15,11 @@ namespace Gartatec.Tests
         [Fact]
         public void SwitchingTheLanguageChangesTheTextsOfTheOpenViews()
         {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db3");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "DefaultDatabase.db3"), file);
+            // The database is made from the default one beside it.
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string file = Path.Combine(folder, "GartatecDatabase.db3");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "DefaultDatabase.db3"), Path.Combine(folder, "DefaultDatabase.db3"));
             var controller = new ApplicationController(new GartatecDatabaseManager(file));
             try
             {
@@ -36,7 +39,7 @@ namespace Gartatec.Tests
             {
                 controller.Dispose();
                 controller.DatabaseManager.Dispose();
-                File.Delete(file);
+                Directory.Delete(folder, true);
             }
         }
     }

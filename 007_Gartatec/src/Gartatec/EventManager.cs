@@ -47,8 +47,23 @@ namespace GARTATEC
 
             LogEvent("Gartatec Startup", Event.ApplicationStartup);
 
-            // Registers a class handler, so clicks on every WPF Button in the process are logged,
-            // not only those in this window.
+            // Where WPF is absent (Mono) there are no WPF buttons to log.
+            try
+            {
+                RegisterUserInteractionLogging();
+            }
+            catch (System.IO.FileNotFoundException)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Registers a class handler, so clicks on every WPF Button in the process are logged, not
+        /// only those in this window. A method of its own, so that the constructor runs where WPF
+        /// is absent.
+        /// </summary>
+        private void RegisterUserInteractionLogging()
+        {
             System.Windows.EventManager.RegisterClassHandler(typeof(Button),
                                                              System.Windows.Controls.Primitives.ButtonBase.ClickEvent,
                                                              new RoutedEventHandler(LogUserInteraction));

@@ -496,9 +496,11 @@ namespace LANGUAGE
         TEXT_YouCanUpdateTheDeviceNameAndDeviceColorWithTheCurrentSettingsByNavigatinInThePipetteViewToTheOptionsMenu = 431,
         TEXT_AfterSavingPleaseRestartTheDeviceBeforeUsingIt = 432,
         TEXT_PressTheStopButtonOnTheDeviceToStartTheUpdate = 433,
+        TEXT_ChangingTheTipSpacingMayTakeAFewMinutes = 434,
+        TEXT_Help = 435,
         /// <summary>
         /// The highest key; a new entry takes the next free number after this one.
         /// </summary>
-        TEXT_ChangingTheTipSpacingMayTakeAFewMinutes = 434,
+        TEXT_Service = 436,
     }
 }

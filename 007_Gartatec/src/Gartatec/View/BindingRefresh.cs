@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
@@ -10,8 +11,9 @@ namespace GARTATEC.View
     /// BindingSource) ignores INotifyPropertyChanged, so changes of a view model would not reach
     /// the controls. Hook follows a view's controls, those there now and those added later, and
     /// reads a binding's value again on the UI thread whenever an object on its path raises
-    /// PropertyChanged for the bound property. Where the bindings already do this, the extra read
-    /// changes nothing.
+    /// PropertyChanged for the bound property; a control that joins a view has its bindings bound
+    /// and read again (see Rebind). Where the bindings already do this, the extra read changes
+    /// nothing.
     /// </summary>
     internal static class BindingRefresh
     {
@@ -36,7 +38,11 @@ namespace GARTATEC.View
                     HookBinding(control, binding);
                 }
             };
-            control.ControlAdded += (sender, e) => Hook(e.Control);
+            control.ControlAdded += (sender, e) =>
+            {
+                Hook(e.Control);
+                Rebind(e.Control);
+            };
             foreach (Control child in control.Controls)
             {
                 Hook(child);
@@ -75,6 +81,32 @@ namespace GARTATEC.View
                 }
 
                 source = source == null ? null : TypeDescriptor.GetProperties(source)[member]?.GetValue(source);
+            }
+        }
+
+        /// <summary>
+        /// Under Mono a control that joins a view keeps its bindings inactive when the form already
+        /// has its binding context, and a control made without a parent read its bindings before
+        /// its owner was complete: each binding is bound again, or read again.
+        /// </summary>
+        private static void Rebind(Control control)
+        {
+            foreach (Binding binding in control.DataBindings.Cast<Binding>().ToList())
+            {
+                if (binding.BindingManagerBase == null)
+                {
+                    control.DataBindings.Remove(binding);
+                    control.DataBindings.Add(binding);
+                }
+                else
+                {
+                    binding.ReadValue();
+                }
+            }
+
+            foreach (Control child in control.Controls)
+            {
+                Rebind(child);
             }
         }
 

@@ -6,6 +6,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using GARTATEC.View.HelperClasses;
 using GARTATEC.View.Navigation;
+using LANGUAGE;
 
 namespace GARTATEC.View.MainView
 {
@@ -76,6 +77,19 @@ namespace GARTATEC.View.MainView
             DataBindings.Add("Cursor", DataContext, nameof(MainViewModel.Cursor));
 
             DataContext.PropertyChanged += OnDataContextPropertyChanged;
+            DataContext.LanguageManager.LanguageChanged += (sender, e) => SetLanguage();
+            SetLanguage();
+            DataContext.MenuServiceCommand.Visible = ApplicationController.Configuration.ServiceFunctionsVisible;
+        }
+
+        /// <summary>
+        /// The texts of the menu commands that the view model leaves to the view.
+        /// </summary>
+        private void SetLanguage()
+        {
+            DataContext.MenuUpdateCommand.Text = DataContext.LanguageManager[TEXT.TEXT_Update];
+            DataContext.MenuHelpCommand.Text = DataContext.LanguageManager[TEXT.TEXT_Help];
+            DataContext.MenuServiceCommand.Text = DataContext.LanguageManager[TEXT.TEXT_Service];
         }
 
         private void OnDataContextPropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -600,7 +600,9 @@ namespace GARTATEC.View.Navigation.Pipettor
         {
             get
             {
-                if (_pipetteTypePlugin.DeviceDescription != null)
+                // Null while the plugin is being made: under Mono the tile's binding reads this
+                // then already (a control without a parent has its own binding context there).
+                if (_pipetteTypePlugin?.DeviceDescription != null)
                 {
                     return _pipetteTypePlugin.DeviceDescription;
                 }
