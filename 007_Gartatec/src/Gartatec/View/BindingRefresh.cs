@@ -11,15 +11,21 @@ namespace GARTATEC.View
     /// BindingSource) ignores INotifyPropertyChanged, so changes of a view model would not reach
     /// the controls. Hook follows a view's controls, those there now and those added later, and
     /// reads a binding's value again on the UI thread whenever an object on its path raises
-    /// PropertyChanged for the bound property; a control that joins a view has its bindings bound
-    /// and read again (see Rebind). Where the bindings already do this, the extra read changes
-    /// nothing.
+    /// PropertyChanged for the bound property; the bindings of a view, and of each control that
+    /// joins it, are bound and read again (see Rebind). Where the bindings already do this, the
+    /// extra read changes nothing.
     /// </summary>
     internal static class BindingRefresh
     {
         private static readonly ConditionalWeakTable<object, object> Hooked = new ConditionalWeakTable<object, object>();
 
-        public static void Hook(Control control)
+        public static void Hook(Control view)
+        {
+            Follow(view);
+            Rebind(view);
+        }
+
+        private static void Follow(Control control)
         {
             if (!Mark(control))
             {
@@ -38,14 +44,10 @@ namespace GARTATEC.View
                     HookBinding(control, binding);
                 }
             };
-            control.ControlAdded += (sender, e) =>
-            {
-                Hook(e.Control);
-                Rebind(e.Control);
-            };
+            control.ControlAdded += (sender, e) => Hook(e.Control);
             foreach (Control child in control.Controls)
             {
-                Hook(child);
+                Follow(child);
             }
         }
 
@@ -85,9 +87,9 @@ namespace GARTATEC.View
         }
 
         /// <summary>
-        /// Under Mono a control that joins a view keeps its bindings inactive when the form already
-        /// has its binding context, and a control made without a parent read its bindings before
-        /// its owner was complete: each binding is bound again, or read again.
+        /// Under Mono a control that joins a form which already has its binding context keeps its
+        /// bindings inactive, and a control made without a parent read its bindings before its
+        /// owner was complete: each binding is bound again, or read again.
         /// </summary>
         private static void Rebind(Control control)
         {
