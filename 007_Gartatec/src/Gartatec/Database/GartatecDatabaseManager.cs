@@ -13,7 +13,7 @@ using System.Linq;
 using System.Reflection;
 using GARTATEC.Database.Update;
 using GARTATEC.Library;
-using GARTATEC.UTILS.Logging;
+using UTILS.Logging;
 
 namespace GARTATEC.Database
 {
@@ -104,7 +104,7 @@ namespace GARTATEC.Database
 
     private Type GetTypeOf(string className)
     {
-      foreach (var type in GetType().Assembly.GetTypes())
+      foreach (var type in Globals.LoadableTypes())
       {
         if (type.Name == className)
         {

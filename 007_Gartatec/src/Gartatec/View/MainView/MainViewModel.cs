@@ -11,7 +11,6 @@ using HardwareInterface.SerialPorts;
 using UTILS.Logging;
 using GARTATEC.Images;
 using GARTATEC.Library;
-using GARTATEC.Vpin;
 using GARTATEC.Config;
 using GARTATEC.Download;
 using GARTATEC.View.AboutView;
@@ -561,7 +560,7 @@ namespace GARTATEC.View.MainView
         {
             foreach (GartatecNavigationElement element in Libraries)
             {
-                element.NavigationControl.Selected = false;
+                ((INavigationControl)element.NavigationControl).Selected = false;
             }
             SelectedLibrary = null;
         }
@@ -598,7 +597,7 @@ namespace GARTATEC.View.MainView
         {
             foreach (PipetteElement element in Pipettors)
             {
-                element.NavigationControl.Selected = false;
+                ((INavigationControl)element.NavigationControl).Selected = false;
             }
             SelectedPipettor = null;
         }
