@@ -34,11 +34,11 @@ namespace Gartatec.Tests
         public void Dispose() => Directory.Delete(_folder, true);
 
         // The program's settings and every step's type and [Data] values, in step order.
-        static object[] Describe(CustomProgram p) => new object[] { p.Name, p.VolumeType.Volume, p.TipSpacingType?.Channels, p.Generation, p.Mode, p.PipetteId }
+        internal static object[] Describe(CustomProgram p) => new object[] { p.Name, p.VolumeType.Volume, p.TipSpacingType?.Channels, p.Generation, p.Mode, p.PipetteId }
             .Concat(p.Steps.SelectMany(s => new object[] { s.GetType() }.Concat(s.GetType().GetProperties()
                 .Where(d => d.IsDefined(typeof(DataAttribute), true)).SelectMany(d => new[] { d.Name, d.GetValue(s) })))).ToArray();
 
-        static CustomProgram Program(SqLiteDatabaseManager db, CustomProgramOwner owner)
+        internal static CustomProgram Program(SqLiteDatabaseManager db, CustomProgramOwner owner)
         {
             var program = owner.GetNewCustomProgram();
             program.Name = "Serial dilution";

@@ -115,10 +115,24 @@ namespace GARTATEC
             databaseManager.Dispose();
             databaseManager = new Database.GartatecDatabaseManager(ApplicationController.DatabaseFullFilename, true);
 
-            Application.Run(new ApplicationController(databaseManager));
-            
-            var filename = databaseManager.Filename;
-            databaseManager?.Dispose();
+            Run(new ApplicationController(databaseManager));
          }
+
+        /// <summary>
+        /// Runs the controller, then disposes its database manager. A reset asked for on the service
+        /// screen (DataBaseConfig.ResetDatabase) removes the database file, so the next start copies the
+        /// default database.
+        /// </summary>
+        internal static void Run(ApplicationController controller)
+        {
+            Application.Run(controller);
+
+            var filename = controller.DatabaseManager.Filename;
+            controller.DatabaseManager?.Dispose();
+            if (controller.DataBaseConfig.ResetDatabase)
+            {
+                System.IO.File.Delete(filename);
+            }
+        }
     }
 }

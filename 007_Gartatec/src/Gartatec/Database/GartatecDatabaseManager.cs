@@ -252,6 +252,18 @@ namespace GARTATEC.Database
             Persist(cp);
           }
         }
+
+        if (result)
+        {
+          // The owners loaded before still hold the programs under their old ids: they take them anew.
+          foreach (var owner in CustomProgramOwners)
+          {
+            owner.CustomPrograms.Clear();
+            LoadCustomPrograms(owner);
+            if (owner is GARTATEC.Library.Library library && library.IsLibrary)
+              ((SynchronizedSortableBindingList<CustomProgram>)library.CustomPrograms).Sort();
+          }
+        }
       }
       finally
       {

@@ -1091,11 +1091,9 @@ namespace GARTATEC.View.ServiceView
                 _loadedDatabase = new FileInfo(dlg.FileName);
 
                 GartatecDatabaseManager _database = new GartatecDatabaseManager(dlg.FileName, false);
-                // The backing field is used directly, so DatabaseProperties must have been read
-                // once, normally through binding, before this runs.
-                _databaseProperties.Clear();
-                _databaseProperties.Add(new Properties("Filename", _database.Filename));
-                _databaseProperties.Add(new Properties("Version", _database.Version.ToString()));
+                DatabaseProperties.Clear();
+                DatabaseProperties.Add(new Properties("Filename", _database.Filename));
+                DatabaseProperties.Add(new Properties("Version", _database.Version.ToString()));
             }
         }
 

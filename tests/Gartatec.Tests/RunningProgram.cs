@@ -1,0 +1,138 @@
+using System;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using GARTATEC;
+using GARTATEC.Database;
+using Xunit;
+
+namespace Gartatec.Tests
+{
+    /// <summary>
+    /// The program started as ApplicationRunner starts it (its database manager, which brings the database up
+    /// to date, an ApplicationController and ApplicationRunner.Run) on a UI thread of its own, in a folder laid
+    /// out as the program's: Database/DefaultDatabase.db3 beside Database/GartatecDatabase.db3, and NLog.config.
+    /// </summary>
+    public sealed class RunningProgram : IDisposable
+    {
+        private readonly string _workingFolder = Environment.CurrentDirectory;
+        private readonly ManualResetEventSlim _ended = new ManualResetEventSlim();
+        private Thread _ui;
+
+        public RunningProgram()
+        {
+            Folder = Path.Combine(Path.GetTempPath(), "gartatec-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(Folder, "Database"));
+            foreach (var file in new[] { Path.Combine("Database", "DefaultDatabase.db3"), "NLog.config" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(Folder, file));
+            File.Copy(DefaultDatabase, Database);
+            Environment.CurrentDirectory = Folder;
+            // The program's folder is the test runner's: its database is the one here.
+            typeof(ApplicationController).GetField("_databaseFullFilename", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Database);
+        }
+
+        public string Folder { get; }
+        public string Database => Path.Combine(Folder, "Database", "GartatecDatabase.db3");
+        public string DefaultDatabase => Path.Combine(Folder, "Database", "DefaultDatabase.db3");
+        public ApplicationController Controller { get; private set; }
+
+        /// <summary>Starts the program; of the serial ports it uses only the given ones.</summary>
+        public void Start(params string[] ports)
+        {
+            Exception failure = null;
+            var started = new ManualResetEventSlim();
+            _ui = new Thread(() =>
+            {
+                try
+                {
+                    // Mono's WindowsFormsSynchronizationContext sends through one control, made on the first UI
+                    // thread of the process; each program here has a UI thread of its own and the control with it.
+                    var invokeControl = new Control();
+                    invokeControl.CreateControl();
+                    RuntimeHelpers.RunClassConstructor(typeof(WindowsFormsSynchronizationContext).TypeHandle);
+                    typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, invokeControl);
+                    Controller = new ApplicationController(new GartatecDatabaseManager(Database));
+                    ApplicationController.Configuration.SerialPortBlackList = SerialPort.GetPortNames().Except(ports).ToList();
+                    started.Set();
+                    ApplicationRunner.Run(Controller);
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+                started.Set();
+                _ended.Set();
+            }) { IsBackground = true };
+            _ui.SetApartmentState(ApartmentState.STA);
+            _ui.Start();
+            Assert.True(started.Wait(60000), "the program did not start");
+            Assert.Null(failure);
+        }
+
+        /// <summary>True once ApplicationRunner.Run has returned.</summary>
+        public bool Ended(int milliseconds = 10000) => _ended.Wait(milliseconds);
+
+        public T OnUi<T>(Func<T> read)
+        {
+            try { return (T)Controller.MainForm.Invoke(read); }
+            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+        }
+
+        public void OnUi(Action action) => OnUi(() => { action(); return true; });
+
+        /// <summary>
+        /// Waits for the next modal dialog (a message box or a file dialog) that has the button, types the
+        /// file name into its file name box, if any, and clicks the button.
+        /// </summary>
+        public static Task Answer(string button, string fileName = null) => Task.Run(() =>
+        {
+            for (var deadline = DateTime.Now.AddSeconds(30); DateTime.Now < deadline; Thread.Sleep(100))
+            {
+                Form[] forms;
+                try { forms = Application.OpenForms.Cast<Form>().ToArray(); }
+                catch (InvalidOperationException) { continue; }
+                foreach (var form in forms.Where(f => f.Modal && f.Visible && f.IsHandleCreated && !f.IsDisposed))
+                {
+                    var clicked = (bool)form.Invoke((Func<bool>)(() =>
+                    {
+                        var target = Find<Button>(form, b => b.Text == button);
+                        if (target == null)
+                            return false;
+                        if (fileName != null)
+                            Find<ComboBox>(form, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+                        target.PerformClick();
+                        return true;
+                    }));
+                    if (clicked)
+                        return;
+                }
+            }
+            throw new TimeoutException("no dialog with the button " + button);
+        });
+
+        private static T Find<T>(Control control, Func<T, bool> match) where T : Control =>
+            control is T found && match(found) ? found : control.Controls.Cast<Control>().Select(c => Find(c, match)).FirstOrDefault(c => c != null);
+
+        /// <summary>Ends the program as a user closes it.</summary>
+        public void Stop()
+        {
+            if (Controller?.MainForm != null && Controller.MainForm.IsHandleCreated && !_ended.IsSet)
+                Controller.MainForm.Invoke((Action)Application.Exit);
+            Ended(3000);
+        }
+
+        public void Dispose()
+        {
+            Stop();
+            Controller?.DatabaseManager.Dispose();
+            Environment.CurrentDirectory = _workingFolder;
+            try { Directory.Delete(Folder, true); } catch (IOException) { }
+        }
+    }
+}

@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Linq;
+using BusinessObject.CustomProgram;
+using DevComponents.DotNetBar;
+using GARTATEC.Database;
+using GARTATEC.Library;
+using GARTATEC.View.ServiceView;
+using Xunit;
+
+namespace Gartatec.Tests
+{
+    // The service screen's database jobs and batch programming, and the database's upkeep at start, through the
+    // running program (RunningProgram) and the service screen's view models.
+    public class ServiceDatabaseTests
+    {
+        static LibraryVision Vision(IGartatecDatabaseManager db) => db.Libraries.OfType<LibraryVision>().Single();
+
+        // Programs of the Vision library, each one step shorter than the one before.
+        static CustomProgram[] Save(GartatecDatabaseManager db, params string[] names) => names.Select((name, i) =>
+        {
+            var program = DatabaseTests.Program(db, Vision(db));
+            program.Name = name;
+            for (var n = 0; n < i; n++)
+                program.Steps.RemoveAt(0);
+            db.Persist(program);
+            return program;
+        }).ToArray();
+
+        // The library's programs with their steps, in name order.
+        static object[][] Programs(IGartatecDatabaseManager db)
+        {
+            var library = Vision(db);
+            foreach (var program in library.CustomPrograms)
+                db.LoadCustomProgramSteps(program);
+            return library.CustomPrograms.OrderBy(p => p.Name).Select(DatabaseTests.Describe).ToArray();
+        }
+
+        [Fact]
+        public void AReIndexAgreedToAtStartKeepsEveryProgramWithItsSteps()
+        {
+            using (var program = new RunningProgram())
+            {
+                // Steps saved after one with a high id get ids beyond 90 % of the smallint range: a re-index is due.
+                var db = new GartatecDatabaseManager(program.Database);
+                db.ExecuteNonQuery(db.CreateNewCommand("INSERT INTO tblCustomProgramStep VALUES (30000, 0, 0, 0)"));
+                var saved = Save(db, "Deleted", "Serial dilution", "Mix plate");
+                db.Delete(saved[0]);
+                db.ExecuteNonQuery(db.CreateNewCommand("DELETE FROM tblCustomProgramStep WHERE fldId = 30000"));
+
+                var yes = RunningProgram.Answer("Yes");
+                program.Start();
+                Assert.True(yes.Wait(30000));
+
+                program.OnUi(() =>
+                {
+                    var running = (GartatecDatabaseManager)program.Controller.DatabaseManager;
+                    Assert.Equal(saved.Skip(1).OrderBy(p => p.Name).Select(DatabaseTests.Describe), Programs(running));
+                    Assert.False(running.ReIndexNecessity(out var steps));
+                    Assert.Equal(11, steps);
+                });
+            }
+        }
+
+        // Runs the command of the service screen while the next dialog is answered with the button (and file name).
+        static void Run(RunningProgram program, Command command, string button, string fileName = null)
+        {
+            var answer = RunningProgram.Answer(button, fileName);
+            program.OnUi(() => command.Execute());
+            Assert.True(answer.Wait(30000));
+        }
+
+        [Fact]
+        public void AnExportedDatabaseLoadsAndImportsAgainWithItsPrograms()
+        {
+            using (var program = new RunningProgram())
+            {
+                program.Start();
+                var exported = Path.Combine(program.Folder, "Exported.db3");
+                var service = program.OnUi(() => new ServiceViewModel(program.Controller));
+                var db = (GartatecDatabaseManager)program.Controller.DatabaseManager;
+                var saved = program.OnUi(() => Save(db, "Serial dilution", "Mix plate"));
+
+                Run(program, service.ExportButtonCommand, "Save", exported);
+                program.OnUi(() => saved.ToList().ForEach(db.Delete));
+                Run(program, service.LoadDatabaseButtonCommand, "Open", exported);
+                Assert.Equal(new[] { "Filename " + exported, "Version 5.7.0.0" }, service.DatabaseProperties.Select(p => p.Name + " " + p.Value));
+                // The import of the loaded database backs up the running one, copies and upgrades the loaded one and
+                // restarts the program, which a test host cannot (it has no entry assembly).
+                Assert.Throws<NotSupportedException>(() => program.OnUi(() => service.ImportButtonCommand.Execute()));
+                program.Stop();
+
+                Assert.True(File.Exists(program.Database + ".bak0"));
+                Assert.Equal(saved.OrderBy(p => p.Name).Select(DatabaseTests.Describe), Programs(new GartatecDatabaseManager(program.Database)));
+            }
+        }
+    }
+}
