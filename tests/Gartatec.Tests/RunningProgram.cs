@@ -57,6 +57,8 @@ namespace Gartatec.Tests
                     invokeControl.CreateControl();
                     RuntimeHelpers.RunClassConstructor(typeof(WindowsFormsSynchronizationContext).TypeHandle);
                     typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, invokeControl);
+                    // As ApplicationRunner.Main: one manager brings the database up to date, a fresh one serves.
+                    new GartatecDatabaseManager(Database).Dispose();
                     Controller = new ApplicationController(new GartatecDatabaseManager(Database));
                     ApplicationController.Configuration.SerialPortBlackList = SerialPort.GetPortNames().Except(ports).ToList();
                     started.Set();

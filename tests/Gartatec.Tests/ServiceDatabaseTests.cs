@@ -94,5 +94,44 @@ namespace Gartatec.Tests
                 Assert.Equal(saved.OrderBy(p => p.Name).Select(DatabaseTests.Describe), Programs(new GartatecDatabaseManager(program.Database)));
             }
         }
+
+        [Fact]
+        public void AfterAResetTheNextStartHasTheDefaultDatabase()
+        {
+            using (var program = new RunningProgram())
+            {
+                program.Start();
+                var service = program.OnUi(() => new ServiceViewModel(program.Controller));
+                program.OnUi(() => Save((GartatecDatabaseManager)program.Controller.DatabaseManager, "Serial dilution"));
+
+                Run(program, service.ResetDbButtonCommand, "Yes");
+                Assert.True(program.Ended());
+
+                new GartatecDatabaseManager(program.Database).Dispose();
+                Assert.Equal(File.ReadAllBytes(program.DefaultDatabase), File.ReadAllBytes(program.Database));
+            }
+        }
+
+        [Fact]
+        public void ADatabaseOfVersion569IsBroughtTo570AtStart()
+        {
+            using (var program = new RunningProgram())
+            {
+                // As the updaters up to 5.6.9 leave it: without the program columns and pipette tables of 5.7.0.
+                var old = new GartatecDatabaseManager(program.Database, false);
+                foreach (var sql in new[] { "UPDATE tblVersion SET fldMajor = 5, fldMinor = 6, fldBuild = 9, fldRevision = 0 WHERE fldId = 3",
+                             "ALTER TABLE tblCustomProgram DROP COLUMN fldSortId", "ALTER TABLE tblCustomProgram DROP COLUMN fldExtendedVolume",
+                             "ALTER TABLE tblCustomProgram DROP COLUMN fldPipetteId", "DROP TABLE tblServiceHistory", "DROP TABLE tblBackup" })
+                    old.ExecuteNonQuery(old.CreateNewCommand(sql));
+
+                program.Start();
+
+                var db = (GartatecDatabaseManager)program.Controller.DatabaseManager;
+                Assert.Equal(new Version(5, 7, 0, 0), db.Version);
+                Assert.True(File.Exists(program.Database + ".bak0"));
+                var saved = program.OnUi(() => Save(db, "Serial dilution"));
+                Assert.Equal(saved.Select(DatabaseTests.Describe), Programs(new GartatecDatabaseManager(program.Database)));
+            }
+        }
     }
 }
