@@ -24,6 +24,7 @@ namespace Gartatec.Tests
         private readonly string _workingFolder = Environment.CurrentDirectory;
         private readonly ManualResetEventSlim _ended = new ManualResetEventSlim();
         private Thread _ui;
+        private Exception _failure;
 
         public RunningProgram()
         {
@@ -45,8 +46,12 @@ namespace Gartatec.Tests
         /// <summary>Starts the program; of the serial ports it uses only the given ones.</summary>
         public void Start(params string[] ports)
         {
-            Exception failure = null;
             var started = new ManualResetEventSlim();
+            ForgetControllers();
+            // A program of another test whose message loop stayed ends it on its own thread: this one's exit
+            // (Application.Exit closes the forms of every thread) would close its forms across threads.
+            foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.IsHandleCreated && !f.IsDisposed).ToArray())
+                form.BeginInvoke((Action)Application.ExitThread);
             _ui = new Thread(() =>
             {
                 try
@@ -66,7 +71,7 @@ namespace Gartatec.Tests
                 }
                 catch (Exception e)
                 {
-                    failure = e;
+                    _failure = e;
                 }
                 started.Set();
                 _ended.Set();
@@ -74,11 +79,23 @@ namespace Gartatec.Tests
             _ui.SetApartmentState(ApartmentState.STA);
             _ui.Start();
             Assert.True(started.Wait(60000), "the program did not start");
-            Assert.Null(failure);
+            Assert.Null(_failure);
         }
 
-        /// <summary>True once ApplicationRunner.Run has returned.</summary>
-        public bool Ended(int milliseconds = 10000) => _ended.Wait(milliseconds);
+        /// <summary>
+        /// Every controller handles the (static) ApplicationExit of its process: those of programs that have ended
+        /// would run, and fail, at the exit of any later program in this test process.
+        /// </summary>
+        private static void ForgetControllers() =>
+            typeof(Application).GetField("ApplicationExit", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, null);
+
+        /// <summary>True once ApplicationRunner.Run has returned; fails if it threw.</summary>
+        public bool Ended(int milliseconds = 10000)
+        {
+            var ended = _ended.Wait(milliseconds);
+            Assert.Null(_failure);
+            return ended;
+        }
 
         public T OnUi<T>(Func<T> read)
         {
@@ -92,7 +109,16 @@ namespace Gartatec.Tests
         /// Waits for the next modal dialog (a message box or a file dialog) that has the button, types the
         /// file name into its file name box, if any, and clicks the button.
         /// </summary>
-        public static Task Answer(string button, string fileName = null) => Task.Run(() =>
+        public static Task Answer(string button, string fileName = null)
+        {
+            // Mono's file dialogs open in the folder last used (~/.mono/mwf_config); one that is gone (an earlier
+            // test's) makes them refuse every name. This one opens in the file's folder.
+            if (fileName != null)
+                typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig")?.GetMethod("SetValue")?.Invoke(null, new object[] { "FileDialog", "LastFolder", Path.GetDirectoryName(fileName) });
+            return Task.Run(() => AnswerDialog(button, fileName));
+        }
+
+        private static void AnswerDialog(string button, string fileName)
         {
             for (var deadline = DateTime.Now.AddSeconds(30); DateTime.Now < deadline; Thread.Sleep(100))
             {
@@ -101,7 +127,8 @@ namespace Gartatec.Tests
                 catch (InvalidOperationException) { continue; }
                 foreach (var form in forms.Where(f => f.Modal && f.Visible && f.IsHandleCreated && !f.IsDisposed))
                 {
-                    var clicked = (bool)form.Invoke((Func<bool>)(() =>
+                    // A form left by an earlier program whose UI thread has ended never answers.
+                    var asked = form.BeginInvoke((Func<bool>)(() =>
                     {
                         var target = Find<Button>(form, b => b.Text == button);
                         if (target == null)
@@ -111,12 +138,12 @@ namespace Gartatec.Tests
                         target.PerformClick();
                         return true;
                     }));
-                    if (clicked)
+                    if (asked.AsyncWaitHandle.WaitOne(1000) && (bool)form.EndInvoke(asked))
                         return;
                 }
             }
             throw new TimeoutException("no dialog with the button " + button);
-        });
+        }
 
         private static T Find<T>(Control control, Func<T, bool> match) where T : Control =>
             control is T found && match(found) ? found : control.Controls.Cast<Control>().Select(c => Find(c, match)).FirstOrDefault(c => c != null);
@@ -124,14 +151,21 @@ namespace Gartatec.Tests
         /// <summary>Ends the program as a user closes it.</summary>
         public void Stop()
         {
+            Exit();
+            Assert.True(Ended());
+        }
+
+        private void Exit()
+        {
             if (Controller?.MainForm != null && Controller.MainForm.IsHandleCreated && !_ended.IsSet)
                 Controller.MainForm.Invoke((Action)Application.Exit);
-            Ended(3000);
+            _ended.Wait(3000);
+            ForgetControllers();
         }
 
         public void Dispose()
         {
-            Stop();
+            Exit();
             Controller?.DatabaseManager.Dispose();
             Environment.CurrentDirectory = _workingFolder;
             try { Directory.Delete(Folder, true); } catch (IOException) { }

@@ -1,11 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using BusinessObject.CustomProgram;
 using DevComponents.DotNetBar;
+using GARTATEC;
 using GARTATEC.Database;
 using GARTATEC.Library;
 using GARTATEC.View.ServiceView;
+using Ionic.Zip;
 using Xunit;
 
 namespace Gartatec.Tests
@@ -131,6 +134,49 @@ namespace Gartatec.Tests
                 Assert.True(File.Exists(program.Database + ".bak0"));
                 var saved = program.OnUi(() => Save(db, "Serial dilution"));
                 Assert.Equal(saved.Select(DatabaseTests.Describe), Programs(new GartatecDatabaseManager(program.Database)));
+            }
+        }
+
+        [Fact]
+        public void BatchProgrammingFlashesEveryTickedPipette()
+        {
+            using (var first = new StandInPipette(10, "3000000001"))
+            using (var second = new StandInPipette(10, "3000000002"))
+            using (var program = new RunningProgram())
+            {
+                program.Start(first.PortName, second.PortName);
+                // A firmware file: a zip of Firmware.xml (version, type 10 = PIPETTE-III) and the internal ROM's lines.
+                var firmware = Path.Combine(program.Folder, "Pipette.vdl");
+                using (var zip = new ZipFile())
+                {
+                    zip.AddEntry("Firmware.xml", "<Firmware><Version>5.1</Version><Type>10</Type><InternalRom>Internal.hex</InternalRom></Firmware>");
+                    zip.AddEntry("Internal.hex", ":10000000000102030405060708090A0B0C0D0E0F78\n:00000001FF\n");
+                    zip.Save(firmware);
+                }
+                ApplicationController.FirmwarePath = program.Folder;
+
+                var batch = program.OnUi(() =>
+                {
+                    var service = new ServiceViewModel(program.Controller);
+                    service.Activate();
+                    return new BatchProgrammingVM(service);
+                });
+                var open = RunningProgram.Answer("Open", firmware);
+                program.OnUi(() => batch.OpenFirmwareCommand.Execute(null));
+                Assert.True(open.Wait(30000));
+                program.OnUi(() =>
+                {
+                    foreach (var port in batch.AvailablePorts)
+                        port.Use = port.PortName == first.PortName || port.PortName == second.PortName;
+                    batch.StartBatchCommand.Execute(null);
+                });
+
+                var ticked = batch.AvailablePorts.Where(p => p.Use).ToArray();
+                Assert.Equal(2, ticked.Length);
+                const string done = "Firmware upgrade successfully completed!";
+                for (var deadline = DateTime.Now.AddSeconds(60); DateTime.Now < deadline && ticked.Any(p => p.StatusText != done); )
+                    Thread.Sleep(200);
+                Assert.All(ticked, p => Assert.Equal((100, done), (p.Progress, p.StatusText)));
             }
         }
     }
