@@ -248,7 +248,7 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>Look of a PanelEx; kept, not drawn.</summary>
+    /// <summary>Look of a PanelEx; kept, only the border drawn.</summary>
     public class ItemStyle
     {
         public class ColorPart
@@ -263,7 +263,9 @@ namespace DevComponents.DotNetBar
         public ColorPart ForeColor { get; } = new ColorPart();
         public StringAlignment Alignment { get; set; }
         public eBorderType Border { get; set; }
-        public eBorderSide BorderSide { get; set; }
+        private eBorderSide _borderSide;
+        internal event EventHandler BorderSideChanged;
+        public eBorderSide BorderSide { get { return _borderSide; } set { _borderSide = value; BorderSideChanged?.Invoke(this, EventArgs.Empty); } }
         public int BorderWidth { get; set; }
         public int CornerDiameter { get; set; }
         public eCornerType CornerType { get; set; }
@@ -272,8 +274,19 @@ namespace DevComponents.DotNetBar
 
     public class PanelEx : Panel
     {
+        public PanelEx() { Style.BorderSideChanged += (sender, e) => Invalidate(); }
+
         public Color CanvasColor { get; set; }
         public eDotNetBarStyle ColorSchemeStyle { get; set; }
         public ItemStyle Style { get; } = new ItemStyle();
+
+        /// <summary>The border is drawn where the style has one on all sides (e.g. a selected picture).</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (Style.BorderSide != eBorderSide.All || Style.BorderWidth <= 0) return;
+            using (var pen = new Pen(Style.BorderColor.Color, Style.BorderWidth))
+                e.Graphics.DrawRectangle(pen, Style.BorderWidth / 2f, Style.BorderWidth / 2f, Width - Style.BorderWidth, Height - Style.BorderWidth);
+        }
     }
 }

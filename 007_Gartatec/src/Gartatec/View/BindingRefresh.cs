@@ -9,7 +9,7 @@ namespace GARTATEC.View
     /// <summary>
     /// Mono mend: under Mono a Windows Forms Binding to a plain object (also through a
     /// BindingSource) ignores INotifyPropertyChanged, so changes of a view model would not reach
-    /// the controls. Hook follows a view's controls, those there now and those added later, and
+    /// the controls, nor changes of a control that tells them only by PropertyChanged its source. Hook follows a view's controls, those there now and those added later, and
     /// reads a binding's value again on the UI thread whenever an object on its path raises
     /// PropertyChanged for the bound property; the bindings of a view, and of each control that
     /// joins it, are bound and read again (see Rebind). Where the bindings already do this, the
@@ -83,6 +83,19 @@ namespace GARTATEC.View
                 }
 
                 source = source == null ? null : TypeDescriptor.GetProperties(source)[member]?.GetValue(source);
+            }
+
+            // Nor does it follow a control's own PropertyChanged (e.g. PictureControlContainer's
+            // SelectedImage), so the source is written here.
+            if (control is INotifyPropertyChanged controlNotifier && binding.DataSourceUpdateMode == DataSourceUpdateMode.OnPropertyChanged)
+            {
+                controlNotifier.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == binding.PropertyName && binding.BindingManagerBase != null)
+                    {
+                        binding.WriteValue();
+                    }
+                };
             }
         }
 
