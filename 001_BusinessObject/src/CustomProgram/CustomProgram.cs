@@ -124,6 +124,11 @@ namespace BusinessObject.CustomProgram
             set => Set(ref _generation, value, nameof(Generation));
         }
 
+        /// <summary>
+        /// The generation's number, as the library's program list shows it.
+        /// </summary>
+        public string GenerationString => ((int)Generation).ToString();
+
         public CustomProgramMode Mode
         {
             get => _mode;

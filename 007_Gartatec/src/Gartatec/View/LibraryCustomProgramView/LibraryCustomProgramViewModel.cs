@@ -461,13 +461,13 @@ namespace GARTATEC.View.LibraryCustomProgramView
 
                         var libraryElement = LibraryElement;
 
-                        // A program for another pipette goes to the other library, and that
-                        // library is selected first so the user sees where it landed. If no other
-                        // library exists, the null result throws here and ends up in the
-                        // file-error message.
+                        // A program for another pipette goes to that pipette's library (else to the
+                        // other library), and that library is selected first so the user sees where
+                        // it landed. If no such library exists, the null result throws here and
+                        // ends up in the file-error message.
                         if (libraryElement.Library.SupportedPipetteId != importedProgram.PipetteId)
                         {
-                            libraryElement = GetOtherLibraryElement();
+                            libraryElement = Context.MainViewModel.GetLibraryOf(importedProgram.PipetteId) ?? GetOtherLibraryElement();
                             libraryElement.SelectCommand.Execute();
                         }
 
@@ -545,7 +545,7 @@ namespace GARTATEC.View.LibraryCustomProgramView
                 Context.DatabaseManager.LoadCustomProgramSteps(customProgram);
                 var copiedProgram = customProgram.Copy();
                 // The edits between BeginLoadData and EndLoadData are made as one load, and the
-                // copy is given its new owner before it is added.
+                // copy is given its new owner and that library's pipette before it is added.
                 copiedProgram.BeginLoadData();
                 if (copiedProgram.IsAssistCustomProgram)
                 {
@@ -558,6 +558,7 @@ namespace GARTATEC.View.LibraryCustomProgramView
                 }
 
                 copiedProgram.Owner = libraryElement.Library;
+                copiedProgram.PipetteId = libraryElement.Library.SupportedPipetteId;
 
                 copiedProgram.EndLoadData();
                 libraryElement.CustomPrograms.Add(copiedProgram);
