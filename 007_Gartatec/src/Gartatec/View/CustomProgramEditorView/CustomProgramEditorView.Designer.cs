@@ -341,6 +341,17 @@ namespace GARTATEC.View.CustomProgramEditorView
 
         private void OnCustomProgramStepsSelectionChanged(object sender, System.EventArgs e)
         {
+            // Mono raises SelectionChanged while the grid builds its rows; a row selected right
+            // then stays in the selection after it is gone and breaks the next ClearSelection. So
+            // the row is selected once the grid is done, and only when the grid has its window.
+            if (sender != null)
+            {
+                if (dgvCustomProgramSteps.IsHandleCreated)
+                {
+                    BeginInvoke(new System.EventHandler(OnCustomProgramStepsSelectionChanged), null, e);
+                }
+                return;
+            }
             if (dgvCustomProgramSteps.Rows.Count > 0 && dgvCustomProgramSteps.SelectedRows.Count == 0)
             {
                 BindingSource bindingSource = dgvCustomProgramSteps.DataSource as BindingSource;

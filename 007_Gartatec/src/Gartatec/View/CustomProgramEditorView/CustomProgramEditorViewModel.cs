@@ -12,6 +12,7 @@ using BusinessObject.CustomProgram.Step.Type;
 using BusinessObject.TextFormatter;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
+using DevComponents.Editors;
 using GARTATEC.View.CustomProgramEditorView.CustomProgramSteps;
 using GARTATEC.View.Navigation;
 using LANGUAGE;
@@ -826,8 +827,8 @@ namespace GARTATEC.View.CustomProgramEditorView
             ToolTipTextExtendedVolume = LanguageManager[TEXT.TEXT_UseExtendedVolumeRange];
             ToolTipTextTipSpacing = LanguageManager[TEXT.TEXT_IncludeTipSpacing];
 
-            AvailableGenerations.DataSource = _generations.Select(generation => LanguageManager[GenerationTexts[generation]]).ToList();
-            AvailableTipTypes.DataSource = TipTypeTexts.Select(text => LanguageManager[text]).ToList();
+            AvailableGenerations.DataSource = _generations.Select(generation => new ComboItem { Text = LanguageManager[GenerationTexts[generation]] }).ToList();
+            AvailableTipTypes.DataSource = TipTypeTexts.Select(text => new ComboItem { Text = LanguageManager[text] }).ToList();
             RefreshAvailableSteps();
             ShowSettings();
             _shownStepViewModel?.SetLanguage(LanguageManager);

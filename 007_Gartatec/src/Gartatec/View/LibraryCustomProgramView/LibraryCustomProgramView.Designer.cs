@@ -223,10 +223,10 @@ namespace GARTATEC.View.LibraryCustomProgramView
             this.grpLibraryDataGridView.CanvasColor = System.Drawing.SystemColors.Control;
             this.grpLibraryDataGridView.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
             this.grpLibraryDataGridView.Controls.Add(this.dgvLibrary);
-            this.grpLibraryDataGridView.Location = new System.Drawing.Point(160, 60);
+            this.grpLibraryDataGridView.Location = new System.Drawing.Point(200, 60);
             this.grpLibraryDataGridView.Margin = new System.Windows.Forms.Padding(20, 60, 20, 20);
             this.grpLibraryDataGridView.Name = "grpLibraryDataGridView";
-            this.grpLibraryDataGridView.Size = new System.Drawing.Size(535, 432);
+            this.grpLibraryDataGridView.Size = new System.Drawing.Size(495, 432);
             this.grpLibraryDataGridView.Style.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
             this.grpLibraryDataGridView.Style.BackColor2 = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
             this.grpLibraryDataGridView.Style.BackColorGradientAngle = 90;
@@ -298,7 +298,7 @@ namespace GARTATEC.View.LibraryCustomProgramView
             this.dgvLibrary.RowsDefaultCellStyle = dataGridViewCellStyle3;
             this.dgvLibrary.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.dgvLibrary.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.dgvLibrary.Size = new System.Drawing.Size(533, 430);
+            this.dgvLibrary.Size = new System.Drawing.Size(493, 430);
             this.dgvLibrary.TabIndex = 15;
             this.dgvLibrary.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.OnLibraryCellDoubleClick);
             // 
