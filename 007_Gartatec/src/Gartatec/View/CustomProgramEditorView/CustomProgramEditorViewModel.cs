@@ -110,12 +110,16 @@ namespace GARTATEC.View.CustomProgramEditorView
                 .Where(type => type != null).GroupBy(type => type.Channels).Select(group => group.First())
                 .OrderBy(type => type.Channels).ToList();
             RefreshAvailableVolumes();
+            AvailableGenerations.DataSource = _generations.Select(generation => new ComboItem()).ToList();
+            AvailableTipTypes.DataSource = TipTypeTexts.Select(text => new ComboItem()).ToList();
 
             Steps = new BindingSource(new CustomProgramStepWrapperCollection(CustomProgram, context, owner), null);
             Steps.CurrentChanged += (sender, e) => ShowSelectedStep();
             CustomProgram.PropertyChanged += OnCustomProgramPropertyChanged;
             CustomProgram.Validated += (sender, e) => RefreshState();
 
+            RefreshAvailableSteps();
+            ShowSettings();
             SetLanguage();
             ShowSelectedStep();
         }
@@ -827,10 +831,12 @@ namespace GARTATEC.View.CustomProgramEditorView
             ToolTipTextExtendedVolume = LanguageManager[TEXT.TEXT_UseExtendedVolumeRange];
             ToolTipTextTipSpacing = LanguageManager[TEXT.TEXT_IncludeTipSpacing];
 
-            AvailableGenerations.DataSource = _generations.Select(generation => new ComboItem { Text = LanguageManager[GenerationTexts[generation]] }).ToList();
-            AvailableTipTypes.DataSource = TipTypeTexts.Select(text => new ComboItem { Text = LanguageManager[text] }).ToList();
-            RefreshAvailableSteps();
-            ShowSettings();
+            // The list items get their texts in place: a new list would lose the combo boxes'
+            // selection.
+            for (var i = 0; i < _generations.Count; i++)
+                ((ComboItem)AvailableGenerations[i]).Text = LanguageManager[GenerationTexts[_generations[i]]];
+            for (var i = 0; i < TipTypeTexts.Length; i++)
+                ((ComboItem)AvailableTipTypes[i]).Text = LanguageManager[TipTypeTexts[i]];
             _shownStepViewModel?.SetLanguage(LanguageManager);
             RefreshState();
         }
