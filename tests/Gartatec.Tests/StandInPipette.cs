@@ -57,8 +57,11 @@ namespace Gartatec.Tests
             using (var connected = new ManualResetEventSlim())
             {
                 Manager.PipettorConnected += (sender, e) => connected.Set();
-                Manager.ConnectPipettors();
-                Assert.True(connected.Wait(10000), "the pipette did not connect");
+                // Connects again each second while idle, as the program's own timer does.
+                var tries = 0;
+                do Manager.ConnectPipettors();
+                while (!connected.Wait(1000) && ++tries < 15);
+                Assert.True(connected.IsSet, "the pipette did not connect");
             }
             return Interface;
         }
