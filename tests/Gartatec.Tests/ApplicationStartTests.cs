@@ -21,6 +21,7 @@ namespace Gartatec.Tests
         [Fact]
         public void TheProgramStartsToItsMainWindowWithHomeAndListsTheConnectedPipette()
         {
+            ProgramUiThread.Start();
             string folder = Path.Combine(Path.GetTempPath(), "gartatec-" + Guid.NewGuid().ToString("N"));
             string database = Path.Combine(folder, "Database", "GartatecDatabase.db3");
             Directory.CreateDirectory(Path.GetDirectoryName(database));
@@ -80,10 +81,11 @@ namespace Gartatec.Tests
                 }
                 finally
                 {
-                    // Exit releases the program's ports and timers; under Mono the message loop of
-                    // this second thread may stay, as a background thread.
+                    // Disposing the program releases its ports and timers, so it no longer uses its
+                    // database; under Mono the message loop of this second thread may stay, as a
+                    // background thread.
                     if (controller?.MainForm != null && controller.MainForm.IsHandleCreated)
-                        controller.MainForm.Invoke((Action)Application.Exit);
+                        controller.MainForm.Invoke((Action)controller.Dispose);
                     ui.Join(3000);
                     controller?.DatabaseManager.Dispose();
                     Environment.CurrentDirectory = workingFolder;
@@ -91,5 +93,31 @@ namespace Gartatec.Tests
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// Under Mono every WindowsFormsSynchronizationContext (the program's GuiSyncContext) sends to one
+    /// control, made by the first thread that makes a control. Tests that start the program call Start
+    /// first, so that control belongs to this thread, which lives and pumps messages as long as the tests
+    /// run, whichever thread a test and its program use.
+    /// </summary>
+    internal static class ProgramUiThread
+    {
+        private static readonly Lazy<Thread> Thread = new Lazy<Thread>(() =>
+        {
+            var ready = new ManualResetEventSlim();
+            var thread = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                ready.Set();
+                Application.Run();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.Wait();
+            return thread;
+        });
+
+        public static void Start() => _ = Thread.Value;
     }
 }

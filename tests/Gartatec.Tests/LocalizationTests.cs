@@ -15,6 +15,7 @@ namespace Gartatec.Tests
         [Fact]
         public void SwitchingTheLanguageChangesTheTextsOfTheOpenViews()
         {
+            ProgramUiThread.Start();
             // The database is made from the default one beside it.
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);

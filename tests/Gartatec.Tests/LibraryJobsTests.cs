@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BusinessObject;
+using BusinessObject.CustomProgram;
+using GARTATEC;
+using GARTATEC.Database;
+using GARTATEC.Library;
+using GARTATEC.View.LibraryCustomProgramView;
+using GARTATEC.View.LibraryStartupPicturesView;
+using GARTATEC.View.LibraryView;
+using GARTATEC.View.Navigation.Library;
+using Xunit;
+
+namespace Gartatec.Tests
+{
+    /// <summary>
+    /// The Library tab's jobs through the library view models of a program started on a new database
+    /// (made from the default one); the dialogs they open are answered as a user would.
+    /// </summary>
+    public sealed class LibraryJobsTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "gartatec-" + Guid.NewGuid().ToString("N"));
+        private readonly string _database;
+        private readonly ApplicationController _controller;
+
+        public LibraryJobsTests()
+        {
+            ProgramUiThread.Start();
+            _database = Path.Combine(_folder, "GartatecDatabase.db3");
+            Directory.CreateDirectory(_folder);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "DefaultDatabase.db3"), Path.Combine(_folder, "DefaultDatabase.db3"));
+            _controller = new ApplicationController(new GartatecDatabaseManager(_database));
+            // The export and import dialogs open here, a folder without pictures.
+            ApplicationController.CustomProgramPath = _folder;
+        }
+
+        public void Dispose()
+        {
+            _controller.Dispose();
+            _controller.DatabaseManager.Dispose();
+            Directory.Delete(_folder, true);
+        }
+
+        private LibraryElementCustomPrograms Library(PipetteId pipetteId) => _controller.MainViewModel.GetLibraryOf(pipetteId);
+
+        private static LibraryCustomProgramViewModel Programs(LibraryElementCustomPrograms library) =>
+            (LibraryCustomProgramViewModel)((LibraryViewModel)library.WorkspaceViewModel).ChildViewModel;
+
+        private List<string> StoredNames(PipetteId pipetteId)
+        {
+            using (var database = new GartatecDatabaseManager(_database))
+                return database.Libraries.Single(l => l.SupportedPipetteId == pipetteId && !(l is LibraryStartupPictures))
+                    .CustomPrograms.Select(p => p.Name).ToList();
+        }
+
+        /// <summary>
+        /// Runs a command; a file dialog it opens gets the file name typed and Open/Save clicked, any other
+        /// dialog is closed with the answer. Under Mono the program's message boxes may show on another
+        /// thread (that of its synchronization context), so the dialogs are looked for from a timer thread.
+        /// </summary>
+        private static void Answering(DialogResult answer, string file, Action command)
+        {
+            using (new System.Threading.Timer(_ =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().ToList().LastOrDefault(form => form.Modal && form.Visible);
+                dialog?.BeginInvoke((Action)(() =>
+                {
+                    var fileName = Controls(dialog).OfType<ComboBox>().FirstOrDefault(box => box.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (fileName == null)
+                    {
+                        dialog.DialogResult = answer;
+                        return;
+                    }
+
+                    fileName.Text = file;
+                    Controls(dialog).OfType<Button>().First(button => button.Text == "Open" || button.Text == "Save").PerformClick();
+                }));
+            }, null, 500, 500))
+            {
+                command();
+            }
+        }
+
+        private static IEnumerable<Control> Controls(Control parent) =>
+            parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Controls(child)));
+
+        [Fact]
+        public void AddCopyAndRemoveChangeTheLibraryAndPersist()
+        {
+            var library = Library(PipetteId.Pipette);
+            var programs = Programs(library);
+
+            programs.AddCustomProgramCommand.Execute();
+            var added = (CustomProgram)library.CustomPrograms.Current;
+            Assert.Equal(library.Library.AvailableVolumes.Min(v => v.Volume), added.VolumeType.Volume);
+            programs.SelectedCustomPrograms = new List<CustomProgram> { added };
+            programs.CopyCustomProgramCommand.Execute();
+            Assert.Equal(new[] { "Custom 1", "Custom 2" }, StoredNames(PipetteId.Pipette));
+
+            // The copy is the library's current program; the user selects it and removes it.
+            programs.SelectedCustomPrograms = new List<CustomProgram> { (CustomProgram)library.CustomPrograms.Current };
+            Answering(DialogResult.No, null, programs.RemoveCustomProgramCommand.Execute);
+            Assert.Equal(2, library.CustomPrograms.Count);
+            Answering(DialogResult.Yes, null, programs.RemoveCustomProgramCommand.Execute);
+
+            Assert.Equal(new[] { added }, library.CustomPrograms.Cast<CustomProgram>());
+            Assert.Equal(new[] { "Custom 1" }, StoredNames(PipetteId.Pipette));
+        }
+
+        [Fact]
+        public void AnExportedProgramImportsEqualAndOneOfAnOlderGenerationIsRefused()
+        {
+            var library = Library(PipetteId.Pipette);
+            var programs = Programs(library);
+            programs.AddCustomProgramCommand.Execute();
+            var exported = Path.Combine(_folder, "exported.xml");
+            Answering(DialogResult.OK, exported, programs.ExportCommand.Execute);
+
+            Answering(DialogResult.OK, exported, programs.ImportCommand.Execute);
+            Assert.Equal(2, library.CustomPrograms.Count);
+            var again = Path.Combine(_folder, "again.xml");
+            Answering(DialogResult.OK, again, programs.ExportCommand.Execute);
+            Assert.Equal(File.ReadAllText(exported), File.ReadAllText(again));
+
+            var older = Path.Combine(_folder, "older.xml");
+            File.WriteAllText(older, File.ReadAllText(exported).Replace("Generation3", "Generation1"));
+            Answering(DialogResult.No, older, programs.ImportCommand.Execute);
+            Assert.Equal(2, library.CustomPrograms.Count);
+            Assert.Equal(2, StoredNames(PipetteId.Pipette).Count);
+        }
+
+        [Fact]
+        public void ConvertPutsACopyIntoTheOtherLibrary()
+        {
+            var library = Library(PipetteId.Pipette);
+            var programs = Programs(library);
+            programs.AddCustomProgramCommand.Execute();
+            programs.SelectedCustomPrograms = new List<CustomProgram> { (CustomProgram)library.CustomPrograms.Current };
+
+            Answering(DialogResult.OK, null, programs.ConvertCommand.Execute);
+
+            var copy = Library(PipetteId.Viaflo96).CustomPrograms.Cast<CustomProgram>().Single();
+            Assert.Equal(("Custom 1", CustomProgramGeneration.Generation2, PipetteId.Viaflo96), (copy.Name, copy.Generation, copy.PipetteId));
+            Assert.Single(library.CustomPrograms);
+            Assert.Equal(new[] { "Custom 1" }, StoredNames(PipetteId.Viaflo96));
+        }
+
+        [Fact]
+        public void APictureAddedToTheStartupLibraryIsListedAndRemovedAgain()
+        {
+            string workingFolder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = _folder;
+            try
+            {
+                Directory.CreateDirectory(ApplicationController.ImagePath);
+                var element = _controller.MainViewModel.Libraries.OfType<LibraryElementStartupPictures>().Single();
+                var pictures = (LibraryStartupPicturesViewModel)element.WorkspaceViewModel;
+
+                element.Library.Images.Add(new Bitmap(200, 150));
+                var file = Path.Combine(_folder, ApplicationController.ImagePath, "CustomStartupPicture_000001.jpg");
+                Assert.True(File.Exists(file));
+                Assert.Single(new GARTATEC.HelperClasses.StartupPictureCollection(ApplicationController.ImagePath));
+
+                pictures.SelectedImage = element.Library.Images.Single();
+                pictures.RemoveCommand.Execute();
+                Assert.Empty(element.Library.Images);
+                Assert.False(File.Exists(file));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = workingFolder;
+            }
+        }
+    }
+}
