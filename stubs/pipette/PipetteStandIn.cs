@@ -3,6 +3,8 @@
 // /dev/ttyUSB<n> name so that SerialPort.GetPortNames() lists it), and answers there as one pipette
 // of generation 1, 2 or 3 whose identity comes from the command line:
 //   mono PipetteStandIn.exe --firmware-id 10 --serial 3000000001 --owner "Lab 1" --volume 300 --channels 8
+// and optionally --version 4.10 (its firmware; 3.50 for generation 2, else 5.0) and --required-version 9.0
+// (the program version it asks for; 1.0).
 // It speaks the framed protocol (STX, body with escaped 02/03/1B, ETX; body = length(2) checksum
 // sequence(2) resend type(2) data; a reply carries the request's sequence and type and data that begins
 // with a two-byte status), keeps what is written to it (owner, custom programs, service history
@@ -50,6 +52,8 @@ namespace PipetteStandIn
                 Option("owner", string.Empty),
                 decimal.Parse(Option("volume", "300"), CultureInfo.InvariantCulture),
                 int.Parse(Option("channels", "1"), CultureInfo.InvariantCulture),
+                Option("version", null),
+                Version.Parse(Option("required-version", "1.0")),
                 bytes =>
                 {
                     // A full buffer is waited out; with nobody on the terminal side (EIO) the rest is dropped.
@@ -85,7 +89,7 @@ namespace PipetteStandIn
     internal class Pipette
     {
         private const byte Stx = 0x02, Etx = 0x03, Esc = 0x1B;
-        private const int NotAvailable = 104, ServiceHistoryEntryNotAvailable = 103, StartupScreenNotAvailable = 106, UnknownCommand = 100;
+        private const int NotAvailable = 104, ServiceHistoryEntryNotAvailable = 103, StartupScreenNotAvailable = 106, UnknownCommand = 100, WrongMode = 0x72;
         private const int ServiceHistoryCapacity = 40;
         private static readonly Encoding Latin1 = Encoding.GetEncoding(28591);
 
@@ -93,6 +97,7 @@ namespace PipetteStandIn
         private readonly string _serialNumber;
         private readonly decimal _volume;
         private readonly int _channels;
+        private readonly Version _version, _requiredVersion;
         private readonly Action<byte[]> _send;
         private string _owner;
         private bool _slewing;
@@ -114,8 +119,10 @@ namespace PipetteStandIn
         private readonly StringBuilder _text = new StringBuilder();
         private DateTime _lastBanner, _lastLine;
 
-        public Pipette(int firmwareId, string serialNumber, string owner, decimal volume, int channels, Action<byte[]> send)
+        public Pipette(int firmwareId, string serialNumber, string owner, decimal volume, int channels, string version, Version requiredVersion, Action<byte[]> send)
         {
+            _version = Version.Parse(version ?? (firmwareId >= 4 && firmwareId <= 9 ? "3.50" : "5.0"));
+            _requiredVersion = requiredVersion;
             _firmwareId = firmwareId;
             _serialNumber = serialNumber;
             _owner = owner;
@@ -283,8 +290,10 @@ namespace PipetteStandIn
                         _slewing = data[0] == 1;
                     return Latin1.GetBytes(_slewing ? "1" : "0");
                 case 0x83: // reset uncritical error
-                case 0x85: // action state: ready
                     return none;
+                case 0x85: // action state: 0x72 (wrong mode) means normal mode, success would mean remote mode
+                    status = WrongMode;
+                    return null;
                 case 0x84: // actual Y position: y,error
                     return Latin1.GetBytes("0,0");
                 case 200: // enter bootloader
@@ -302,14 +311,16 @@ namespace PipetteStandIn
             void Put(int index, string text) => Latin1.GetBytes(text).CopyTo(info, index - 10);
             Put(10, _owner.PadRight(12).Substring(0, 12));
             Put(22, _serialNumber.PadRight(10).Substring(0, 10));
-            info[32 - 10] = 5;  // firmware version 5.0
+            info[32 - 10] = (byte)_version.Major;  // firmware version
+            info[33 - 10] = (byte)_version.Minor;
             info[34 - 10] = 1;  // bootloader version 1.0
             Put(36, _volume.ToString(CultureInfo.InvariantCulture).PadLeft(5));
             info[41 - 10] = (byte)(_channels > 1 ? 2 : 1);
             info[42 - 10] = (byte)_channels;
             info[46 - 10] = 1;  // protocol version 1.0.0
             Word(_firmwareId).CopyTo(info, 79 - 10);
-            info[105 - 10] = 1; // required program version 1.0
+            info[105 - 10] = (byte)_requiredVersion.Major; // required program version
+            info[106 - 10] = (byte)_requiredVersion.Minor;
             info[110 - 10] = 5; // pipette version 5.0
             info[115 - 10] = 0xFF; // model not recognised: the type is found by volume and channels
             return info;

@@ -141,6 +141,13 @@ INSERT INTO tblPipetteTypeVolumeTypeMap SELECT t.fldId, v.fldId FROM tblpipettet
 INSERT INTO tblPipetteTypeVolumeTypeMap SELECT t.fldId, v.fldId FROM tblpipettetype t, tblVolumeType v
   WHERE t.fldFirmwareId IN (2, 6, 8, 11) AND v.fldVolume <= 1250;
 INSERT INTO tblPipetteTypeVolumeTypeMap VALUES (12, 1), (12, 2), (12, 3), (12, 4), (13, 3), (13, 4);
+-- Multichannel PipetteII and PipetteIII, one type per channel count (8, 12) and tip size up to 1250 ul;
+-- id = channels * 1000 + firmware id * 10 + volume type id.
+INSERT INTO tblCustomProgramOwner SELECT c * 1000 + f * 10 + v.fldId FROM (SELECT 4 AS f UNION SELECT 10),
+  (SELECT 8 AS c UNION SELECT 12), tblVolumeType v WHERE v.fldVolume <= 1250;
+INSERT INTO tblpipettetype SELECT fldId, NULL, 1, NULL, -1, fldId / 10 % 100, fldId / 1000, 0 FROM tblCustomProgramOwner WHERE fldId > 1000;
+INSERT INTO tblPipettorImages SELECT fldId, readfile('Placeholder.png') FROM tblpipettetype WHERE fldId > 1000;
+INSERT INTO tblPipetteTypeVolumeTypeMap SELECT fldId, fldId % 10 FROM tblpipettetype WHERE fldId > 1000;
 
 CREATE TABLE [tblPipette] ([fldId] smallint PRIMARY KEY NOT NULL, [fldPipetteTypeId] smallint NOT NULL,
   [fldOwner] nvarchar(15) NOT NULL, [fldSerialNumber] nvarchar(10) NOT NULL,
