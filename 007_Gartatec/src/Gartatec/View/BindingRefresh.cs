@@ -12,8 +12,8 @@ namespace GARTATEC.View
     /// the controls. Hook follows a view's controls, those there now and those added later, and
     /// reads a binding's value again on the UI thread whenever an object on its path raises
     /// PropertyChanged for the bound property; the bindings of a view, and of each control that
-    /// joins it, are bound and read again (see Rebind). Where the bindings already do this, the
-    /// extra read changes nothing.
+    /// joins it, are bound and read again (see Rebind); a control's own PropertyChanged is written
+    /// to the source. Where the bindings already do this, the extra read or write changes nothing.
     /// </summary>
     internal static class BindingRefresh
     {
@@ -56,6 +56,18 @@ namespace GARTATEC.View
             if (!Mark(binding))
             {
                 return;
+            }
+
+            // Nor does a control's own PropertyChanged reach the source (Mono follows only <Property>Changed events).
+            if (control is INotifyPropertyChanged boundControl && binding.DataSourceUpdateMode == DataSourceUpdateMode.OnPropertyChanged)
+            {
+                boundControl.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == binding.PropertyName && binding.BindingManagerBase != null)
+                    {
+                        binding.WriteValue();
+                    }
+                };
             }
 
             // Each object along the member path (e.g. "Pipettor.Owner") is followed for the next part.
