@@ -211,6 +211,7 @@ namespace GARTATEC.View.PipetteView
             if (DataContext.PipettorElement.Pipettor.IsAssist || DataContext.PipettorElement.Pipettor.IsSingleChannel)
             {
                 tabcPipettor.Tabs.Remove(tabPipettorCustomProgram);
+                DataContext.TabList.Remove(TabControls.ProgramOrganizer);
                 return;
             }
 
@@ -266,6 +267,7 @@ namespace GARTATEC.View.PipetteView
             if (DataContext.PipettorElement.Pipettor.IsAssist)
             {
                 tabcPipettor.Tabs.Remove(tabPipettorServiceHistory);
+                DataContext.TabList.Remove(TabControls.ServiceHistory);
                 return;
             }
 
@@ -281,6 +283,7 @@ namespace GARTATEC.View.PipetteView
             catch (System.IO.FileNotFoundException)
             {
                 tabcPipettor.Tabs.Remove(tabPipettorServiceHistory);
+                DataContext.TabList.Remove(TabControls.ServiceHistory);
             }
         }
 
