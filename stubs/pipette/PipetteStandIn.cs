@@ -3,8 +3,9 @@
 // /dev/ttyUSB<n> name so that SerialPort.GetPortNames() lists it), and answers there as one pipette
 // of generation 1, 2 or 3 whose identity comes from the command line:
 //   mono PipetteStandIn.exe --firmware-id 10 --serial 3000000001 --owner "Lab 1" --volume 300 --channels 8
-// and optionally --version 4.10 (its firmware; 3.50 for generation 2, else 5.0) and --required-version 9.0
-// (the program version it asks for; 1.0).
+// and optionally --version 4.10 (its firmware; 3.50 for generation 2, else 5.0), --required-version 9.0
+// (the program version it asks for; 1.0), --write-protect 4 (its write-protection bits; 4 = custom programs)
+// and --over-assist 0 (it reports a connection over an ASSIST of that version: 0 ASSIST, 1 ASSIST PLUS).
 // It speaks the framed protocol (STX, body with escaped 02/03/1B, ETX; body = length(2) checksum
 // sequence(2) resend type(2) data; a reply carries the request's sequence and type and data that begins
 // with a two-byte status), keeps what is written to it (owner, custom programs, service history
@@ -54,6 +55,8 @@ namespace PipetteStandIn
                 int.Parse(Option("channels", "1"), CultureInfo.InvariantCulture),
                 Option("version", null),
                 Version.Parse(Option("required-version", "1.0")),
+                int.Parse(Option("write-protect", "0"), CultureInfo.InvariantCulture),
+                Option("over-assist", null),
                 bytes =>
                 {
                     // A full buffer is waited out; with nobody on the terminal side (EIO) the rest is dropped.
@@ -98,6 +101,8 @@ namespace PipetteStandIn
         private readonly decimal _volume;
         private readonly int _channels;
         private readonly Version _version, _requiredVersion;
+        private readonly int _writeProtect;
+        private readonly string _overAssist;
         private readonly Action<byte[]> _send;
         private string _owner;
         private bool _slewing;
@@ -119,8 +124,10 @@ namespace PipetteStandIn
         private readonly StringBuilder _text = new StringBuilder();
         private DateTime _lastBanner, _lastLine;
 
-        public Pipette(int firmwareId, string serialNumber, string owner, decimal volume, int channels, string version, Version requiredVersion, Action<byte[]> send)
+        public Pipette(int firmwareId, string serialNumber, string owner, decimal volume, int channels, string version, Version requiredVersion, int writeProtect, string overAssist, Action<byte[]> send)
         {
+            _writeProtect = writeProtect;
+            _overAssist = overAssist;
             _version = Version.Parse(version ?? (firmwareId >= 4 && firmwareId <= 9 ? "3.50" : "5.0"));
             _requiredVersion = requiredVersion;
             _firmwareId = firmwareId;
@@ -321,7 +328,13 @@ namespace PipetteStandIn
             Word(_firmwareId).CopyTo(info, 79 - 10);
             info[105 - 10] = (byte)_requiredVersion.Major; // required program version
             info[106 - 10] = (byte)_requiredVersion.Minor;
+            info[109 - 10] = (byte)_writeProtect;
             info[110 - 10] = 5; // pipette version 5.0
+            if (_overAssist != null)
+            {
+                info[112 - 10] = 1;
+                info[114 - 10] = byte.Parse(_overAssist, CultureInfo.InvariantCulture);
+            }
             info[115 - 10] = 0xFF; // model not recognised: the type is found by volume and channels
             return info;
         }
