@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using BusinessObject;
 using BusinessObject.CustomProgram;
 using BusinessObject.CustomProgram.Step.Provider;
@@ -93,10 +94,10 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
                 step.CustomProgram = new CustomProgram();
                 step.BeginLoadData();
                 step.CustomProgram.PipetteId = _interface.PipetteId;
-                // The first volume type and the first tip spacing are used, so both lists must not
-                // be empty.
+                // The first volume type (the list must not be empty) and the first tip spacing, if
+                // the pipette has one, are used.
                 step.CustomProgram.VolumeType = _pipettor.Type.VolumeTypes[0];
-                step.CustomProgram.TipSpacingType = _pipettor.AvailableTipSpacing[0];
+                step.CustomProgram.TipSpacingType = _pipettor.AvailableTipSpacing.FirstOrDefault();
                 step.CustomProgram.Owner = _pipettor;
                 // v1 ASSIST Plus
                 if (_interface.AssistVersion == 0)
