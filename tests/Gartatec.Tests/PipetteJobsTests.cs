@@ -1,0 +1,285 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using BusinessObject.CustomProgram;
+using BusinessObject.CustomProgram.Step.Type;
+using DevComponents.DotNetBar;
+using GARTATEC;
+using GARTATEC.Database;
+using GARTATEC.View.Navigation.Pipettor;
+using GARTATEC.View.PipetteCustomProgramView;
+using GARTATEC.View.PipetteView;
+using Ionic.Zip;
+using LANGUAGE;
+using Xunit;
+
+namespace Gartatec.Tests
+{
+    // Pipette jobs as a user runs them from the main window: the program's own view models and
+    // ApplicationController against a stand-in pipette of generation 3 (firmware id 10) or 2 (4).
+    public class PipetteJobsTests
+    {
+        static string Describe(IEnumerable<CustomProgram> programs) =>
+            string.Join(" | ", programs.Select(p => p.Name + ": " + string.Join("; ", p.Steps.Select(s => s.ActionId + " " + s.Summary))));
+
+        [Theory, InlineData(10), InlineData(4)]
+        public void ProgramsUploadedAreStoredByThePipetteAndDownloadEqual(int firmwareId)
+        {
+            using (var program = new ProgramWithPipette(firmwareId))
+            {
+                var programs = (PipetteCustomProgramViewModel)program.Pipette.ChildViewModel;
+                var written = program.OnUi(() =>
+                {
+                    programs.AddCustomProgramCommand.Execute();
+                    // A step added and saved, as the editor does.
+                    var added = (CustomProgram)program.Element.CustomPrograms.Current;
+                    added.Steps.Add(new CustomProgramStepMix { Volume = 50m, Cycles = 3, Speed = 5 });
+                    program.Controller.DatabaseManager.Persist(added);
+                    programs.CopyCustomProgramCommand.Execute();
+                    return Describe(program.Element.Pipettor.CustomPrograms);
+                });
+
+                var warning = ProgramWithPipette.Answer("Yes");
+                program.OnUi(() => programs.UploadCustomProgramCommand.Execute());
+                Assert.True(warning.Wait(30000), "no warning");
+                program.Until(() => !program.Element.IsBusy);
+
+                // Download reads what the pipette stored, once the user agrees to replace the programs shown.
+                var replace = ProgramWithPipette.Answer("OK");
+                program.OnUi(() => programs.DownloadCustomProgramCommand.Execute());
+                Assert.True(replace.Wait(30000), "no question");
+                program.Until(() => !program.Element.IsBusy && program.Element.Pipettor.CustomPrograms.Count == 2);
+                Assert.Equal(written, program.OnUi(() => Describe(program.Element.Pipettor.CustomPrograms)));
+            }
+        }
+
+        [Fact]
+        public void AnOwnerWrittenReadsBack()
+        {
+            using (var program = new ProgramWithPipette(10))
+            {
+                program.OnUi(() =>
+                {
+                    program.Pipette.CurrentOwner = "BENCH 7";
+                    program.Pipette.InformationUploadCommand.Execute();
+                });
+                program.Until(() => !program.Element.IsBusy);
+
+                var read = new TaskCompletionSource<string>();
+                program.OnUi(() => program.Element.ReadOwner(owner => read.SetResult(owner)));
+                Assert.True(read.Task.Wait(10000));
+                Assert.Equal("BENCH 7", read.Task.Result);
+            }
+        }
+
+        [Fact]
+        public void AStartupPictureWrittenReadsBack()
+        {
+            using (var program = new ProgramWithPipette(10))
+            {
+                // A picture chosen in the startup picture library: red left, blue right.
+                var picture = new Bitmap(128, 128);
+                using (var graphics = Graphics.FromImage(picture))
+                {
+                    graphics.Clear(Color.Red);
+                    graphics.FillRectangle(Brushes.Blue, 64, 0, 64, 128);
+                }
+
+                program.OnUi(() =>
+                {
+                    program.Pipette.SelectedImage = picture;
+                    program.Pipette.Custom1ToPipettorCommand.Execute(new ButtonX { CommandParameter = "1" });
+                    program.Pipette.StartupDisplayWriteCommand.Execute();
+                });
+                program.Until(() => !program.Element.IsBusy);
+                program.OnUi(() =>
+                {
+                    program.Element.Custom1Image = null;
+                    program.Pipette.StartupDisplayReadCommand.Execute();
+                });
+                program.Until(() => !program.Element.IsBusy && program.Element.Custom1Image != null);
+
+                var read = program.OnUi(() => (Bitmap)program.Element.Custom1Image.Clone());
+                // The pipette keeps 5 bits of red and blue.
+                Assert.Equal((0xF8, 0, 0), (read.GetPixel(32, 64).R & 0xF8, read.GetPixel(32, 64).G, read.GetPixel(32, 64).B));
+                Assert.Equal((0, 0, 0xF8), (read.GetPixel(96, 64).R, read.GetPixel(96, 64).G, read.GetPixel(96, 64).B & 0xF8));
+            }
+        }
+
+        [Theory, InlineData(10), InlineData(4)]
+        public void AFirmwareUpgradeCompletesAndThePipetteConnectsAgain(int firmwareId)
+        {
+            using (var program = new ProgramWithPipette(firmwareId))
+            {
+                // A firmware file: a zip with Firmware.xml naming the version, the device type and the image.
+                var file = Path.Combine(program.Folder, "Pipette.vdl");
+                using (var zip = new ZipFile())
+                {
+                    zip.AddEntry("Firmware.xml", $"<Firmware><Version>9.0</Version><Type>{firmwareId}</Type><InternalRom>Pipette.hex</InternalRom></Firmware>");
+                    zip.AddEntry("Pipette.hex", ":10000000000102030405060708090A0B0C0D0E0F78\n:00000001FF\n");
+                    zip.Save(file);
+                }
+
+                var open = ProgramWithPipette.Answer("Open", file);
+                program.OnUi(() => program.Pipette.FirmwareOpenCommand.Execute());
+                Assert.True(open.Wait(30000));
+                Assert.Equal(new Version(9, 0), program.OnUi(() => program.Pipette.NewVersion));
+
+                program.OnUi(() => program.Pipette.FirmwareStartUpgradeCommand.Execute());
+                var completed = program.OnUi(() => program.Controller.LanguageManager[132]);
+                program.Until(() => program.Pipette.MainProgressStatusText == completed && program.Pipette.MainProgressValue == 100);
+                // Auto-connect resumes and finds the pipette again.
+                program.Until(() => program.Element.IsConnected && !program.Element.IsBusy);
+            }
+        }
+
+        [Fact]
+        public void APipetteThatStopsAnsweringMidReadEndsInTheErrorMessageWithItsTileKept()
+        {
+            using (var program = new ProgramWithPipette(10))
+            {
+                var programs = (PipetteCustomProgramViewModel)program.Pipette.ChildViewModel;
+                program.StandIn.Silence();
+
+                var error = ProgramWithPipette.Answer("OK");
+                program.OnUi(() => programs.DownloadCustomProgramCommand.Execute());
+                Assert.True(error.Wait(60000));
+                Assert.Contains(program.OnUi(() => program.Controller.LanguageManager[TEXT.TEXT_CommunicationErrorConnectDeviceAndTryAgain]), error.Result);
+                program.OnUi(() =>
+                {
+                    Assert.Contains(program.Element, program.Controller.MainViewModel.Pipettors);
+                    Assert.False(program.Element.IsConnected);
+                });
+            }
+        }
+
+        /// <summary>
+        /// The program (its ApplicationController running its message loop on a UI thread of its own, in a
+        /// folder laid out as the program's) with a stand-in pipette on its one port, whose tile the user has
+        /// selected once the pipette was identified and its programs read.
+        /// </summary>
+        sealed class ProgramWithPipette : IDisposable
+        {
+            private readonly string _workingFolder = Environment.CurrentDirectory;
+
+            public ProgramWithPipette(int firmwareId)
+            {
+                Directory.CreateDirectory(Path.Combine(Folder, "Database"));
+                foreach (var file in new[] { Path.Combine("Database", "DefaultDatabase.db3"), "NLog.config" })
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(Folder, file));
+                // The program keeps its startup pictures in the folder it starts from.
+                Directory.CreateDirectory(Path.Combine(Folder, "DefaultStartupPictures"));
+                Environment.CurrentDirectory = Folder;
+                StandIn = new StandInPipette(firmwareId);
+
+                Exception failure = null;
+                var started = new ManualResetEventSlim();
+                var ui = new Thread(() =>
+                {
+                    try
+                    {
+                        // Mono's WindowsFormsSynchronizationContext sends through one control, made on the first UI
+                        // thread of the process; each program here has a UI thread of its own and the control with it.
+                        var invokeControl = new Control();
+                        invokeControl.CreateControl();
+                        RuntimeHelpers.RunClassConstructor(typeof(WindowsFormsSynchronizationContext).TypeHandle);
+                        typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, invokeControl);
+                        Controller = new ApplicationController(new GartatecDatabaseManager(Path.Combine(Folder, "Database", "GartatecDatabase.db3")));
+                        ApplicationController.Configuration.SerialPortBlackList = SerialPort.GetPortNames().Where(name => name != StandIn.PortName).ToList();
+                        started.Set();
+                        Application.Run(Controller);
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                        started.Set();
+                    }
+                }) { IsBackground = true };
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+                Assert.True(started.Wait(60000), "the program did not start");
+                Assert.Null(failure);
+
+                Until(() => (Element = Controller.MainViewModel.Pipettors.FirstOrDefault(p => p.IsConnected && p.CustomProgramsLoaded && !p.IsBusy)) != null);
+                OnUi(() => ((ICommandSource)Element.NavigationControl).Command.Execute(Element.NavigationControl));
+            }
+
+            public string Folder { get; } = Path.Combine(Path.GetTempPath(), "gartatec-" + Guid.NewGuid().ToString("N"));
+            public StandInPipette StandIn { get; }
+            public ApplicationController Controller { get; private set; }
+            public PipetteElement Element { get; private set; }
+            public PipetteViewModel Pipette => Element.PipettorWorkspace;
+
+            public T OnUi<T>(Func<T> read)
+            {
+                try { return (T)Controller.MainForm.Invoke(read); }
+                catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            }
+
+            public void OnUi(Action action) => OnUi(() => { action(); return true; });
+
+            public void Until(Func<bool> condition)
+            {
+                for (var deadline = DateTime.Now.AddSeconds(60); !OnUi(condition); Thread.Sleep(200))
+                    Assert.True(DateTime.Now < deadline, "the program did not get there in time");
+            }
+
+            /// <summary>
+            /// Waits for the next modal dialog that has the button, types the file name into its file name
+            /// box, if any, clicks the button and gives the dialog's texts.
+            /// </summary>
+            public static Task<string> Answer(string button, string fileName = null) => Task.Run(() =>
+            {
+                for (var deadline = DateTime.Now.AddSeconds(60); DateTime.Now < deadline; Thread.Sleep(100))
+                {
+                    Form[] forms;
+                    try { forms = Application.OpenForms.Cast<Form>().ToArray(); }
+                    catch (InvalidOperationException) { continue; }
+                    foreach (var form in forms.Where(f => f.Modal && f.Visible && f.IsHandleCreated && !f.IsDisposed))
+                    {
+                        var texts = (string)form.Invoke((Func<string>)(() =>
+                        {
+                            var target = Find<Button>(form, b => b.Text == button);
+                            if (target == null)
+                                return null;
+                            if (fileName != null)
+                                Find<ComboBox>(form, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+                            var shown = string.Join(Environment.NewLine, All<Label>(form).Select(l => l.Text));
+                            target.PerformClick();
+                            return shown;
+                        }));
+                        if (texts != null)
+                            return texts;
+                    }
+                }
+                throw new TimeoutException("no dialog with the button " + button);
+            });
+
+            private static IEnumerable<T> All<T>(Control control) where T : Control =>
+                (control is T found ? new[] { found } : Enumerable.Empty<T>()).Concat(control.Controls.Cast<Control>().SelectMany(All<T>));
+
+            private static T Find<T>(Control control, Func<T, bool> match) where T : Control => All<T>(control).FirstOrDefault(match);
+
+            public void Dispose()
+            {
+                // Exit releases the program's ports and timers; under Mono the message loop of this thread
+                // may stay, as a background thread.
+                if (Controller?.MainForm != null && Controller.MainForm.IsHandleCreated)
+                    Controller.MainForm.Invoke((Action)Application.Exit);
+                Controller?.DatabaseManager.Dispose();
+                StandIn.Dispose();
+                Environment.CurrentDirectory = _workingFolder;
+                try { Directory.Delete(Folder, true); } catch (IOException) { }
+            }
+        }
+    }
+}
