@@ -60,7 +60,9 @@ namespace DevComponents.DotNetBar.Controls
         protected override void OnPaint(PaintEventArgs e)
         {
             if (CheckBoxStyle != eCheckBoxStyle.RadioButton) { base.OnPaint(e); return; }
-            e.Graphics.Clear(BackColor == Color.Transparent && Parent != null ? Parent.BackColor : BackColor);
+            Control back = this;
+            while (back.BackColor == Color.Transparent && back.Parent != null) back = back.Parent;
+            e.Graphics.Clear(back.BackColor);
             int size = 13, top = (Height - size) / 2;
             ControlPaint.DrawRadioButton(e.Graphics, 0, top, size, size, (Checked ? ButtonState.Checked : ButtonState.Normal) | (Enabled ? 0 : ButtonState.Inactive));
             TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(size + 3, 0, Width - size - 3, Height), Enabled ? ForeColor : SystemColors.GrayText,
