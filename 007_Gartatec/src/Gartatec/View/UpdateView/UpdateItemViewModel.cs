@@ -246,11 +246,31 @@ namespace GARTATEC.View.UpdateView
 
         #endregion
 
+        /// <summary>
+        /// The entry's row in UpdateView, under its columns: name and details, generation, and the
+        /// version with the download button.
+        /// </summary>
         protected override Control CreateView()
         {
-            // This entry creates no WinForms view of its own, so View returns null and disposing
-            // it would throw.
-            return null;
+            var row = new TableLayoutPanel { ColumnCount = 3, RowCount = 1, Size = new Size(613, 30) };
+            row.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 170));
+            row.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 199));
+            row.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 244));
+            row.Controls.Add(new Label { Text = (Name + " " + Details).Trim(), AutoSize = true, Anchor = AnchorStyles.Left }, 0, 0);
+            row.Controls.Add(new Label { Text = Generation, AutoSize = true, Anchor = AnchorStyles.Left }, 1, 0);
+
+            var version = new Label { AutoSize = true, Anchor = AnchorStyles.Left };
+            version.DataBindings.Add("Text", this, "Version", false, DataSourceUpdateMode.Never);
+            var download = new View.HelperClasses.LinkButton { AutoSize = true, Anchor = AnchorStyles.Left };
+            download.DataBindings.Add("Text", this, "DownloadButtonText", false, DataSourceUpdateMode.Never);
+            download.DataBindings.Add("Visible", this, "DownloadButtonVisible", false, DataSourceUpdateMode.Never);
+            download.DataBindings.Add("Enabled", this, "DownloadButtonEnabled", false, DataSourceUpdateMode.Never);
+            download.Click += (sender, e) => DownloadCommand.Execute(null);
+            var cell = new FlowLayoutPanel { AutoSize = true, Anchor = AnchorStyles.Left, WrapContents = false };
+            cell.Controls.Add(version);
+            cell.Controls.Add(download);
+            row.Controls.Add(cell, 2, 0);
+            return row;
         }
 
         public override void Activate()

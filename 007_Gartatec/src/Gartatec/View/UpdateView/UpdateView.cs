@@ -22,8 +22,9 @@ namespace GARTATEC.View.UpdateView
                 AddUpdateItemView(item.Key.View, item.Value);
             }
 
-            btnOpenUpdateSummary.Command = dataContext.UpdateSummaryCommand;
-            btnOpenGenerationDescription.Command = dataContext.GenDescriptionCommand;
+            // The two links run the view model's commands (System.Windows.Input ones) when clicked.
+            btnOpenUpdateSummary.Click += (sender, e) => dataContext.UpdateSummaryCommand.Execute(null);
+            btnOpenGenerationDescription.Click += (sender, e) => dataContext.GeneralDescriptionCommand.Execute(null);
 
             // One-way bindings: images flow from the view model and are never written back.
             picGartatec.DataBindings.Add("Image", dataContext, "ImageGartatec", false, DataSourceUpdateMode.Never);

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows;
-using System.Windows.Forms.Integration;
 using System.Windows.Input;
 using BusinessObject;
 using GARTATEC.Download;
@@ -83,6 +82,22 @@ namespace GARTATEC.View.UpdateView
                 UpdateItemIntramag
             };
 
+            // The rows of UpdateView that show the items, each beside its image; D-ONE and
+            // Intramag have no row there.
+            UpdateItems = new Dictionary<UpdateItemViewModel, int>
+            {
+                { UpdateItemGartatec, 2 },
+                { UpdateItemPipetteII, 4 },
+                { UpdateItemPipetteIII, 5 },
+                { UpdateItemVoyagerII, 7 },
+                { UpdateItemVoyagerIII, 8 },
+                { UpdateItemMini96, 10 },
+                { UpdateItemViaflo96ControlUnit, 12 },
+                { UpdateItemViaflo96Base, 13 },
+                { UpdateItemAssist, 15 },
+                { UpdateItemAssistPlus, 17 }
+            };
+
             UpdateSummaryCommand = new RelayCommand(OnUpdateSummaryCommandExecuted);
             GeneralDescriptionCommand = new RelayCommand(OngenDescriptionCommandExecuted);
         }
@@ -92,6 +107,8 @@ namespace GARTATEC.View.UpdateView
         public RelayCommand GeneralDescriptionCommand { get; }
 
         public List<UpdateItemViewModel> UpdateItemList { get; private set; }
+
+        public Dictionary<UpdateItemViewModel, int> UpdateItems { get; }
 
         public UpdateItemGartatecViewModel UpdateItemGartatec { get; }
         public UpdateItemFirmwareViewModel UpdateItemPipetteII { get; }
@@ -404,21 +421,7 @@ namespace GARTATEC.View.UpdateView
 
         protected override System.Windows.Forms.Control CreateView()
         {
-
-            //create new element host
-            var host = new ElementHost { Dock = System.Windows.Forms.DockStyle.Fill };
-
-            //create new UpdateViewWpf - inherited from WPF's UserControl
-            var control = new UpdateViewWpf();
-
-            //add view model instance as DataContext of UpdateViewWpf
-            control.DataContext = this;
-
-            //set UpdateViewWpf to element host
-            host.Child = control;
-
-            //return the element host as view
-            return host;
+            return new UpdateView(this);
         }
         public override void Activate()
         {
