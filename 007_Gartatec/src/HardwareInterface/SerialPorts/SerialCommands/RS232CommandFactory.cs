@@ -56,8 +56,10 @@ namespace HardwareInterface.SerialPorts.SerialCommands
                     var mappings = new Dictionary<Command.CommandType, Type>();
                     // Attributes are matched by their exact type and not inherited, so a generation's
                     // class is not also taken for the base mapping of the class it derives from.
+                    // IsSubclassOf, unlike IsAssignableFrom, does not load the class: under Mono a class
+                    // with a WPF field (ServiceView) throws when loaded.
                     foreach (var attributeType in GetSerialPortCommandMappingAttributeTypes())
-                        foreach (var type in CommandAssemblyTypes().Where(type => typeof(RS232Command).IsAssignableFrom(type) && !type.IsAbstract))
+                        foreach (var type in CommandAssemblyTypes().Where(type => type.IsSubclassOf(typeof(RS232Command)) && !type.IsAbstract))
                             foreach (CommandMappingAttribute attribute in type.GetCustomAttributes(attributeType, false))
                                 if (attribute.GetType() == attributeType)
                                     mappings[attribute.Type] = type;

@@ -1,0 +1,219 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
+using DevComponents.DotNetBar.Controls;
+using GARTATEC;
+using GARTATEC.Config;
+using GARTATEC.Database;
+using GARTATEC.View.MainView;
+using GARTATEC.View.SettingsView;
+using GARTATEC.View.UpdateView;
+using HardwareInterface.SerialPorts;
+using Xunit;
+
+namespace Gartatec.Tests
+{
+    /// <summary>
+    /// Settings, Help and Update from the main window, through the program's own view models on a
+    /// new database made from the default one; the download server is stubs/update-server.
+    /// </summary>
+    public class SettingsUpdateTests
+    {
+        // Choosing German in Settings stores it for the user and the open views show German texts.
+        [Fact]
+        public void SwitchingTheLanguageInSettingsChangesTheShownTexts()
+        {
+            Run(main =>
+            {
+                Assert.Equal("Settings", main.MenuSettingsCommand.Text);
+                main.MenuSettingsCommand.Execute();
+                var german = (CheckBoxX)main.ChildControl.Controls.Find("ckbLanguageGerman", true).Single();
+
+                // What a click on it does.
+                Assert.True(german.Enabled);
+                german.Checked = true;
+                german.Command.Execute(german);
+
+                Assert.Equal(LocalizationManager.Languages.German, ApplicationController.Configuration.Language);
+                Assert.Equal("Einstellungen", main.MenuSettingsCommand.Text);
+                Assert.Equal("Anzeigesprache:", main.ChildControl.Controls.Find("lblLanguage", true).Single().Text);
+            });
+        }
+
+        // A port switched off in the Settings port list is stored for the user and not connected.
+        [Fact]
+        public void APortSwitchedOffInSettingsIsNotConnected()
+        {
+            using (var standIn = new StandInPipette(10, "3000000043", "Bench 4"))
+            {
+                Run(main =>
+                {
+                    ApplicationController.Configuration.SerialPortBlackList = SerialPort.GetPortNames().Where(name => name != standIn.PortName).ToList();
+                    main.MenuSettingsCommand.Execute();
+                    var settings = (SettingsViewModel)main.ChildViewModel;
+                    settings.RefreshCommand.Execute();
+                    var connected = new ManualResetEventSlim();
+                    main.Context.HardwareManager.PipettorConnected += (sender, e) => connected.Set();
+
+                    // What unticking its box in the grid does.
+                    settings.ComPorts.Cast<PortInformationRS232>().Single(p => p.PortName == standIn.PortName).InUse = false;
+                    main.Context.ConnectPipettors();
+
+                    Assert.Contains(standIn.PortName, ApplicationController.Configuration.SerialPortBlackList);
+                    Assert.False(connected.Wait(3000), "the switched-off port was connected");
+                });
+            }
+        }
+
+        // The update check finds the server's firmware 5.1 for the generation-3 pipette (none is
+        // downloaded yet) and Download fetches it into the firmware folder.
+        [Fact]
+        public void TheUpdateCheckFindsTheNewerFirmwareOnTheServerAndDownloadsIt()
+        {
+            string firmware = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(firmware);
+            ApplicationController.FirmwarePath = firmware;
+            try
+            {
+                RunWithServer(main =>
+                {
+                    main.MenuUpdateCommand.Execute();
+                    var update = (UpdateViewModel)main.ChildViewModel;
+                    Assert.True(Until(() => update.UpdateItemList.All(i => i.Version != null && !i.IsUpdateProgressWorking)), "the check did not end");
+                    var item = update.UpdateItemPipetteIII;
+                    Assert.Equal("V5.01", item.Version);
+                    Assert.True(item.DownloadButtonVisible && item.DownloadButtonEnabled);
+
+                    item.DownloadCommand.Execute(null);
+
+                    Assert.True(Until(() => !item.DownloadButtonEnabled), "the download did not end: " + item.Version);
+                    Assert.True(File.Exists(Path.Combine(firmware, "Pipette_5.1.0.vdl")));
+                });
+            }
+            finally
+            {
+                ApplicationController.FirmwarePath = null;
+                Directory.Delete(firmware, true);
+            }
+        }
+
+        // Help downloads the server's manual into Manual and opens it; while that file is there,
+        // Help opens it without downloading it again.
+        [Fact]
+        public void HelpDownloadsTheManualOnceAndNotAgainWhileItIsCurrent()
+        {
+            string manual = Path.Combine(ApplicationController.ManualPath, "GARTATEC_Manual_5.7_en.pdf");
+            File.Delete(manual);
+            try
+            {
+                RunWithServer(main =>
+                {
+                    main.MenuHelpCommand.Execute();
+                    Assert.True(Until(() => main.Cursor == Cursors.Default), "Help did not end");
+                    Assert.StartsWith("%PDF", File.ReadAllText(manual));
+
+                    File.WriteAllText(manual, "current");
+                    main.MenuHelpCommand.Execute();
+                    Assert.True(Until(() => main.Cursor == Cursors.Default), "Help did not end");
+                    Assert.Equal("current", File.ReadAllText(manual));
+                });
+            }
+            finally
+            {
+                File.Delete(manual);
+            }
+        }
+
+        /// <summary>
+        /// Starts the program's ApplicationController on a new database, without auto-connect, and
+        /// hands its main view model to the test.
+        /// </summary>
+        private static void Run(Action<MainViewModel> test)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "DefaultDatabase.db3"), Path.Combine(folder, "DefaultDatabase.db3"));
+            // Mono's WindowsFormsSynchronizationContext posts through one control of the first thread
+            // that made a control; in a test run that thread may be gone, so this thread gets one.
+            var invokeControl = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+            RuntimeHelpers.RunClassConstructor(typeof(WindowsFormsSynchronizationContext).TypeHandle);
+            object previous = invokeControl?.GetValue(null);
+            var control = new Control();
+            control.CreateControl();
+            invokeControl?.SetValue(null, control);
+            var controller = new ApplicationController(new GartatecDatabaseManager(Path.Combine(folder, "GartatecDatabase.db3")));
+            controller.AutoConnectDisable();
+            try
+            {
+                test(controller.MainViewModel);
+            }
+            finally
+            {
+                invokeControl?.SetValue(null, previous);
+                control.Dispose();
+                controller.Dispose();
+                controller.DatabaseManager.Dispose();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// Serves stubs/update-server with python3's http.server on a free port and points the
+        /// program at it, as --set-update-url does.
+        /// </summary>
+        private static void RunWithServer(Action<MainViewModel> test)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string folder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/update-server"));
+            using (var server = Process.Start(new ProcessStartInfo("python3", $"-m http.server {port} --bind 127.0.0.1 --directory \"{folder}\"")
+                       { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true }))
+            {
+                server.ErrorDataReceived += (sender, e) => { };
+                server.BeginErrorReadLine();
+                Assert.True(Until(() =>
+                {
+                    try { new TcpClient("127.0.0.1", port).Close(); return true; }
+                    catch (SocketException) { return false; }
+                }), "the update server did not start");
+                try
+                {
+                    Run(main =>
+                    {
+                        ((GartatecConfigDb)ApplicationController.Configuration).SetGartatecUpdateUri($"http://127.0.0.1:{port}/");
+                        test(main);
+                    });
+                }
+                finally
+                {
+                    server.Kill();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Runs the test thread's messages (the managers post their results to it) until done, for
+        /// at most 20 seconds.
+        /// </summary>
+        private static bool Until(Func<bool> done)
+        {
+            var deadline = DateTime.Now.AddSeconds(20);
+            while (!done() && DateTime.Now < deadline)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            return done();
+        }
+    }
+}
