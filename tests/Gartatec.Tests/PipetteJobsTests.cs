@@ -271,14 +271,20 @@ namespace Gartatec.Tests
 
             public void Dispose()
             {
-                // Exit releases the program's ports and timers; under Mono the message loop of this thread
-                // may stay, as a background thread.
-                if (Controller?.MainForm != null && Controller.MainForm.IsHandleCreated)
-                    Controller.MainForm.Invoke((Action)Application.Exit);
-                Controller?.DatabaseManager.Dispose();
-                StandIn.Dispose();
-                Environment.CurrentDirectory = _workingFolder;
-                try { Directory.Delete(Folder, true); } catch (IOException) { }
+                try
+                {
+                    // Exit releases the program's ports and timers; under Mono the message loop of this
+                    // thread may stay, as a background thread.
+                    if (Controller?.MainForm != null && Controller.MainForm.IsHandleCreated)
+                        Controller.MainForm.Invoke((Action)Application.Exit);
+                    Controller?.DatabaseManager.Dispose();
+                }
+                finally
+                {
+                    StandIn.Dispose();
+                    Environment.CurrentDirectory = _workingFolder;
+                    try { Directory.Delete(Folder, true); } catch (IOException) { }
+                }
             }
         }
     }
