@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -21,7 +23,6 @@ namespace Gartatec.Tests
         [Fact]
         public void TheProgramStartsToItsMainWindowWithHomeAndListsTheConnectedPipette()
         {
-            ProgramUiThread.Start();
             string folder = Path.Combine(Path.GetTempPath(), "gartatec-" + Guid.NewGuid().ToString("N"));
             string database = Path.Combine(folder, "Database", "GartatecDatabase.db3");
             Directory.CreateDirectory(Path.GetDirectoryName(database));
@@ -39,6 +40,13 @@ namespace Gartatec.Tests
                 {
                     try
                     {
+                        // Mono's WindowsFormsSynchronizationContext sends through one control (see
+                        // PipetteJobsTests); the program's is made here, so the program never waits
+                        // for the test's thread, nor leaves work queued there.
+                        var invokeControl = new Control();
+                        invokeControl.CreateControl();
+                        RuntimeHelpers.RunClassConstructor(typeof(WindowsFormsSynchronizationContext).TypeHandle);
+                        typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, invokeControl);
                         controller = new ApplicationController(new GartatecDatabaseManager(database));
                         // Only the stand-in's port: the program would try every port it finds.
                         ApplicationController.Configuration.SerialPortBlackList = SerialPort.GetPortNames().Where(name => name != standIn.PortName).ToList();
@@ -81,9 +89,9 @@ namespace Gartatec.Tests
                 }
                 finally
                 {
-                    // Disposing the program releases its ports and timers, so it no longer uses its
-                    // database; under Mono the message loop of this second thread may stay, as a
-                    // background thread.
+                    // Disposing the program releases its ports and timers, so it does not use its
+                    // database after the test; under Mono the message loop of this second thread
+                    // may stay, as a background thread.
                     if (controller?.MainForm != null && controller.MainForm.IsHandleCreated)
                         controller.MainForm.Invoke((Action)controller.Dispose);
                     ui.Join(3000);
@@ -93,31 +101,5 @@ namespace Gartatec.Tests
                 }
             }
         }
-    }
-
-    /// <summary>
-    /// Under Mono every WindowsFormsSynchronizationContext (the program's GuiSyncContext) sends to one
-    /// control, made by the first thread that makes a control. Tests that start the program call Start
-    /// first, so that control belongs to this thread, which lives and pumps messages as long as the tests
-    /// run, whichever thread a test and its program use.
-    /// </summary>
-    internal static class ProgramUiThread
-    {
-        private static readonly Lazy<Thread> Thread = new Lazy<Thread>(() =>
-        {
-            var ready = new ManualResetEventSlim();
-            var thread = new Thread(() =>
-            {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                ready.Set();
-                Application.Run();
-            }) { IsBackground = true };
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            ready.Wait();
-            return thread;
-        });
-
-        public static void Start() => _ = Thread.Value;
     }
 }

@@ -12,6 +12,7 @@ using GARTATEC.Library;
 using GARTATEC.View.LibraryCustomProgramView;
 using GARTATEC.View.LibraryStartupPicturesView;
 using GARTATEC.View.LibraryView;
+using GARTATEC.View.MainView;
 using GARTATEC.View.Navigation.Library;
 using Xunit;
 
@@ -19,48 +20,35 @@ namespace Gartatec.Tests
 {
     /// <summary>
     /// The Library tab's jobs through the library view models of a program started on a new database
-    /// (made from the default one); the dialogs they open are answered as a user would.
+    /// (SettingsUpdateTests.Run); the dialogs they open are answered as a user would.
     /// </summary>
-    public sealed class LibraryJobsTests : IDisposable
+    public class LibraryJobsTests
     {
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "gartatec-" + Guid.NewGuid().ToString("N"));
-        private readonly string _database;
-        private readonly ApplicationController _controller;
-
-        public LibraryJobsTests()
-        {
-            ProgramUiThread.Start();
-            _database = Path.Combine(_folder, "GartatecDatabase.db3");
-            Directory.CreateDirectory(_folder);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "DefaultDatabase.db3"), Path.Combine(_folder, "DefaultDatabase.db3"));
-            _controller = new ApplicationController(new GartatecDatabaseManager(_database));
-            // The export and import dialogs open here, a folder without pictures.
-            ApplicationController.CustomProgramPath = _folder;
-        }
-
-        public void Dispose()
-        {
-            _controller.Dispose();
-            _controller.DatabaseManager.Dispose();
-            Directory.Delete(_folder, true);
-        }
-
-        private LibraryElementCustomPrograms Library(PipetteId pipetteId) => _controller.MainViewModel.GetLibraryOf(pipetteId);
-
         private static LibraryCustomProgramViewModel Programs(LibraryElementCustomPrograms library) =>
             (LibraryCustomProgramViewModel)((LibraryViewModel)library.WorkspaceViewModel).ChildViewModel;
 
-        private List<string> StoredNames(PipetteId pipetteId)
+        private static string Folder(MainViewModel main) => Path.GetDirectoryName(main.Context.DatabaseManager.Filename);
+
+        private static List<string> StoredNames(MainViewModel main, PipetteId pipetteId)
         {
-            using (var database = new GartatecDatabaseManager(_database))
+            using (var database = new GartatecDatabaseManager(main.Context.DatabaseManager.Filename))
                 return database.Libraries.Single(l => l.SupportedPipetteId == pipetteId && !(l is LibraryStartupPictures))
                     .CustomPrograms.Select(p => p.Name).ToList();
         }
 
         /// <summary>
+        /// The library of the pipette's programs, with the export and import dialogs opening in the
+        /// program's folder (which holds no pictures).
+        /// </summary>
+        private static LibraryElementCustomPrograms PipetteLibrary(MainViewModel main)
+        {
+            ApplicationController.CustomProgramPath = Folder(main);
+            return main.GetLibraryOf(PipetteId.Pipette);
+        }
+
+        /// <summary>
         /// Runs a command; a file dialog it opens gets the file name typed and Open/Save clicked, any other
-        /// dialog is closed with the answer. Under Mono the program's message boxes may show on another
-        /// thread (that of its synchronization context), so the dialogs are looked for from a timer thread.
+        /// dialog is closed with the answer; each dialog is answered on its own thread.
         /// </summary>
         private static void Answering(DialogResult answer, string file, Action command)
         {
@@ -89,9 +77,9 @@ namespace Gartatec.Tests
             parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Controls(child)));
 
         [Fact]
-        public void AddCopyAndRemoveChangeTheLibraryAndPersist()
+        public void AddCopyAndRemoveChangeTheLibraryAndPersist() => SettingsUpdateTests.Run(main =>
         {
-            var library = Library(PipetteId.Pipette);
+            var library = PipetteLibrary(main);
             var programs = Programs(library);
 
             programs.AddCustomProgramCommand.Execute();
@@ -99,7 +87,7 @@ namespace Gartatec.Tests
             Assert.Equal(library.Library.AvailableVolumes.Min(v => v.Volume), added.VolumeType.Volume);
             programs.SelectedCustomPrograms = new List<CustomProgram> { added };
             programs.CopyCustomProgramCommand.Execute();
-            Assert.Equal(new[] { "Custom 1", "Custom 2" }, StoredNames(PipetteId.Pipette));
+            Assert.Equal(new[] { "Custom 1", "Custom 2" }, StoredNames(main, PipetteId.Pipette));
 
             // The copy is the library's current program; the user selects it and removes it.
             programs.SelectedCustomPrograms = new List<CustomProgram> { (CustomProgram)library.CustomPrograms.Current };
@@ -108,60 +96,60 @@ namespace Gartatec.Tests
             Answering(DialogResult.Yes, null, programs.RemoveCustomProgramCommand.Execute);
 
             Assert.Equal(new[] { added }, library.CustomPrograms.Cast<CustomProgram>());
-            Assert.Equal(new[] { "Custom 1" }, StoredNames(PipetteId.Pipette));
-        }
+            Assert.Equal(new[] { "Custom 1" }, StoredNames(main, PipetteId.Pipette));
+        });
 
         [Fact]
-        public void AnExportedProgramImportsEqualAndOneOfAnOlderGenerationIsRefused()
+        public void AnExportedProgramImportsEqualAndOneOfAnOlderGenerationIsRefused() => SettingsUpdateTests.Run(main =>
         {
-            var library = Library(PipetteId.Pipette);
+            var library = PipetteLibrary(main);
             var programs = Programs(library);
             programs.AddCustomProgramCommand.Execute();
-            var exported = Path.Combine(_folder, "exported.xml");
+            var exported = Path.Combine(Folder(main), "exported.xml");
             Answering(DialogResult.OK, exported, programs.ExportCommand.Execute);
 
             Answering(DialogResult.OK, exported, programs.ImportCommand.Execute);
             Assert.Equal(2, library.CustomPrograms.Count);
-            var again = Path.Combine(_folder, "again.xml");
+            var again = Path.Combine(Folder(main), "again.xml");
             Answering(DialogResult.OK, again, programs.ExportCommand.Execute);
             Assert.Equal(File.ReadAllText(exported), File.ReadAllText(again));
 
-            var older = Path.Combine(_folder, "older.xml");
+            var older = Path.Combine(Folder(main), "older.xml");
             File.WriteAllText(older, File.ReadAllText(exported).Replace("Generation3", "Generation1"));
             Answering(DialogResult.No, older, programs.ImportCommand.Execute);
             Assert.Equal(2, library.CustomPrograms.Count);
-            Assert.Equal(2, StoredNames(PipetteId.Pipette).Count);
-        }
+            Assert.Equal(2, StoredNames(main, PipetteId.Pipette).Count);
+        });
 
         [Fact]
-        public void ConvertPutsACopyIntoTheOtherLibrary()
+        public void ConvertPutsACopyIntoTheOtherLibrary() => SettingsUpdateTests.Run(main =>
         {
-            var library = Library(PipetteId.Pipette);
+            var library = PipetteLibrary(main);
             var programs = Programs(library);
             programs.AddCustomProgramCommand.Execute();
             programs.SelectedCustomPrograms = new List<CustomProgram> { (CustomProgram)library.CustomPrograms.Current };
 
             Answering(DialogResult.OK, null, programs.ConvertCommand.Execute);
 
-            var copy = Library(PipetteId.Viaflo96).CustomPrograms.Cast<CustomProgram>().Single();
+            var copy = main.GetLibraryOf(PipetteId.Viaflo96).CustomPrograms.Cast<CustomProgram>().Single();
             Assert.Equal(("Custom 1", CustomProgramGeneration.Generation2, PipetteId.Viaflo96), (copy.Name, copy.Generation, copy.PipetteId));
             Assert.Single(library.CustomPrograms);
-            Assert.Equal(new[] { "Custom 1" }, StoredNames(PipetteId.Viaflo96));
-        }
+            Assert.Equal(new[] { "Custom 1" }, StoredNames(main, PipetteId.Viaflo96));
+        });
 
         [Fact]
-        public void APictureAddedToTheStartupLibraryIsListedAndRemovedAgain()
+        public void APictureAddedToTheStartupLibraryIsListedAndRemovedAgain() => SettingsUpdateTests.Run(main =>
         {
             string workingFolder = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = _folder;
+            Environment.CurrentDirectory = Folder(main);
             try
             {
                 Directory.CreateDirectory(ApplicationController.ImagePath);
-                var element = _controller.MainViewModel.Libraries.OfType<LibraryElementStartupPictures>().Single();
+                var element = main.Libraries.OfType<LibraryElementStartupPictures>().Single();
                 var pictures = (LibraryStartupPicturesViewModel)element.WorkspaceViewModel;
 
                 element.Library.Images.Add(new Bitmap(200, 150));
-                var file = Path.Combine(_folder, ApplicationController.ImagePath, "CustomStartupPicture_000001.jpg");
+                var file = Path.Combine(Folder(main), ApplicationController.ImagePath, "CustomStartupPicture_000001.jpg");
                 Assert.True(File.Exists(file));
                 Assert.Single(new GARTATEC.HelperClasses.StartupPictureCollection(ApplicationController.ImagePath));
 
@@ -174,6 +162,10 @@ namespace Gartatec.Tests
             {
                 Environment.CurrentDirectory = workingFolder;
             }
-        }
+        });
     }
 }
+// order 1 16384
+// order 2 12562
+// order 3 19939
+// order 4 15748

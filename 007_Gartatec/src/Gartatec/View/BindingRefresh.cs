@@ -9,11 +9,11 @@ namespace GARTATEC.View
     /// <summary>
     /// Mono mend: under Mono a Windows Forms Binding to a plain object (also through a
     /// BindingSource) ignores INotifyPropertyChanged, so changes of a view model would not reach
-    /// the controls, nor changes of a control that tells them only by PropertyChanged its source. Hook follows a view's controls, those there now and those added later, and
+    /// the controls. Hook follows a view's controls, those there now and those added later, and
     /// reads a binding's value again on the UI thread whenever an object on its path raises
     /// PropertyChanged for the bound property; the bindings of a view, and of each control that
-    /// joins it, are bound and read again (see Rebind). Where the bindings already do this, the
-    /// extra read changes nothing.
+    /// joins it, are bound and read again (see Rebind); a control's own PropertyChanged is written
+    /// to the source. Where the bindings already do this, the extra read or write changes nothing.
     /// </summary>
     internal static class BindingRefresh
     {
@@ -58,6 +58,18 @@ namespace GARTATEC.View
                 return;
             }
 
+            // Nor does a control's own PropertyChanged reach the source (Mono follows only <Property>Changed events).
+            if (control is INotifyPropertyChanged boundControl && binding.DataSourceUpdateMode == DataSourceUpdateMode.OnPropertyChanged)
+            {
+                boundControl.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == binding.PropertyName && binding.BindingManagerBase != null)
+                    {
+                        binding.WriteValue();
+                    }
+                };
+            }
+
             // Each object along the member path (e.g. "Pipettor.Owner") is followed for the next part.
             object source = binding.DataSource is BindingSource bindingSource ? bindingSource.DataSource : binding.DataSource;
             foreach (string member in binding.BindingMemberInfo.BindingMember.Split('.'))
@@ -83,19 +95,6 @@ namespace GARTATEC.View
                 }
 
                 source = source == null ? null : TypeDescriptor.GetProperties(source)[member]?.GetValue(source);
-            }
-
-            // Nor does it follow a control's own PropertyChanged (e.g. PictureControlContainer's
-            // SelectedImage), so the source is written here.
-            if (control is INotifyPropertyChanged controlNotifier && binding.DataSourceUpdateMode == DataSourceUpdateMode.OnPropertyChanged)
-            {
-                controlNotifier.PropertyChanged += (sender, e) =>
-                {
-                    if (e.PropertyName == binding.PropertyName && binding.BindingManagerBase != null)
-                    {
-                        binding.WriteValue();
-                    }
-                };
             }
         }
 
