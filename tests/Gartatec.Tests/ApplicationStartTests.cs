@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -38,6 +40,13 @@ namespace Gartatec.Tests
                 {
                     try
                     {
+                        // Mono's WindowsFormsSynchronizationContext sends through one control (see
+                        // PipetteJobsTests); the program's is made here, so the program never waits
+                        // for the test's thread, nor leaves work queued there.
+                        var invokeControl = new Control();
+                        invokeControl.CreateControl();
+                        RuntimeHelpers.RunClassConstructor(typeof(WindowsFormsSynchronizationContext).TypeHandle);
+                        typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, invokeControl);
                         controller = new ApplicationController(new GartatecDatabaseManager(database));
                         // Only the stand-in's port: the program would try every port it finds.
                         ApplicationController.Configuration.SerialPortBlackList = SerialPort.GetPortNames().Where(name => name != standIn.PortName).ToList();
@@ -80,10 +89,11 @@ namespace Gartatec.Tests
                 }
                 finally
                 {
-                    // Exit releases the program's ports and timers; under Mono the message loop of
-                    // this second thread may stay, as a background thread.
+                    // Disposing the program releases its ports and timers, so it does not use its
+                    // database after the test; under Mono the message loop of this second thread
+                    // may stay, as a background thread.
                     if (controller?.MainForm != null && controller.MainForm.IsHandleCreated)
-                        controller.MainForm.Invoke((Action)Application.Exit);
+                        controller.MainForm.Invoke((Action)controller.Dispose);
                     ui.Join(3000);
                     controller?.DatabaseManager.Dispose();
                     Environment.CurrentDirectory = workingFolder;
