@@ -50,7 +50,7 @@ namespace Gartatec.Tests
             ForgetControllers();
             // A program of another test whose message loop stayed ends it on its own thread: this one's exit
             // (Application.Exit closes the forms of every thread) would close its forms across threads.
-            foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.IsHandleCreated && !f.IsDisposed).ToArray())
+            foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.IsHandleCreated && !f.IsDisposed && f.InvokeRequired).ToArray())
                 form.BeginInvoke((Action)Application.ExitThread);
             _ui = new Thread(() =>
             {

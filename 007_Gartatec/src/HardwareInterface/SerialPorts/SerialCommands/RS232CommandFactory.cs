@@ -70,9 +70,15 @@ namespace HardwareInterface.SerialPorts.SerialCommands
 
         private static IEnumerable<Type> CommandAssemblyTypes()
         {
-            // Under Mono, classes with fields of WPF types do not load (asking one whether it derives
-            // from a command throws); the command classes do.
-            return GARTATEC.Globals.LoadableTypes();
+            try
+            {
+                return typeof(RS232CommandFactory).Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                // Under Mono, classes with fields of WPF types do not load; the command classes do.
+                return ex.Types.Where(type => type != null);
+            }
         }
     }
 }
