@@ -11,7 +11,7 @@ gcc -shared -fPIC -o stubs/pipette/bin/ptyshim.so stubs/pipette/ptyshim.c -ldl |
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 tests=tests/Gartatec.Tests/bin/Debug/net48/Gartatec.Tests.dll
-run=(env LD_PRELOAD="$PWD/stubs/pipette/bin/ptyshim.so" mono "$runner" "$tests" -noshadow -parallel none)
+run=(timeout 1200 env LD_PRELOAD="$PWD/stubs/pipette/bin/ptyshim.so" mono "$runner" "$tests" -noshadow -parallel none)
 [ -z "${DISPLAY:-}" ] && run=(xvfb-run -a "${run[@]}")
 out=$(mktemp)
 "${run[@]}" 2>&1 | tee "$out"
