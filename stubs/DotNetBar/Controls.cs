@@ -60,7 +60,9 @@ namespace DevComponents.DotNetBar.Controls
         protected override void OnPaint(PaintEventArgs e)
         {
             if (CheckBoxStyle != eCheckBoxStyle.RadioButton) { base.OnPaint(e); return; }
-            e.Graphics.Clear(BackColor == Color.Transparent && Parent != null ? Parent.BackColor : BackColor);
+            Control back = this;
+            while (back.BackColor.A < 255 && back.Parent != null) back = back.Parent;
+            e.Graphics.Clear(back.BackColor);
             int size = 13, top = (Height - size) / 2;
             ControlPaint.DrawRadioButton(e.Graphics, 0, top, size, size, (Checked ? ButtonState.Checked : ButtonState.Normal) | (Enabled ? 0 : ButtonState.Inactive));
             TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(size + 3, 0, Width - size - 3, Height), Enabled ? ForeColor : SystemColors.GrayText,
@@ -90,6 +92,13 @@ namespace DevComponents.DotNetBar.Controls
             Command?.Execute(this);
         }
 
+        /// <summary>Mono leaves a bound combo box without a selection when its list is replaced and the position stays; the item at the position is selected again.</summary>
+        protected override void SetItemsCore(System.Collections.IList items)
+        {
+            base.SetItemsCore(items);
+            if (DataManager != null && DataManager.Position < Items.Count) SelectedIndex = DataManager.Position;
+        }
+
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             e.DrawBackground();
@@ -109,6 +118,17 @@ namespace DevComponents.DotNetBar.Controls
         public eOrientation Orientation { get; set; }
         public bool TextVisible { get; set; }
         public new eDotNetBarStyle Style { get; set; }
+
+        /// <summary>A vertical bar is drawn over the plain (horizontal) one, filled from the bottom.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (Orientation != eOrientation.Vertical) return;
+            int filled = Maximum > Minimum ? (int)((long)Height * (Value - Minimum) / (Maximum - Minimum)) : 0;
+            e.Graphics.Clear(BackColor);
+            e.Graphics.FillRectangle(Enabled ? SystemBrushes.Highlight : SystemBrushes.ControlDark, 0, Height - filled, Width, filled);
+            ControlPaint.DrawBorder(e.Graphics, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
+        }
 
         /// <summary>Marquee runs the bar without end (progress unknown); Standard shows Value.</summary>
         public eProgressItemType ProgressType
