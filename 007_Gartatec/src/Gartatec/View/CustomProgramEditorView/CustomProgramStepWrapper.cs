@@ -44,12 +44,14 @@ namespace GARTATEC.View.CustomProgramEditorView
     public class CustomProgramStepWrapper : BindableBase
     {
         /// <summary>
-        /// The step types that have an editor panel, each with the view model that edits it. A step
-        /// of another type (Aspirate, MoveY, Custom, Sge*) is listed, but has no panel.
+        /// The step types that have an editor panel, each with the view model that edits it; an
+        /// aspirate step is edited on the dispense panel. A step of another type (MoveY, Custom,
+        /// Sge*) is listed, but has no panel.
         /// </summary>
         private static readonly Dictionary<Type, Func<CustomProgramStepWrapper, CustomProgramStep, CustomProgramStepViewModel>> ViewModels = new()
         {
             { typeof(CustomProgramStepEmpty), (w, s) => new CustomProgramStepEmptyControlViewModel(w, (CustomProgramStepEmpty)s) },
+            { typeof(CustomProgramStepAspirate), (w, s) => new CustomProgramStepDispenseControlViewModel(w, (CustomProgramStepAspirate)s) },
             { typeof(CustomProgramStepDispense), (w, s) => new CustomProgramStepDispenseControlViewModel(w, (CustomProgramStepDispense)s) },
             { typeof(CustomProgramStepDispenseNBO), (w, s) => new CustomProgramStepDispenseNBOControlViewModel(w, (CustomProgramStepDispenseNBO)s) },
             { typeof(CustomProgramStepMix), (w, s) => new CustomProgramStepMixControlViewModel(w, (CustomProgramStepMix)s) },

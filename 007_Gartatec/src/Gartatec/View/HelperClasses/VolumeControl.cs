@@ -242,6 +242,7 @@ namespace GARTATEC.View.HelperClasses
                 if (_value.Equals(value)) return;
                 _value = value;
                 RaisePropertyChanged("Value");
+                ValueChanged?.Invoke(this, EventArgs.Empty);
                 // While dragging, OnMouseMove has already set the pointer angle, so it is not
                 // recomputed from the rounded value and the pointer does not jump under the
                 // cursor.
@@ -381,6 +382,9 @@ namespace GARTATEC.View.HelperClasses
                 // shown. The offsets are relative to the current Height.
                 var hight = _showScale ? Height - 46 : Height - 25;
                 diValue.Location = new Point(diValue.Location.X, hight);
+                // Mono mend: Mono's layout leaves the bottom-anchored radio buttons higher than
+                // designed, over the value; they are placed at the bottom edge like the value.
+                ckbFine.Top = ckbCoarse.Top = Height - 23;
             }
         }
 
@@ -395,6 +399,12 @@ namespace GARTATEC.View.HelperClasses
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Mono mend: Mono's bindings write a control's value back to the source only on its
+        /// "ValueChanged" event, not on INotifyPropertyChanged.
+        /// </summary>
+        public event EventHandler ValueChanged;
 
         private void RaisePropertyChanged(string propertyname)
         {

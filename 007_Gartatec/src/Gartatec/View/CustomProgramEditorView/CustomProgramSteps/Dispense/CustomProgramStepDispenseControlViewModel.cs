@@ -6,7 +6,8 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Dispense
     /// <summary>
     /// Holds the localized labels and the dispense step shown by the dispense panel. The panel
     /// binds to these property names as strings, so renaming one breaks the binding without a
-    /// compile error.
+    /// compile error. An aspirate step has the same values (volume, speed, tracking) and is edited
+    /// on the same panel.
     /// </summary>
     internal class CustomProgramStepDispenseControlViewModel : CustomProgramStepViewModel
     {
@@ -38,9 +39,9 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Dispense
             set { Set(ref _stepCoarseText, value); }
         }
 
-        public CustomProgramStepDispense Step { get; private set; }
+        public CustomProgramStepLiquidHandling Step { get; private set; }
 
-        public CustomProgramStepDispenseControlViewModel(CustomProgramStepWrapper wrapper, CustomProgramStepDispense step)
+        public CustomProgramStepDispenseControlViewModel(CustomProgramStepWrapper wrapper, CustomProgramStepLiquidHandling step)
             : base(wrapper)
         {
             Step = step;
@@ -72,7 +73,9 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Dispense
 
             // Unlike the empty step, this override does not call the base class, so only the texts
             // set here are updated.
-            Hint = languageManager[LanguageKeys.DispenseStepHint];
+            Hint = Step is CustomProgramStepAspirate
+                ? languageManager[LANGUAGE.TEXT.TEXT_AspiratesTheSelectedVolume]
+                : languageManager[LanguageKeys.DispenseStepHint];
         }
     }
 }
