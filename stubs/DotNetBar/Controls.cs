@@ -61,7 +61,7 @@ namespace DevComponents.DotNetBar.Controls
         {
             if (CheckBoxStyle != eCheckBoxStyle.RadioButton) { base.OnPaint(e); return; }
             Control back = this;
-            while (back.BackColor.A < 255 && back.Parent != null) back = back.Parent;
+            while (back.BackColor == Color.Transparent && back.Parent != null) back = back.Parent;
             e.Graphics.Clear(back.BackColor);
             int size = 13, top = (Height - size) / 2;
             ControlPaint.DrawRadioButton(e.Graphics, 0, top, size, size, (Checked ? ButtonState.Checked : ButtonState.Normal) | (Enabled ? 0 : ButtonState.Inactive));
