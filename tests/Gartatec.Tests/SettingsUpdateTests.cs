@@ -136,7 +136,7 @@ namespace Gartatec.Tests
         /// Starts the program's ApplicationController on a new database, without auto-connect, and
         /// hands its main view model to the test.
         /// </summary>
-        private static void Run(Action<MainViewModel> test)
+        internal static void Run(Action<MainViewModel> test)
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);

@@ -242,7 +242,6 @@ namespace GARTATEC.View.HelperClasses
                 if (_value.Equals(value)) return;
                 _value = value;
                 RaisePropertyChanged("Value");
-                ValueChanged?.Invoke(this, EventArgs.Empty);
                 // While dragging, OnMouseMove has already set the pointer angle, so it is not
                 // recomputed from the rounded value and the pointer does not jump under the
                 // cursor.
@@ -399,12 +398,6 @@ namespace GARTATEC.View.HelperClasses
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
-
-        /// <summary>
-        /// Mono mend: Mono's bindings write a control's value back to the source only on its
-        /// "ValueChanged" event, not on INotifyPropertyChanged.
-        /// </summary>
-        public event EventHandler ValueChanged;
 
         private void RaisePropertyChanged(string propertyname)
         {
