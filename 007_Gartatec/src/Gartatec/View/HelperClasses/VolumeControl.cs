@@ -381,6 +381,9 @@ namespace GARTATEC.View.HelperClasses
                 // shown. The offsets are relative to the current Height.
                 var hight = _showScale ? Height - 46 : Height - 25;
                 diValue.Location = new Point(diValue.Location.X, hight);
+                // Mono mend: Mono's layout leaves the bottom-anchored radio buttons higher than
+                // designed, over the value; they are placed at the bottom edge like the value.
+                ckbFine.Top = ckbCoarse.Top = Height - 23;
             }
         }
 
