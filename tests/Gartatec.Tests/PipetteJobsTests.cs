@@ -129,6 +129,7 @@ namespace Gartatec.Tests
                     zip.Save(file);
                 }
 
+                ApplicationController.FirmwarePath = program.Folder;
                 var open = ProgramWithPipette.Answer("Open", file);
                 program.OnUi(() => program.Pipette.FirmwareOpenCommand.Execute());
                 Assert.True(open.Wait(30000));
@@ -246,7 +247,8 @@ namespace Gartatec.Tests
                     catch (InvalidOperationException) { continue; }
                     foreach (var form in forms.Where(f => f.Modal && f.Visible && f.IsHandleCreated && !f.IsDisposed))
                     {
-                        var texts = (string)form.Invoke((Func<string>)(() =>
+                        // A form left by an earlier program whose UI thread has ended never answers.
+                        var asked = form.BeginInvoke((Func<string>)(() =>
                         {
                             var target = Find<Button>(form, b => b.Text == button);
                             if (target == null)
@@ -257,7 +259,7 @@ namespace Gartatec.Tests
                             target.PerformClick();
                             return shown;
                         }));
-                        if (texts != null)
+                        if (asked.AsyncWaitHandle.WaitOne(1000) && form.EndInvoke(asked) is string texts)
                             return texts;
                     }
                 }

@@ -19,8 +19,17 @@ namespace GARTATEC.HelperClasses
         {
             if (m.Msg == WM_MOUSEWHEEL)
             {
-                System.IntPtr controlUnderMouseHandle = WindowFromPoint(new Point(m.LParam.ToInt32() & 0xFFFF,
-                                                                                  m.LParam.ToInt32() >> 16));
+                System.IntPtr controlUnderMouseHandle;
+                try
+                {
+                    controlUnderMouseHandle = WindowFromPoint(new Point(m.LParam.ToInt32() & 0xFFFF,
+                                                                        m.LParam.ToInt32() >> 16));
+                }
+                catch (System.EntryPointNotFoundException)
+                {
+                    // Mono mend: Mono has no WindowFromPoint; the wheel goes to the focused control.
+                    return false;
+                }
                 if (controlUnderMouseHandle != System.IntPtr.Zero
                     && controlUnderMouseHandle != m.HWnd
                     && Control.FromHandle(controlUnderMouseHandle) != null)
