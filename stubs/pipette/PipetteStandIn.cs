@@ -290,8 +290,8 @@ namespace PipetteStandIn
                 case 106: // write startup picture block: picture(2) block(1) 4096 bytes
                     _startupPictureBlocks[(data[0] * 256 + data[1], data[2])] = data.Skip(3).ToArray();
                     return none;
-                case 0x80: // actual position: x,z,z-height position,error
-                    return Latin1.GetBytes("0,128355,0,0");
+                case 0x80: // actual position: x,z,z-height position,error; away from home, so that a copy shows
+                    return Latin1.GetBytes("10000,28355,1,0");
                 case 0x81: // slewing mode: 00 off, 01 on, 02 ask; the answer is the mode as text
                     if (data.Length > 0 && data[0] < 2)
                         _slewing = data[0] == 1;
