@@ -137,6 +137,21 @@ namespace Gartatec.Tests
             }
         }
 
+        // A firmware file in the program's folder: a zip of Firmware.xml (version, type 10 = PIPETTE-III) and the
+        // internal ROM's lines.
+        static string Firmware(RunningProgram program)
+        {
+            var firmware = Path.Combine(program.Folder, "Pipette.vdl");
+            using (var zip = new ZipFile())
+            {
+                zip.AddEntry("Firmware.xml", "<Firmware><Version>5.1</Version><Type>10</Type><InternalRom>Internal.hex</InternalRom></Firmware>");
+                zip.AddEntry("Internal.hex", ":10000000000102030405060708090A0B0C0D0E0F78\n:00000001FF\n");
+                zip.Save(firmware);
+            }
+            ApplicationController.FirmwarePath = program.Folder;
+            return firmware;
+        }
+
         [Fact]
         public void BatchProgrammingFlashesEveryTickedPipette()
         {
@@ -145,15 +160,7 @@ namespace Gartatec.Tests
             using (var program = new RunningProgram())
             {
                 program.Start(first.PortName, second.PortName);
-                // A firmware file: a zip of Firmware.xml (version, type 10 = PIPETTE-III) and the internal ROM's lines.
-                var firmware = Path.Combine(program.Folder, "Pipette.vdl");
-                using (var zip = new ZipFile())
-                {
-                    zip.AddEntry("Firmware.xml", "<Firmware><Version>5.1</Version><Type>10</Type><InternalRom>Internal.hex</InternalRom></Firmware>");
-                    zip.AddEntry("Internal.hex", ":10000000000102030405060708090A0B0C0D0E0F78\n:00000001FF\n");
-                    zip.Save(firmware);
-                }
-                ApplicationController.FirmwarePath = program.Folder;
+                var firmware = Firmware(program);
 
                 var batch = program.OnUi(() =>
                 {
@@ -177,6 +184,32 @@ namespace Gartatec.Tests
                 for (var deadline = DateTime.Now.AddSeconds(60); DateTime.Now < deadline && ticked.Any(p => p.StatusText != done); )
                     Thread.Sleep(200);
                 Assert.All(ticked, p => Assert.Equal((100, done), (p.Progress, p.StatusText)));
+            }
+        }
+
+        [Fact]
+        public void ThePipetteFirmwareIsFlashedOnTheChosenPort()
+        {
+            using (var pipette = new StandInPipette(10))
+            using (var program = new RunningProgram())
+            {
+                // The program uses no port: the stand-in's is chosen on the service screen.
+                program.Start();
+                var firmware = Firmware(program);
+                var service = program.OnUi(() =>
+                {
+                    var screen = new ServiceViewModel(program.Controller);
+                    screen.Activate();
+                    screen.SelectedComPort = screen.ComPorts.Single(p => p.PortName == pipette.PortName);
+                    return screen;
+                });
+                Run(program, service.FwPipettor, "Open", firmware);
+
+                const string done = "The firmware update completed successfully.";
+                for (var deadline = DateTime.Now.AddSeconds(60); DateTime.Now < deadline && service.MainProgressStatusText != done; )
+                    Thread.Sleep(200);
+                Assert.Equal(done, service.MainProgressStatusText);
+                Assert.True(service.PipettorCommand.CanExecute(null));
             }
         }
     }

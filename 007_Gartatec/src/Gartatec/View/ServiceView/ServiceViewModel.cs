@@ -878,11 +878,11 @@ namespace GARTATEC.View.ServiceView
         private void OnUpgradeCompleted(HardwareCommand command)
         {
             // Completion callbacks run on the interface's worker thread. The method marshals
-            // itself onto the view's thread first, because it changes bound properties, shows
-            // message boxes and sets the cursor.
-            if (View.InvokeRequired)
+            // itself onto the GUI thread (the main form's, where the view lives) first, because it
+            // changes bound properties, shows message boxes and sets the cursor.
+            if (Context.MainForm.InvokeRequired)
             {
-                View.Invoke(new CommandCompletedHandler(OnUpgradeCompleted), new object[] { command });
+                Context.MainForm.Invoke(new CommandCompletedHandler(OnUpgradeCompleted), new object[] { command });
                 return;
             }
             String mainProgress = LanguageManager[LANGUAGE.TEXT.TEXT_TheFirmwareUpdateCompletedSuccessfully];
