@@ -41,7 +41,7 @@ namespace GARTATEC.View.LibraryCustomProgramView
             dgvLibrary.Columns.AddRange(DataContext.LibraryNameColumn, DataContext.LibraryVolumeColumn,
                 DataContext.LibraryGenerationColumn, DataContext.LibraryConstraintColumn,
                 DataContext.LibraryIsAssistColumn, DataContext.LibraryDescriptionColumn);
-            dgvLibrary.CellFormatting += OnLibraryCellFormatting;
+            dgvLibrary.CellFormatting += Navigation.Pipettor.PipetteElement.OnIsAssistCellFormatting;
             dgvLibrary.SelectionChanged += OnLibraryCustomProgramsSelectionChanged;
             dgvLibrary.KeyDown += OnLibraryCustomProgramsKeyDown;
         }
@@ -60,18 +60,6 @@ namespace GARTATEC.View.LibraryCustomProgramView
             }
 
             DataContext.SelectedCustomPrograms = selected;
-        }
-
-        /// <summary>
-        /// The ASSIST column shows a check mark for an ASSIST program and nothing for the others.
-        /// </summary>
-        private void OnLibraryCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
-        {
-            if (e.RowIndex < 0 || dgvLibrary.Columns[e.ColumnIndex] != DataContext.LibraryIsAssistColumn)
-                return;
-
-            var customProgram = (CustomProgram)dgvLibrary.Rows[e.RowIndex].DataBoundItem;
-            e.Value = customProgram.IsAssistCustomProgram ? Images.Resources.haken_16x16 : Images.Resources.leer_16x16;
         }
 
         private void OnLibraryCustomProgramsKeyDown(object sender, KeyEventArgs e)

@@ -114,20 +114,8 @@ namespace GARTATEC.View.PipetteCustomProgramView
             }
 
             dgvPipettor.SelectionChanged += OnPipettorCustomProgramsSelectionChanged;
-            dgvPipettor.CellFormatting += OnPipettorCellFormatting;
+            dgvPipettor.CellFormatting += Navigation.Pipettor.PipetteElement.OnIsAssistCellFormatting;
             dgvPipettor.KeyDown += OnPipettorCustomProgramKeyDown;
-        }
-
-        /// <summary>
-        /// The ASSIST column shows a check mark for an ASSIST program and nothing for the others.
-        /// </summary>
-        private void OnPipettorCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
-        {
-            if (e.RowIndex < 0 || dgvPipettor.Columns[e.ColumnIndex] != DataContext.PipettorIsAssistCustomProgramColumn)
-                return;
-
-            var customProgram = (CustomProgram)dgvPipettor.Rows[e.RowIndex].DataBoundItem;
-            e.Value = customProgram.IsAssistCustomProgram ? Images.Resources.haken_16x16 : Images.Resources.leer_16x16;
         }
 
         private void OnPipettorCustomProgramKeyDown(object sender, KeyEventArgs e)

@@ -2283,6 +2283,21 @@ namespace GARTATEC.View.Navigation.Pipettor
             };
         }
 
+        /// <summary>
+        /// CellFormatting of a program list: the ASSIST column (GetNewIsAssistCustomProgramColumn, and the
+        /// library's LibraryElementCustomPrograms.GetNewIsAssistColumn) names "IsAssistCstProgIcon", which no
+        /// program has, so its cell shows a check mark for an ASSIST program and nothing for the others.
+        /// </summary>
+        public static void OnIsAssistCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            var grid = (DataGridView)sender;
+            if (e.RowIndex < 0 || grid.Columns[e.ColumnIndex].DataPropertyName != "IsAssistCstProgIcon")
+                return;
+
+            var customProgram = (CustomProgram)grid.Rows[e.RowIndex].DataBoundItem;
+            e.Value = customProgram.IsAssistCustomProgram ? Images.Resources.haken_16x16 : Images.Resources.leer_16x16;
+        }
+
         #endregion
 
         #endregion
