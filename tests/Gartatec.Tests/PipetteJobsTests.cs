@@ -48,13 +48,13 @@ namespace Gartatec.Tests
                     return Describe(program.Element.Pipettor.CustomPrograms);
                 });
 
-                var warning = ProgramWithPipette.Answer("Yes");
+                var warning = RunningProgram.Answer("Yes");
                 program.OnUi(() => programs.UploadCustomProgramCommand.Execute());
                 Assert.True(warning.Wait(30000), "no warning");
                 program.Until(() => !program.Element.IsBusy);
 
                 // Download reads what the pipette stored, once the user agrees to replace the programs shown.
-                var replace = ProgramWithPipette.Answer("OK");
+                var replace = RunningProgram.Answer("OK");
                 program.OnUi(() => programs.DownloadCustomProgramCommand.Execute());
                 Assert.True(replace.Wait(30000), "no question");
                 program.Until(() => !program.Element.IsBusy && program.Element.Pipettor.CustomPrograms.Count == 2);
@@ -130,7 +130,7 @@ namespace Gartatec.Tests
                 }
 
                 ApplicationController.FirmwarePath = program.Folder;
-                var open = ProgramWithPipette.Answer("Open", file);
+                var open = RunningProgram.Answer("Open", file);
                 program.OnUi(() => program.Pipette.FirmwareOpenCommand.Execute());
                 Assert.True(open.Wait(30000));
                 Assert.Equal(new Version(9, 0), program.OnUi(() => program.Pipette.NewVersion));
@@ -151,7 +151,7 @@ namespace Gartatec.Tests
                 var programs = (PipetteCustomProgramViewModel)program.Pipette.ChildViewModel;
                 program.StandIn.Silence();
 
-                var error = ProgramWithPipette.Answer("OK");
+                var error = RunningProgram.Answer("OK");
                 program.OnUi(() => programs.DownloadCustomProgramCommand.Execute());
                 Assert.True(error.Wait(60000));
                 Assert.Contains(program.OnUi(() => program.Controller.LanguageManager[TEXT.TEXT_CommunicationErrorConnectDeviceAndTryAgain]), error.Result);
@@ -164,69 +164,33 @@ namespace Gartatec.Tests
         }
 
         /// <summary>
-        /// The program (its ApplicationController running its message loop on a UI thread of its own, in a
-        /// folder laid out as the program's) with a stand-in pipette on its one port, whose tile the user has
+        /// The program (RunningProgram) with a stand-in pipette on its one port, whose tile the user has
         /// selected once the pipette was identified and its programs read.
         /// </summary>
         sealed class ProgramWithPipette : IDisposable
         {
-            private readonly string _workingFolder = Environment.CurrentDirectory;
+            private readonly RunningProgram _program = new RunningProgram();
 
             public ProgramWithPipette(int firmwareId)
             {
-                Directory.CreateDirectory(Path.Combine(Folder, "Database"));
-                foreach (var file in new[] { Path.Combine("Database", "DefaultDatabase.db3"), "NLog.config" })
-                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(Folder, file));
                 // The program keeps its startup pictures in the folder it starts from.
                 Directory.CreateDirectory(Path.Combine(Folder, "DefaultStartupPictures"));
-                Environment.CurrentDirectory = Folder;
                 StandIn = new StandInPipette(firmwareId);
-
-                Exception failure = null;
-                var started = new ManualResetEventSlim();
-                var ui = new Thread(() =>
-                {
-                    try
-                    {
-                        // Mono's WindowsFormsSynchronizationContext sends through one control, made on the first UI
-                        // thread of the process; each program here has a UI thread of its own and the control with it.
-                        var invokeControl = new Control();
-                        invokeControl.CreateControl();
-                        RuntimeHelpers.RunClassConstructor(typeof(WindowsFormsSynchronizationContext).TypeHandle);
-                        typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, invokeControl);
-                        Controller = new ApplicationController(new GartatecDatabaseManager(Path.Combine(Folder, "Database", "GartatecDatabase.db3")));
-                        ApplicationController.Configuration.SerialPortBlackList = SerialPort.GetPortNames().Where(name => name != StandIn.PortName).ToList();
-                        started.Set();
-                        Application.Run(Controller);
-                    }
-                    catch (Exception e)
-                    {
-                        failure = e;
-                        started.Set();
-                    }
-                }) { IsBackground = true };
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-                Assert.True(started.Wait(60000), "the program did not start");
-                Assert.Null(failure);
+                _program.Start(StandIn.PortName);
 
                 Until(() => (Element = Controller.MainViewModel.Pipettors.FirstOrDefault(p => p.IsConnected && p.CustomProgramsLoaded && !p.IsBusy)) != null);
                 OnUi(() => ((ICommandSource)Element.NavigationControl).Command.Execute(Element.NavigationControl));
             }
 
-            public string Folder { get; } = Path.Combine(Path.GetTempPath(), "gartatec-" + Guid.NewGuid().ToString("N"));
+            public string Folder => _program.Folder;
             public StandInPipette StandIn { get; }
-            public ApplicationController Controller { get; private set; }
+            public ApplicationController Controller => _program.Controller;
             public PipetteElement Element { get; private set; }
             public PipetteViewModel Pipette => Element.PipettorWorkspace;
 
-            public T OnUi<T>(Func<T> read)
-            {
-                try { return (T)Controller.MainForm.Invoke(read); }
-                catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
-            }
+            public T OnUi<T>(Func<T> read) => _program.OnUi(read);
 
-            public void OnUi(Action action) => OnUi(() => { action(); return true; });
+            public void OnUi(Action action) => _program.OnUi(action);
 
             public void Until(Func<bool> condition)
             {
@@ -234,58 +198,15 @@ namespace Gartatec.Tests
                     Assert.True(DateTime.Now < deadline, "the program did not get there in time");
             }
 
-            /// <summary>
-            /// Waits for the next modal dialog that has the button, types the file name into its file name
-            /// box, if any, clicks the button and gives the dialog's texts.
-            /// </summary>
-            public static Task<string> Answer(string button, string fileName = null) => Task.Run(() =>
-            {
-                for (var deadline = DateTime.Now.AddSeconds(60); DateTime.Now < deadline; Thread.Sleep(100))
-                {
-                    Form[] forms;
-                    try { forms = Application.OpenForms.Cast<Form>().ToArray(); }
-                    catch (InvalidOperationException) { continue; }
-                    foreach (var form in forms.Where(f => f.Modal && f.Visible && f.IsHandleCreated && !f.IsDisposed))
-                    {
-                        // A form left by an earlier program whose UI thread has ended never answers.
-                        var asked = form.BeginInvoke((Func<string>)(() =>
-                        {
-                            var target = Find<Button>(form, b => b.Text == button);
-                            if (target == null)
-                                return null;
-                            if (fileName != null)
-                                Find<ComboBox>(form, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
-                            var shown = string.Join(Environment.NewLine, All<Label>(form).Select(l => l.Text));
-                            target.PerformClick();
-                            return shown;
-                        }));
-                        if (asked.AsyncWaitHandle.WaitOne(1000) && form.EndInvoke(asked) is string texts)
-                            return texts;
-                    }
-                }
-                throw new TimeoutException("no dialog with the button " + button);
-            });
-
-            private static IEnumerable<T> All<T>(Control control) where T : Control =>
-                (control is T found ? new[] { found } : Enumerable.Empty<T>()).Concat(control.Controls.Cast<Control>().SelectMany(All<T>));
-
-            private static T Find<T>(Control control, Func<T, bool> match) where T : Control => All<T>(control).FirstOrDefault(match);
-
             public void Dispose()
             {
                 try
                 {
-                    // Exit releases the program's ports and timers; under Mono the message loop of this
-                    // thread may stay, as a background thread.
-                    if (Controller?.MainForm != null && Controller.MainForm.IsHandleCreated)
-                        Controller.MainForm.Invoke((Action)Application.Exit);
-                    Controller?.DatabaseManager.Dispose();
+                    _program.Dispose();
                 }
                 finally
                 {
                     StandIn.Dispose();
-                    Environment.CurrentDirectory = _workingFolder;
-                    try { Directory.Delete(Folder, true); } catch (IOException) { }
                 }
             }
         }

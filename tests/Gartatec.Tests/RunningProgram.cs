@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
@@ -107,9 +108,9 @@ namespace Gartatec.Tests
 
         /// <summary>
         /// Waits for the next modal dialog (a message box or a file dialog) that has the button, types the
-        /// file name into its file name box, if any, and clicks the button.
+        /// file name into its file name box, if any, clicks the button and gives the dialog's texts.
         /// </summary>
-        public static Task Answer(string button, string fileName = null)
+        public static Task<string> Answer(string button, string fileName = null)
         {
             // Mono's file dialogs open in the folder last used (~/.mono/mwf_config); one that is gone (an earlier
             // test's) makes them refuse every name. This one opens in the file's folder.
@@ -118,9 +119,9 @@ namespace Gartatec.Tests
             return Task.Run(() => AnswerDialog(button, fileName));
         }
 
-        private static void AnswerDialog(string button, string fileName)
+        private static string AnswerDialog(string button, string fileName)
         {
-            for (var deadline = DateTime.Now.AddSeconds(30); DateTime.Now < deadline; Thread.Sleep(100))
+            for (var deadline = DateTime.Now.AddSeconds(60); DateTime.Now < deadline; Thread.Sleep(100))
             {
                 Form[] forms;
                 try { forms = Application.OpenForms.Cast<Form>().ToArray(); }
@@ -128,25 +129,28 @@ namespace Gartatec.Tests
                 foreach (var form in forms.Where(f => f.Modal && f.Visible && f.IsHandleCreated && !f.IsDisposed))
                 {
                     // A form left by an earlier program whose UI thread has ended never answers.
-                    var asked = form.BeginInvoke((Func<bool>)(() =>
+                    var asked = form.BeginInvoke((Func<string>)(() =>
                     {
                         var target = Find<Button>(form, b => b.Text == button);
                         if (target == null)
-                            return false;
+                            return null;
                         if (fileName != null)
                             Find<ComboBox>(form, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+                        var shown = string.Join(Environment.NewLine, All<Label>(form).Select(l => l.Text));
                         target.PerformClick();
-                        return true;
+                        return shown;
                     }));
-                    if (asked.AsyncWaitHandle.WaitOne(1000) && (bool)form.EndInvoke(asked))
-                        return;
+                    if (asked.AsyncWaitHandle.WaitOne(1000) && form.EndInvoke(asked) is string texts)
+                        return texts;
                 }
             }
             throw new TimeoutException("no dialog with the button " + button);
         }
 
-        private static T Find<T>(Control control, Func<T, bool> match) where T : Control =>
-            control is T found && match(found) ? found : control.Controls.Cast<Control>().Select(c => Find(c, match)).FirstOrDefault(c => c != null);
+        private static IEnumerable<T> All<T>(Control control) where T : Control =>
+            (control is T found ? new[] { found } : Enumerable.Empty<T>()).Concat(control.Controls.Cast<Control>().SelectMany(All<T>));
+
+        private static T Find<T>(Control control, Func<T, bool> match) where T : Control => All<T>(control).FirstOrDefault(match);
 
         /// <summary>Ends the program as a user closes it.</summary>
         public void Stop()
