@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using BusinessObject;
 using BusinessObject.CustomProgram;
@@ -45,32 +44,6 @@ namespace Gartatec.Tests
             return (T)editor.SelectedStep.Step;
         }
 
-        /// <summary>Runs the command, closes the message box it shows with OK and gives the box's texts.</summary>
-        private static string Answered(Action command)
-        {
-            string texts = null;
-            using (new System.Threading.Timer(_ =>
-            {
-                try
-                {
-                    var box = Application.OpenForms.Cast<Form>().ToList().LastOrDefault(form => form.Modal && form.Visible);
-                    box?.BeginInvoke((Action)(() =>
-                    {
-                        texts = string.Join(Environment.NewLine, box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
-                            .Where(field => field.FieldType == typeof(string)).Select(field => (string)field.GetValue(box)));
-                        box.DialogResult = DialogResult.OK;
-                    }));
-                }
-                catch (InvalidOperationException)
-                {
-                }
-            }, null, 500, 500))
-            {
-                command();
-            }
-            return texts;
-        }
-
         [Fact]
         public void SaveStoresTheStepsInOrderWithTheirValues() => SettingsUpdateTests.Run(main =>
         {
@@ -109,7 +82,7 @@ namespace Gartatec.Tests
             Add<CustomProgramStepAspirate>(editor).Volume = 10m;
             Add<CustomProgramStepAspirate>(editor).Volume = 10m;
 
-            string box = Answered(() => editor.CheckCommand.Execute());
+            string box = SettingsUpdateTests.Answering(DialogResult.OK, null, () => editor.CheckCommand.Execute());
 
             var wrappers = editor.Steps.Cast<CustomProgramStepWrapper>().ToList();
             Assert.Equal("", wrappers[0].ErrorText);

@@ -46,36 +46,6 @@ namespace Gartatec.Tests
             return main.GetLibraryOf(PipetteId.Pipette);
         }
 
-        /// <summary>
-        /// Runs a command; a file dialog it opens gets the file name typed and Open/Save clicked, any other
-        /// dialog is closed with the answer; each dialog is answered on its own thread.
-        /// </summary>
-        private static void Answering(DialogResult answer, string file, Action command)
-        {
-            using (new System.Threading.Timer(_ =>
-            {
-                var dialog = Application.OpenForms.Cast<Form>().ToList().LastOrDefault(form => form.Modal && form.Visible);
-                dialog?.BeginInvoke((Action)(() =>
-                {
-                    var fileName = Controls(dialog).OfType<ComboBox>().FirstOrDefault(box => box.DropDownStyle == ComboBoxStyle.DropDown);
-                    if (fileName == null)
-                    {
-                        dialog.DialogResult = answer;
-                        return;
-                    }
-
-                    fileName.Text = file;
-                    Controls(dialog).OfType<Button>().First(button => button.Text == "Open" || button.Text == "Save").PerformClick();
-                }));
-            }, null, 500, 500))
-            {
-                command();
-            }
-        }
-
-        private static IEnumerable<Control> Controls(Control parent) =>
-            parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Controls(child)));
-
         [Fact]
         public void AddCopyAndRemoveChangeTheLibraryAndPersist() => SettingsUpdateTests.Run(main =>
         {
@@ -91,9 +61,9 @@ namespace Gartatec.Tests
 
             // The copy is the library's current program; the user selects it and removes it.
             programs.SelectedCustomPrograms = new List<CustomProgram> { (CustomProgram)library.CustomPrograms.Current };
-            Answering(DialogResult.No, null, programs.RemoveCustomProgramCommand.Execute);
+            SettingsUpdateTests.Answering(DialogResult.No, null, programs.RemoveCustomProgramCommand.Execute);
             Assert.Equal(2, library.CustomPrograms.Count);
-            Answering(DialogResult.Yes, null, programs.RemoveCustomProgramCommand.Execute);
+            SettingsUpdateTests.Answering(DialogResult.Yes, null, programs.RemoveCustomProgramCommand.Execute);
 
             Assert.Equal(new[] { added }, library.CustomPrograms.Cast<CustomProgram>());
             Assert.Equal(new[] { "Custom 1" }, StoredNames(main, PipetteId.Pipette));
@@ -106,17 +76,17 @@ namespace Gartatec.Tests
             var programs = Programs(library);
             programs.AddCustomProgramCommand.Execute();
             var exported = Path.Combine(Folder(main), "exported.xml");
-            Answering(DialogResult.OK, exported, programs.ExportCommand.Execute);
+            SettingsUpdateTests.Answering(DialogResult.OK, exported, programs.ExportCommand.Execute);
 
-            Answering(DialogResult.OK, exported, programs.ImportCommand.Execute);
+            SettingsUpdateTests.Answering(DialogResult.OK, exported, programs.ImportCommand.Execute);
             Assert.Equal(2, library.CustomPrograms.Count);
             var again = Path.Combine(Folder(main), "again.xml");
-            Answering(DialogResult.OK, again, programs.ExportCommand.Execute);
+            SettingsUpdateTests.Answering(DialogResult.OK, again, programs.ExportCommand.Execute);
             Assert.Equal(File.ReadAllText(exported), File.ReadAllText(again));
 
             var older = Path.Combine(Folder(main), "older.xml");
             File.WriteAllText(older, File.ReadAllText(exported).Replace("Generation3", "Generation1"));
-            Answering(DialogResult.No, older, programs.ImportCommand.Execute);
+            SettingsUpdateTests.Answering(DialogResult.No, older, programs.ImportCommand.Execute);
             Assert.Equal(2, library.CustomPrograms.Count);
             Assert.Equal(2, StoredNames(main, PipetteId.Pipette).Count);
         });
@@ -129,7 +99,7 @@ namespace Gartatec.Tests
             programs.AddCustomProgramCommand.Execute();
             programs.SelectedCustomPrograms = new List<CustomProgram> { (CustomProgram)library.CustomPrograms.Current };
 
-            Answering(DialogResult.OK, null, programs.ConvertCommand.Execute);
+            SettingsUpdateTests.Answering(DialogResult.OK, null, programs.ConvertCommand.Execute);
 
             var copy = main.GetLibraryOf(PipetteId.Viaflo96).CustomPrograms.Cast<CustomProgram>().Single();
             Assert.Equal(("Custom 1", CustomProgramGeneration.Generation2, PipetteId.Viaflo96), (copy.Name, copy.Generation, copy.PipetteId));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
@@ -164,6 +165,46 @@ namespace Gartatec.Tests
                 Directory.Delete(folder, true);
             }
         }
+
+        /// <summary>
+        /// Runs a command on this thread; a file dialog it opens gets the file name typed and Open/Save
+        /// clicked, any other dialog is closed with the answer and gives its texts.
+        /// </summary>
+        internal static string Answering(DialogResult answer, string file, Action command)
+        {
+            string texts = null;
+            using (new System.Threading.Timer(_ =>
+            {
+                try
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().ToList().LastOrDefault(form => form.Modal && form.Visible);
+                    dialog?.BeginInvoke((Action)(() =>
+                    {
+                        var fileName = Controls(dialog).OfType<ComboBox>().FirstOrDefault(box => box.DropDownStyle == ComboBoxStyle.DropDown);
+                        if (fileName == null)
+                        {
+                            texts = string.Join(Environment.NewLine, dialog.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                                .Where(field => field.FieldType == typeof(string)).Select(field => (string)field.GetValue(dialog)));
+                            dialog.DialogResult = answer;
+                            return;
+                        }
+
+                        fileName.Text = file;
+                        Controls(dialog).OfType<Button>().First(button => button.Text == "Open" || button.Text == "Save").PerformClick();
+                    }));
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            }, null, 500, 500))
+            {
+                command();
+            }
+            return texts;
+        }
+
+        private static IEnumerable<Control> Controls(Control parent) =>
+            parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Controls(child)));
 
         /// <summary>
         /// Serves stubs/update-server with python3's http.server on a free port and points the
