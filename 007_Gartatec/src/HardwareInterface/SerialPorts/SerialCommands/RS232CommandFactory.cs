@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using HardwareInterface.Commands;
 using HardwareInterface.Exceptions;
 
@@ -70,15 +69,8 @@ namespace HardwareInterface.SerialPorts.SerialCommands
 
         private static IEnumerable<Type> CommandAssemblyTypes()
         {
-            try
-            {
-                return typeof(RS232CommandFactory).Assembly.GetTypes();
-            }
-            catch (ReflectionTypeLoadException ex)
-            {
-                // Under Mono, classes with fields of WPF types do not load; the command classes do.
-                return ex.Types.Where(type => type != null);
-            }
+            // Under Mono, classes with fields of WPF types do not load; the command classes do.
+            return GARTATEC.Globals.LoadableTypes();
         }
     }
 }
