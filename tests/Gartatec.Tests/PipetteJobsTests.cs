@@ -12,6 +12,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using BusinessObject.CustomProgram;
 using BusinessObject.CustomProgram.Step.Type;
+using DatabaseInterface;
 using DevComponents.DotNetBar;
 using GARTATEC;
 using GARTATEC.Database;
@@ -160,6 +161,23 @@ namespace Gartatec.Tests
                     Assert.Contains(program.Element, program.Controller.MainViewModel.Pipettors);
                     Assert.False(program.Element.IsConnected);
                 });
+            }
+        }
+
+        [Fact]
+        public void APipetteRemovedFromItsTileIsGoneFromTheTilesAndTheDatabase()
+        {
+            using (var program = new ProgramWithPipette(10))
+            {
+                var database = Path.Combine(program.Folder, "Database", "GartatecDatabase.db3");
+                Assert.Contains(new SqLiteDatabaseManager(database).Pipettors, p => p.SerialNumber == "3000000001");
+
+                var question = RunningProgram.Answer("Yes");
+                // What a click on the tile's remove button runs.
+                program.OnUi(() => ((PipetteControlView)program.Element.NavigationControl).CloseCommand.Execute());
+                Assert.True(question.Wait(30000), "no question");
+                program.Until(() => !program.Controller.MainViewModel.Pipettors.Contains(program.Element) && program.Element.NavigationControl.Parent == null);
+                Assert.DoesNotContain(new SqLiteDatabaseManager(database).Pipettors, p => p.SerialNumber == "3000000001");
             }
         }
 

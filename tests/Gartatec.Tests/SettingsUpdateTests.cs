@@ -10,7 +10,6 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
-using DevComponents.DotNetBar.Controls;
 using GARTATEC;
 using GARTATEC.Config;
 using GARTATEC.Database;
@@ -28,27 +27,6 @@ namespace Gartatec.Tests
     /// </summary>
     public class SettingsUpdateTests
     {
-        // Choosing German in Settings stores it for the user and the open views show German texts.
-        [Fact]
-        public void SwitchingTheLanguageInSettingsChangesTheShownTexts()
-        {
-            Run(main =>
-            {
-                Assert.Equal("Settings", main.MenuSettingsCommand.Text);
-                main.MenuSettingsCommand.Execute();
-                var german = (CheckBoxX)main.ChildControl.Controls.Find("ckbLanguageGerman", true).Single();
-
-                // What a click on it does.
-                Assert.True(german.Enabled);
-                german.Checked = true;
-                german.Command.Execute(german);
-
-                Assert.Equal(LocalizationManager.Languages.German, ApplicationController.Configuration.Language);
-                Assert.Equal("Einstellungen", main.MenuSettingsCommand.Text);
-                Assert.Equal("Anzeigesprache:", main.ChildControl.Controls.Find("lblLanguage", true).Single().Text);
-            });
-        }
-
         // A port switched off in the Settings port list is stored for the user and not connected.
         [Fact]
         public void APortSwitchedOffInSettingsIsNotConnected()
@@ -106,10 +84,10 @@ namespace Gartatec.Tests
             }
         }
 
-        // Help downloads the server's manual into Manual and opens it; while that file is there,
-        // Help opens it without downloading it again.
+        // Help downloads the manual that the server names into Manual and tries to open it (the
+        // cursor comes back once it was opened or failed to open), each time, also over a file there.
         [Fact]
-        public void HelpDownloadsTheManualOnceAndNotAgainWhileItIsCurrent()
+        public void HelpDownloadsTheManualIntoTheManualFolderAndTriesToOpenIt()
         {
             string manual = Path.Combine(ApplicationController.ManualPath, "GARTATEC_Manual_5.7_en.pdf");
             File.Delete(manual);
@@ -121,10 +99,10 @@ namespace Gartatec.Tests
                     Assert.True(Until(() => main.Cursor == Cursors.Default), "Help did not end");
                     Assert.StartsWith("%PDF", File.ReadAllText(manual));
 
-                    File.WriteAllText(manual, "current");
+                    File.WriteAllText(manual, "old");
                     main.MenuHelpCommand.Execute();
                     Assert.True(Until(() => main.Cursor == Cursors.Default), "Help did not end");
-                    Assert.Equal("current", File.ReadAllText(manual));
+                    Assert.StartsWith("%PDF", File.ReadAllText(manual));
                 });
             }
             finally

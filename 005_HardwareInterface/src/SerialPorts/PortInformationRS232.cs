@@ -28,8 +28,14 @@ namespace HardwareInterface.SerialPorts
                 // Setting the name runs a WMI query every time, so building one of these objects
                 // costs a system lookup.
                 // Without WMI (under Mono it throws) the description stays empty.
-                try { this.Description = GetInterface(this.PortName); }
-                catch (Exception) { this.Description = string.Empty; }
+                try
+                {
+                    this.Description = GetInterface(this.PortName);
+                }
+                catch (Exception)
+                {
+                    this.Description = string.Empty;
+                }
 
             }
         }

@@ -299,8 +299,12 @@ namespace HardwareInterface.SerialPorts
         private void OnDataArrived(object sender, System.EventArgs e)
         {
             lock (_inBuffer)
+            {
                 if (_busyFlg && _serialPort.IsOpen && _serialPort.BytesToRead > 0)
+                {
                     OnDataReceived(sender, null);
+                }
+            }
         }
 
         private void OnDataReceived(object sender, SerialDataReceivedEventArgs e)

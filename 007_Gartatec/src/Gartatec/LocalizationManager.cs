@@ -9,16 +9,16 @@ using LANGUAGE;
 namespace GARTATEC
 {
     /// <summary>
-    /// Gives the interface texts in the current language. The texts come from the language file
-    /// kept in the database (one line per <see cref="TEXT"/> key: the number, then the English,
-    /// German, French, Italian and Spanish text, separated by tabs; "#" lines are comments and
-    /// "\n" in a text is a line break).
+    /// Gives the interface texts. The texts come from the language file kept in the database (one
+    /// line per <see cref="TEXT"/> key: the number, then the English text, separated by a tab; "#"
+    /// lines are comments and "\n" in a text is a line break). Only English can be chosen in the
+    /// settings, so the English text is given whatever language is stored.
     /// </summary>
     public class LocalizationManager
     {
         /// <summary>
-        /// The interface languages, in the order of their columns in the language file; the values
-        /// are the language ids stored per user, where 0 means none (English).
+        /// The interface languages; the values are the language ids stored per user, where 0 means
+        /// none (English).
         /// </summary>
         public enum Languages
         {
@@ -82,8 +82,8 @@ namespace GARTATEC
         }
 
         /// <summary>
-        /// The text with the given key number in the current language; an empty string for a
-        /// number that the language file does not hold.
+        /// The English text with the given key number, whatever the current language; an empty
+        /// string for a number that the language file does not hold.
         /// </summary>
         public string this[int id]
         {
@@ -93,7 +93,7 @@ namespace GARTATEC
                 if (!_texts.TryGetValue(id, out fields))
                     return string.Empty;
 
-                return fields[(int)_language];
+                return fields[1];
             }
         }
 

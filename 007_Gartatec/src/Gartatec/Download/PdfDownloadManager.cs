@@ -129,12 +129,6 @@ namespace GARTATEC.Download
       FullFilenameServer = $"{ServerPath}/{downloadManualNode.InnerText}";
       FullFilenameLocal = Path.Combine(ApplicationController.ManualPath, downloadManualNode.InnerText);
 
-      // The manual that the server names is downloaded once; while it is there it is current.
-      if (File.Exists(FullFilenameLocal))
-      {
-        OpenPdfInternal(FullFilenameLocal);
-        return;
-      }
       Download();
     }
     #endregion

@@ -9,7 +9,7 @@ namespace Gartatec.View.AboutView
     {
         public AboutViewWpf()
         {
-            // Loads the markup from AboutViewWpf.xaml, which holds only an empty Grid.
+            // Loads the markup from AboutViewWpf.xaml: the product name, version and copyright.
             InitializeComponent();
         }
     }

@@ -149,7 +149,7 @@ namespace GARTATEC.View.PipetteCustomProgramView
                 volumeMatched &= PipettorElement.Pipettor.Type.MultiChannel;
 
             //At least a 125ul tip is required for 384-pipetting
-            if (PipettorElement.Pipettor.SupportedPipetteId == PipetteId.Viaflo96 && customProgram.VolumeType.Volume == 50m &&
+            if (PipettorElement.Pipettor.SupportedPipetteId == PipetteId.Viaflo384 && customProgram.VolumeType.Volume == 50m &&
                 !((PipetteTypePluginViaflo96) PipettorElement.PipettePlugin).Supports50ul)
             {
                 volumeMatched = false;

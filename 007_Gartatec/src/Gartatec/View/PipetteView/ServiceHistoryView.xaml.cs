@@ -152,7 +152,7 @@ namespace GARTATEC.View.PipetteView
 		}
 
 		/// <summary>
-		/// Hosts the WPF view with this view model as its DataContext, as UpdateViewModel does.
+		/// Hosts the WPF view with this view model as its DataContext, as AboutViewModel does.
 		/// </summary>
 		protected override System.Windows.Forms.Control CreateView()
 		{

@@ -185,6 +185,7 @@ namespace GARTATEC.View.SettingsView
                     this._languageGermanCommand = new Command
                     {
                         Checked = ApplicationController.Configuration.Language == LocalizationManager.Languages.German,
+                        Enabled = false
                     };
                     this._languageGermanCommand.Executed += this.OnLanguageCommandExecuted;
                 }
@@ -200,6 +201,7 @@ namespace GARTATEC.View.SettingsView
                     this._languageFrenchCommand = new Command
                     {
                         Checked = ApplicationController.Configuration.Language == LocalizationManager.Languages.French,
+                        Enabled = false
                     };
                     this._languageFrenchCommand.Executed += this.OnLanguageCommandExecuted;
                 }
@@ -216,6 +218,7 @@ namespace GARTATEC.View.SettingsView
                     this._languageItalianCommand = new Command
                     {
                         Checked = ApplicationController.Configuration.Language == LocalizationManager.Languages.Italian,
+                        Enabled = false
                     };
                     this._languageItalianCommand.Executed += this.OnLanguageCommandExecuted;
                 }
@@ -232,6 +235,8 @@ namespace GARTATEC.View.SettingsView
                     this._languageSpanishCommand = new Command
                     {
                         Checked = ApplicationController.Configuration.Language == LocalizationManager.Languages.Spanish,
+                        Enabled = false
+
                     };
                     this._languageSpanishCommand.Executed += this.OnLanguageCommandExecuted;
                 }
@@ -266,7 +271,10 @@ namespace GARTATEC.View.SettingsView
             {
                 if (this._refreshCommand == null)
                 {
-                    this._refreshCommand = new Command();
+                    this._refreshCommand = new Command
+                    {
+                        Visible = false
+                    };
                     this._refreshCommand.Executed += this.OnRefreshCommandExecuted;
                 }
                 return this._refreshCommand;
