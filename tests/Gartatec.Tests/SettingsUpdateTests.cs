@@ -111,6 +111,30 @@ namespace Gartatec.Tests
             }
         }
 
+        // The Update view's "Update summary (PDF)" link downloads the summary that the server names into Manual.
+        [Fact]
+        public void TheUpdateSummaryLinkDownloadsTheSummaryIntoTheManualFolder()
+        {
+            string summary = Path.Combine(ApplicationController.ManualPath, "Update_Summary_5.7_en.pdf");
+            File.Delete(summary);
+            try
+            {
+                RunWithServer(main =>
+                {
+                    main.MenuUpdateCommand.Execute();
+                    var update = (UpdateViewModel)main.ChildViewModel;
+                    update.UpdateSummaryCommand.Execute(null);
+                    // The view's own update check ends too, so that nothing of it reaches a later test.
+                    Assert.True(Until(() => !update.IsUpdateSummaryProgressWorking && update.UpdateItemList.All(i => i.Version != null && !i.IsUpdateProgressWorking)), "the link did not end");
+                    Assert.StartsWith("%PDF", File.ReadAllText(summary));
+                });
+            }
+            finally
+            {
+                File.Delete(summary);
+            }
+        }
+
         /// <summary>
         /// Starts the program's ApplicationController on a new database, without auto-connect, and
         /// hands its main view model to the test.
