@@ -10,7 +10,10 @@
 // sequence(2) resend type(2) data; a reply carries the request's sequence and type and data that begins
 // with a two-byte status), keeps what is written to it (owner, custom programs, service history
 // entries, startup pictures) in memory and returns it on read, and plays the firmware-upgrade dialog
-// (enter bootloader, banner, UOK, a dot per line, RUN) without storing the firmware.
+// (enter bootloader, banner, UOK, a dot per line, RUN) without storing the firmware. As generation 1 it
+// also plays the raw bootloader dialog of an internal-flash upgrade (AA 32 1E "D" outside frames; then
+// "T", "e" with password "FFFF" to erase, "u" and the "@" address and hex byte lines up to "q", "c" for
+// the checksum, "g" to start), keeping only the checksum of what it is sent.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -95,6 +98,9 @@ namespace PipetteStandIn
         private const int NotAvailable = 104, ServiceHistoryEntryNotAvailable = 103, StartupScreenNotAvailable = 106, UnknownCommand = 100, WrongMode = 0x72;
         private const int ServiceHistoryCapacity = 40;
         private static readonly Encoding Latin1 = Encoding.GetEncoding(28591);
+        // Generation 1: the preamble of a raw command, and the internal flash that the bootloader writes.
+        private static readonly byte[] RawPreamble = { 0xAA, 0x32, 0x1E };
+        private const int FlashStart = 0x4000, FlashEnd = 0xFBFF;
 
         private readonly int _firmwareId;
         private readonly string _serialNumber;
@@ -119,10 +125,11 @@ namespace PipetteStandIn
         private readonly List<byte> _frame = new List<byte>();
         private bool _inFrame, _escaped;
 
-        private enum Mode { Framed, Banner, Unlock, Lines }
+        private enum Mode { Framed, Banner, Unlock, Lines, BootloaderGen1, UploadGen1 }
         private Mode _mode = Mode.Framed;
         private readonly StringBuilder _text = new StringBuilder();
         private DateTime _lastBanner, _lastLine;
+        private int _rawPreamble, _address, _flashChecksum;
 
         public Pipette(int firmwareId, string serialNumber, string owner, decimal volume, int channels, string version, Version requiredVersion, int writeProtect, string overAssist, Action<byte[]> send)
         {
@@ -195,10 +202,65 @@ namespace PipetteStandIn
                         _send(new[] { (byte)'.' });
                     }
                     return;
+                case Mode.BootloaderGen1:
+                    // The generation-1 bootloader echoes what it gets. "T" answers "\r\n?"; "e" asks for the
+                    // password ("PW?"), and "FFFF" erases the flash ("K\r\n?"); "u" starts an upload ("\r\n");
+                    // "c" gives the checksum ("=" and 4 hex digits, then "\r\n?"); "g" starts the firmware.
+                    _send(new[] { b });
+                    _text.Append((char)b);
+                    var input = _text.ToString();
+                    if (input[0] == 'e' && input.Length < 5)
+                    {
+                        if (input == "e") _send(Latin1.GetBytes("PW?"));
+                        return;
+                    }
+                    if (input == "eFFFF")
+                    {
+                        _flashChecksum = (FlashEnd - FlashStart + 1) / 2 * 0xFFFF % 0x10000;
+                        _send(Latin1.GetBytes("K\r\n?"));
+                    }
+                    if (input == "T") _send(Latin1.GetBytes("\r\n?"));
+                    if (input == "u") { _mode = Mode.UploadGen1; _send(Latin1.GetBytes("\r\n")); }
+                    if (input == "c") _send(Latin1.GetBytes("=" + _flashChecksum.ToString("X4") + "\r\n?"));
+                    if (input == "g") _mode = Mode.Framed;
+                    _text.Clear();
+                    return;
+                case Mode.UploadGen1:
+                    // Each character is echoed. A line "@" and 4 hex digits sets the address, other lines are
+                    // hex bytes from there on, "q" ends the upload. The checksum is the sum of the flash's
+                    // little-endian 16-bit words: each byte written in the flash replaces an erased 0xFF.
+                    _send(new[] { b });
+                    if (b == 'q') { _mode = Mode.BootloaderGen1; _text.Clear(); }
+                    else if (b != '\n') _text.Append((char)b);
+                    else
+                    {
+                        var line = _text.ToString().Trim();
+                        _text.Clear();
+                        if (line.StartsWith("@"))
+                            _address = Convert.ToInt32(line.Substring(1, 4), 16);
+                        else
+                            foreach (var value in line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                            {
+                                if (_address >= FlashStart && _address <= FlashEnd)
+                                    _flashChecksum = (_flashChecksum + ((Convert.ToInt32(value, 16) - 0xFF) << _address % 2 * 8)) & 0xFFFF;
+                                _address++;
+                            }
+                    }
+                    return;
             }
 
             if (!_inFrame)
             {
+                // Generation 1 also takes raw commands between frames: AA 32 1E, each acknowledged with
+                // "X", then the command; "D" starts the bootloader, which acknowledges nothing.
+                if (Generation == 1 && _rawPreamble == RawPreamble.Length && b == 'D')
+                {
+                    _mode = Mode.BootloaderGen1;
+                    _text.Clear();
+                }
+                _rawPreamble = Generation == 1 && _rawPreamble < RawPreamble.Length && b == RawPreamble[_rawPreamble] ? _rawPreamble + 1 : 0;
+                if (_rawPreamble > 0)
+                    _send(new[] { (byte)'X' });
                 if (b == Stx) { _inFrame = true; _escaped = false; _frame.Clear(); }
                 return;
             }

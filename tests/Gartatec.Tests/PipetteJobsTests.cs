@@ -144,6 +144,36 @@ namespace Gartatec.Tests
         }
 
         [Fact]
+        public void AGenerationOnePipettesFirmwareUpgradeCompletes()
+        {
+            // Selecting the tile of a pipette the program calls incompatible asks twice about a firmware update.
+            var questions = Task.Run(() => RunningProgram.Answer("No").Result + RunningProgram.Answer("No").Result);
+            using (var program = new ProgramWithPipette(1))
+            {
+                Assert.True(questions.Wait(30000));
+                // A generation-1 image: "@" address lines and lines of hex bytes, at least 2000 lines, ended by "q".
+                var file = Path.Combine(program.Folder, "Pipette1.vdl");
+                using (var zip = new ZipFile())
+                {
+                    zip.AddEntry("Firmware.xml", "<Firmware><Version>9.0</Version><Type>1</Type><InternalRom>Pipette1.txt</InternalRom></Firmware>");
+                    zip.AddEntry("Pipette1.txt", "@4000\n" + string.Concat(Enumerable.Range(0, 2000).Select(i =>
+                        string.Join(" ", Enumerable.Range(i * 16, 16).Select(n => (n * 7 % 256).ToString("X2"))) + "\n")) + "q\n");
+                    zip.Save(file);
+                }
+
+                ApplicationController.FirmwarePath = program.Folder;
+                var open = RunningProgram.Answer("Open", file);
+                program.OnUi(() => program.Pipette.FirmwareOpenCommand.Execute());
+                Assert.True(open.Wait(30000));
+                program.OnUi(() => program.Pipette.FirmwareStartUpgradeCommand.Execute());
+                var completed = program.OnUi(() => program.Controller.LanguageManager[132]);
+                program.Until(() => program.Pipette.MainProgressStatusText == completed && program.Pipette.MainProgressValue == 100);
+                // The bootloader has started the firmware: the pipette answers again.
+                program.Until(() => program.Element.IsConnected && !program.Element.IsBusy);
+            }
+        }
+
+        [Fact]
         public void APipetteThatStopsAnsweringMidReadEndsInTheErrorMessageWithItsTileKept()
         {
             using (var program = new ProgramWithPipette(10))
@@ -165,7 +195,8 @@ namespace Gartatec.Tests
 
         /// <summary>
         /// The program (RunningProgram) with a stand-in pipette on its one port, whose tile the user has
-        /// selected once the pipette was identified and its programs read.
+        /// selected once the pipette was identified and its programs read (or, where the program calls the
+        /// pipette incompatible and reads none, once it was identified).
         /// </summary>
         sealed class ProgramWithPipette : IDisposable
         {
@@ -178,7 +209,7 @@ namespace Gartatec.Tests
                 StandIn = new StandInPipette(firmwareId);
                 _program.Start(StandIn.PortName);
 
-                Until(() => (Element = Controller.MainViewModel.Pipettors.FirstOrDefault(p => p.IsConnected && p.CustomProgramsLoaded && !p.IsBusy)) != null);
+                Until(() => (Element = Controller.MainViewModel.Pipettors.FirstOrDefault(p => p.IsConnected && (p.CustomProgramsLoaded || !p.IsPipetteCompatible) && !p.IsBusy)) != null);
                 OnUi(() => ((ICommandSource)Element.NavigationControl).Command.Execute(Element.NavigationControl));
             }
 
