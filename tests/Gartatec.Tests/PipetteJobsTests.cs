@@ -194,6 +194,30 @@ namespace Gartatec.Tests
             }
         }
 
+        // The Service history tab: Refresh reads the pipette's entries, New adds one, typed in, and Upload writes it.
+        [Fact]
+        public void AServiceHistoryEntryAddedAndUploadedReadsBackOnRefresh()
+        {
+            using (var program = new ProgramWithPipette(10))
+            {
+                var history = program.OnUi(() => new ServiceHistoryViewModel(program.Controller, program.Pipette));
+                program.OnUi(() => history.RefreshCommand.Execute(null));
+                program.Until(() => program.Element.ServiceHistoryLoaded && !program.Element.IsBusy);
+                program.OnUi(() =>
+                {
+                    history.NewCommand.Execute(null);
+                    history.CurrentServiceHistoryItem.Entry = "SEALS REPLACED";
+                    Assert.True(history.UploadCommand.CanExecute(null));
+                    history.UploadCommand.Execute(null);
+                });
+                program.Until(() => !program.Element.IsBusy);
+
+                program.OnUi(() => history.RefreshCommand.Execute(null));
+                program.Until(() => program.Element.ServiceHistoryLoaded && !program.Element.IsBusy);
+                Assert.Equal(new[] { "SEALS REPLACED" }, program.OnUi(() => history.ServiceHistoryList.Select(e => e.Entry).ToArray()));
+            }
+        }
+
         [Fact]
         public void APipetteRemovedFromItsTileIsGoneFromTheTilesAndTheDatabase()
         {
