@@ -172,6 +172,9 @@ namespace Gartatec.Tests
             Exit();
             Controller?.DatabaseManager.Dispose();
             Environment.CurrentDirectory = _workingFolder;
+            // A firmware folder that a test pointed into this folder goes with it.
+            if (ApplicationController.FirmwarePath.StartsWith(Folder))
+                ApplicationController.FirmwarePath = null;
             try { Directory.Delete(Folder, true); } catch (IOException) { }
         }
     }
