@@ -25,7 +25,8 @@ using Xunit;
 namespace Gartatec.Tests
 {
     // Pipette jobs as a user runs them from the main window: the program's own view models and
-    // ApplicationController against a stand-in pipette of generation 3 (firmware id 10) or 2 (4).
+    // ApplicationController against a stand-in pipette of generation 3 (firmware id 10) or 2 (4), and the
+    // tiles and views of a VIAFLO 96 (6), an ASSIST PLUS (9) and a D-ONE (13).
     public class PipetteJobsTests
     {
         static string Describe(IEnumerable<CustomProgram> programs) =>
@@ -163,22 +164,31 @@ namespace Gartatec.Tests
             }
         }
 
+        [Theory, InlineData(6, 96), InlineData(9, 0), InlineData(13, 1)]
+        public void AViaflo96AnAssistPlusAndADOneGetTheirTileAndTheirViewOpens(int firmwareId, int channels)
+        {
+            // Neither an ASSIST PLUS nor a D-ONE reads programs: its tile is ready once its version is read.
+            using (var program = new ProgramWithPipette(firmwareId, channels, p => !string.IsNullOrEmpty(p.Version)))
+                Assert.Same(program.Pipette.View, program.OnUi(() => program.Controller.MainViewModel.ChildControl));
+        }
+
         /// <summary>
         /// The program (RunningProgram) with a stand-in pipette on its one port, whose tile the user has
-        /// selected once the pipette was identified and its programs read.
+        /// selected once the pipette was identified and its programs read (or once ready holds).
         /// </summary>
         sealed class ProgramWithPipette : IDisposable
         {
             private readonly RunningProgram _program = new RunningProgram();
 
-            public ProgramWithPipette(int firmwareId)
+            public ProgramWithPipette(int firmwareId, int channels = 8, Func<PipetteElement, bool> ready = null)
             {
                 // The program keeps its startup pictures in the folder it starts from.
                 Directory.CreateDirectory(Path.Combine(Folder, "DefaultStartupPictures"));
-                StandIn = new StandInPipette(firmwareId);
+                StandIn = new StandInPipette(firmwareId, channels: channels);
                 _program.Start(StandIn.PortName);
 
-                Until(() => (Element = Controller.MainViewModel.Pipettors.FirstOrDefault(p => p.IsConnected && p.CustomProgramsLoaded && !p.IsBusy)) != null);
+                ready = ready ?? (p => p.CustomProgramsLoaded);
+                Until(() => (Element = Controller.MainViewModel.Pipettors.FirstOrDefault(p => p.IsConnected && ready(p) && !p.IsBusy)) != null);
                 OnUi(() => ((ICommandSource)Element.NavigationControl).Command.Execute(Element.NavigationControl));
             }
 

@@ -34,8 +34,12 @@ namespace GARTATEC.View.PipetteCustomProgramView
             }
 
             lblLibrary.Command = DataContext.LibraryLabelCommand;
-            picbLibrary.DataBindings.Add("Image", DataContext, "LibraryElement.Library.Image");
-            lblLibrary.DataBindings.Add("Text", DataContext, "LibraryElement.Library.Name");
+            // A pipette type without a library (D-ONE, Intramag) has no LibraryElement to bind to.
+            if (DataContext.LibraryElement != null)
+            {
+                picbLibrary.DataBindings.Add("Image", DataContext, "LibraryElement.Library.Image");
+                lblLibrary.DataBindings.Add("Text", DataContext, "LibraryElement.Library.Name");
+            }
 
             lblProtected.Command = DataContext.ProtectedLabelCommand;
 

@@ -17,6 +17,11 @@ namespace GARTATEC.View.Navigation.Pipettor
         /// </summary>
         public override string GetVersionString()
         {
+            // A generation 1 or 2 pipette has no version until ReadVersion after the connect.
+            if (Pipettor.PipetteVersion == null)
+            {
+                return string.Empty;
+            }
             return string.Format("{0}.{1:00}", Pipettor.PipetteVersion.Major, Pipettor.PipetteVersion.Minor);
         }
 

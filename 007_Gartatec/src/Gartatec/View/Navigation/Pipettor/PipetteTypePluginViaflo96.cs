@@ -39,6 +39,11 @@ namespace GARTATEC.View.Navigation.Pipettor
         {
             // The base-unit part is left out when its version is unknown, e.g. "Control unit 3.05"
             // or "Control unit 3.05 / Base unit 3.12".
+            // A generation 1 or 2 pipette has no version until ReadVersion after the connect.
+            if (Pipettor.PipetteVersion == null)
+            {
+                return string.Empty;
+            }
             var bu = string.Empty;
             if (Pipettor.BaseUnitVersion != null)
             {
