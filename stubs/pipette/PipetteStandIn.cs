@@ -10,7 +10,10 @@
 // sequence(2) resend type(2) data; a reply carries the request's sequence and type and data that begins
 // with a two-byte status), keeps what is written to it (owner, custom programs, service history
 // entries, startup pictures) in memory and returns it on read, and plays the firmware-upgrade dialog
-// (enter bootloader, banner, UOK, a dot per line, RUN) without storing the firmware.
+// (enter bootloader, banner, UOK, a dot per line, RUN) without storing the firmware. A VIAFLO 96 (6)
+// also takes transparent mode (its control unit's upgrade) and, once the line "charger" comes on its
+// standard input (the user connects the base unit's charger to power, as the program asks), plays its
+// base unit's bootloader: "VIAFLO96" until the host sends U, UOK, the firmware lines, RUN.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -70,6 +73,11 @@ namespace PipetteStandIn
                 });
             Console.WriteLine(Marshal.PtrToStringAnsi(ptsname(master)));
             Console.Out.Flush();
+            new Thread(() =>
+            {
+                for (string line; (line = Console.ReadLine()) != null;)
+                    if (line == "charger") pipette.ChargerConnected = true;
+            }) { IsBackground = true }.Start();
 
             var buffer = new byte[4096];
             while (true)
@@ -119,10 +127,13 @@ namespace PipetteStandIn
         private readonly List<byte> _frame = new List<byte>();
         private bool _inFrame, _escaped;
 
-        private enum Mode { Framed, Banner, Unlock, Lines }
+        private enum Mode { Framed, Banner, Unlock, Lines, BaseUnitBanner }
         private Mode _mode = Mode.Framed;
         private readonly StringBuilder _text = new StringBuilder();
         private DateTime _lastBanner, _lastLine;
+
+        /// <summary>Set (from another thread) when the VIAFLO 96's base-unit charger is connected: its bootloader starts.</summary>
+        public volatile bool ChargerConnected;
 
         public Pipette(int firmwareId, string serialNumber, string owner, decimal volume, int channels, string version, Version requiredVersion, int writeProtect, string overAssist, Action<byte[]> send)
         {
@@ -164,7 +175,17 @@ namespace PipetteStandIn
                 _lastBanner = DateTime.Now;
                 _send(Latin1.GetBytes(DeviceString + "\r\n"));
             }
-            // The firmware has arrived when no line has come for half a second: the new firmware starts.
+            if (ChargerConnected && _firmwareId == 6)
+            {
+                ChargerConnected = false;
+                _mode = Mode.BaseUnitBanner;
+            }
+            if (_mode == Mode.BaseUnitBanner && (DateTime.Now - _lastBanner).TotalMilliseconds > 200)
+            {
+                _lastBanner = DateTime.Now;
+                _send(Latin1.GetBytes("VIAFLO96\r\n"));
+            }
+            // The firmware has arrived when no line has come for half a second after the first: the new firmware starts.
             if (_mode == Mode.Lines && (DateTime.Now - _lastLine).TotalMilliseconds > 500)
             {
                 _mode = Mode.Framed;
@@ -184,7 +205,16 @@ namespace PipetteStandIn
                     if (_mode == Mode.Unlock && _text.ToString() == "U2E5BF271")
                     {
                         _mode = Mode.Lines;
-                        _lastLine = DateTime.Now;
+                        _lastLine = DateTime.MaxValue;
+                        _send(Latin1.GetBytes("UOK\r\n"));
+                    }
+                    return;
+                case Mode.BaseUnitBanner:
+                    // The base unit's bootloader takes a plain "U".
+                    if (b == 'U')
+                    {
+                        _mode = Mode.Lines;
+                        _lastLine = DateTime.MaxValue;
                         _send(Latin1.GetBytes("UOK\r\n"));
                     }
                     return;
@@ -301,6 +331,9 @@ namespace PipetteStandIn
                 case 0x85: // action state: 0x72 (wrong mode) means normal mode, success would mean remote mode
                     status = WrongMode;
                     return null;
+                case 0x82: // enter transparent mode: a VIAFLO 96's base unit passes what follows on to its control unit
+                    if (_firmwareId != 6) goto default;
+                    return none;
                 case 0x84: // actual Y position: y,error
                     return Latin1.GetBytes("0,0");
                 case 200: // enter bootloader
