@@ -14,9 +14,9 @@
 // also plays the raw bootloader dialog of an internal-flash upgrade (AA 32 1E "D" outside frames; then
 // "T", "e" with password "FFFF" to erase, "u" and the "@" address and hex byte lines up to "q", "c" for
 // the checksum, "g" to start), keeping only the checksum of what it is sent. A VIAFLO 96 (6)
-// also takes transparent mode (its control unit's upgrade) and, once the line "charger" comes on its
-// standard input (the user connects the base unit's charger to power, as the program asks), plays its
-// base unit's bootloader: "VIAFLO96" until the host sends U, UOK, the firmware lines, RUN.
+// also takes transparent mode (its control unit's upgrade) and, like a generation-1 VIAFLO 96 (2), once the
+// line "charger" comes on its standard input (the user connects the base unit's charger to power, as the
+// program asks), plays its base unit's bootloader: "VIAFLO96" until the host sends U, UOK, the firmware lines, RUN.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -182,7 +182,7 @@ namespace PipetteStandIn
                 _lastBanner = DateTime.Now;
                 _send(Latin1.GetBytes(DeviceString + "\r\n"));
             }
-            if (ChargerConnected && _firmwareId == 6)
+            if (ChargerConnected && (_firmwareId == 6 || _firmwareId == 2))
             {
                 ChargerConnected = false;
                 _mode = Mode.BaseUnitBanner;

@@ -27,7 +27,8 @@ namespace Gartatec.Tests
 {
     // Pipette jobs as a user runs them from the main window: the program's own view models and
     // ApplicationController against a stand-in pipette of generation 3 (firmware id 10) or 2 (4), and the
-    // tiles and views of a VIAFLO 96 (6), an ASSIST PLUS (9) and a D-ONE (13).
+    // tiles and views of a VIAFLO 96 (6), an ASSIST PLUS (9) and a D-ONE (13); the firmware upgrades of a
+    // generation-1 pipette (1) and of a generation-1 VIAFLO 96's base unit (2).
     public class PipetteJobsTests
     {
         static string Describe(IEnumerable<CustomProgram> programs) =>
@@ -171,6 +172,40 @@ namespace Gartatec.Tests
                 var completed = program.OnUi(() => program.Controller.LanguageManager[132]);
                 program.Until(() => program.Pipette.MainProgressStatusText == completed && program.Pipette.MainProgressValue == 100);
                 // The bootloader has started the firmware: the pipette answers again.
+                program.Until(() => program.Element.IsConnected && !program.Element.IsBusy);
+            }
+        }
+
+        [Fact]
+        public void AGenerationOneViaflo96sBaseUnitUpgradeCompletes()
+        {
+            // As for the generation-1 pipette above, selecting its tile asks twice about a firmware update.
+            var questions = Task.Run(() => RunningProgram.Answer("No").Result + RunningProgram.Answer("No").Result);
+            using (var program = new ProgramWithPipette(2, 96))
+            {
+                Assert.True(questions.Wait(30000));
+                // A generation-1 VIAFLO 96 base-unit firmware (type 3): the lines its bootloader takes.
+                var file = Path.Combine(program.Folder, "BaseUnit.vdl");
+                using (var zip = new ZipFile())
+                {
+                    zip.AddEntry("Firmware.xml", "<Firmware><Version>9.0</Version><Type>3</Type><BaseUnitRom>BaseUnit.s19</BaseUnitRom></Firmware>");
+                    zip.AddEntry("BaseUnit.s19", "S113000000000000000000000000000000000000EC\nS9030000FC\n");
+                    zip.Save(file);
+                }
+
+                ApplicationController.FirmwarePath = program.Folder;
+                var open = RunningProgram.Answer("Open", file);
+                program.OnUi(() =>
+                {
+                    program.Pipette.BaseUnit = true;
+                    program.Pipette.FirmwareOpenCommand.Execute();
+                });
+                Assert.True(open.Wait(30000));
+                program.OnUi(() => program.Pipette.FirmwareStartUpgradeCommand.Execute());
+                // The program asks the user to connect the base unit's charger to power, which starts its bootloader.
+                program.StandIn.ConnectCharger();
+                var completed = program.OnUi(() => program.Controller.LanguageManager[TEXT.TEXT_DOWNLOAD_COMPLETE_PLEASE_RESTART_YOUR_PC_AND_OR_PIPETTE]);
+                program.Until(() => program.Pipette.MainProgressStatusText == completed && program.Pipette.MainProgressValue == 100);
                 program.Until(() => program.Element.IsConnected && !program.Element.IsBusy);
             }
         }

@@ -31,7 +31,7 @@ namespace Gartatec.Tests
             var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PipetteStandIn.exe");
             _process = Process.Start(new ProcessStartInfo("mono",
                 $"\"{exe}\" --firmware-id {firmwareId} --serial {serialNumber} --owner \"{owner}\" --volume {volume} --channels {channels}")
-                { UseShellExecute = false, RedirectStandardOutput = true });
+                { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
             var terminal = _process.StandardOutput.ReadLine();
             var n = 60;
             while (symlink(terminal, "/dev/ttyUSB" + n) != 0)
@@ -51,6 +51,9 @@ namespace Gartatec.Tests
 
         /// <summary>Stops the stand-in: its port stays, but nothing answers there any more.</summary>
         public void Silence() => kill(_process.Id, SignalStop);
+
+        /// <summary>The user connects a VIAFLO 96's base-unit charger to power: its bootloader starts.</summary>
+        public void ConnectCharger() => _process.StandardInput.WriteLine("charger");
 
         public IInterface Connect()
         {
