@@ -19,7 +19,6 @@ using GARTATEC.Database;
 using GARTATEC.View.Navigation.Pipettor;
 using GARTATEC.View.PipetteCustomProgramView;
 using GARTATEC.View.PipetteView;
-using Ionic.Zip;
 using LANGUAGE;
 using Xunit;
 
@@ -123,26 +122,8 @@ namespace Gartatec.Tests
         {
             using (var program = new ProgramWithPipette(firmwareId))
             {
-                // A firmware file: a zip with Firmware.xml naming the version, the device type and the image.
-                var file = Path.Combine(program.Folder, "Pipette.vdl");
-                using (var zip = new ZipFile())
-                {
-                    zip.AddEntry("Firmware.xml", $"<Firmware><Version>9.0</Version><Type>{firmwareId}</Type><InternalRom>Pipette.hex</InternalRom></Firmware>");
-                    zip.AddEntry("Pipette.hex", ":10000000000102030405060708090A0B0C0D0E0F78\n:00000001FF\n");
-                    zip.Save(file);
-                }
-
-                ApplicationController.FirmwarePath = program.Folder;
-                var open = RunningProgram.Answer("Open", file);
-                program.OnUi(() => program.Pipette.FirmwareOpenCommand.Execute());
-                Assert.True(open.Wait(30000));
-                Assert.Equal(new Version(9, 0), program.OnUi(() => program.Pipette.NewVersion));
-
-                program.OnUi(() => program.Pipette.FirmwareStartUpgradeCommand.Execute());
-                var completed = program.OnUi(() => program.Controller.LanguageManager[132]);
-                program.Until(() => program.Pipette.MainProgressStatusText == completed && program.Pipette.MainProgressValue == 100);
-                // Auto-connect resumes and finds the pipette again.
-                program.Until(() => program.Element.IsConnected && !program.Element.IsBusy);
+                program.UpgradeFirmware(firmwareId, "InternalRom", ":10000000000102030405060708090A0B0C0D0E0F78\n:00000001FF\n",
+                    program.OnUi(() => program.Controller.LanguageManager[132]));
             }
         }
 
@@ -155,24 +136,9 @@ namespace Gartatec.Tests
             {
                 Assert.True(questions.Wait(30000));
                 // A generation-1 image: "@" address lines and lines of hex bytes, at least 2000 lines, ended by "q".
-                var file = Path.Combine(program.Folder, "Pipette1.vdl");
-                using (var zip = new ZipFile())
-                {
-                    zip.AddEntry("Firmware.xml", "<Firmware><Version>9.0</Version><Type>1</Type><InternalRom>Pipette1.txt</InternalRom></Firmware>");
-                    zip.AddEntry("Pipette1.txt", "@4000\n" + string.Concat(Enumerable.Range(0, 2000).Select(i =>
-                        string.Join(" ", Enumerable.Range(i * 16, 16).Select(n => (n * 7 % 256).ToString("X2"))) + "\n")) + "q\n");
-                    zip.Save(file);
-                }
-
-                ApplicationController.FirmwarePath = program.Folder;
-                var open = RunningProgram.Answer("Open", file);
-                program.OnUi(() => program.Pipette.FirmwareOpenCommand.Execute());
-                Assert.True(open.Wait(30000));
-                program.OnUi(() => program.Pipette.FirmwareStartUpgradeCommand.Execute());
-                var completed = program.OnUi(() => program.Controller.LanguageManager[132]);
-                program.Until(() => program.Pipette.MainProgressStatusText == completed && program.Pipette.MainProgressValue == 100);
-                // The bootloader has started the firmware: the pipette answers again.
-                program.Until(() => program.Element.IsConnected && !program.Element.IsBusy);
+                var image = "@4000\n" + string.Concat(Enumerable.Range(0, 2000).Select(i =>
+                    string.Join(" ", Enumerable.Range(i * 16, 16).Select(n => (n * 7 % 256).ToString("X2"))) + "\n")) + "q\n";
+                program.UpgradeFirmware(1, "InternalRom", image, program.OnUi(() => program.Controller.LanguageManager[132]));
             }
         }
 
@@ -185,28 +151,8 @@ namespace Gartatec.Tests
             {
                 Assert.True(questions.Wait(30000));
                 // A generation-1 VIAFLO 96 base-unit firmware (type 3): the lines its bootloader takes.
-                var file = Path.Combine(program.Folder, "BaseUnit.vdl");
-                using (var zip = new ZipFile())
-                {
-                    zip.AddEntry("Firmware.xml", "<Firmware><Version>9.0</Version><Type>3</Type><BaseUnitRom>BaseUnit.s19</BaseUnitRom></Firmware>");
-                    zip.AddEntry("BaseUnit.s19", "S113000000000000000000000000000000000000EC\nS9030000FC\n");
-                    zip.Save(file);
-                }
-
-                ApplicationController.FirmwarePath = program.Folder;
-                var open = RunningProgram.Answer("Open", file);
-                program.OnUi(() =>
-                {
-                    program.Pipette.BaseUnit = true;
-                    program.Pipette.FirmwareOpenCommand.Execute();
-                });
-                Assert.True(open.Wait(30000));
-                program.OnUi(() => program.Pipette.FirmwareStartUpgradeCommand.Execute());
-                // The program asks the user to connect the base unit's charger to power, which starts its bootloader.
-                program.StandIn.ConnectCharger();
-                var completed = program.OnUi(() => program.Controller.LanguageManager[TEXT.TEXT_DOWNLOAD_COMPLETE_PLEASE_RESTART_YOUR_PC_AND_OR_PIPETTE]);
-                program.Until(() => program.Pipette.MainProgressStatusText == completed && program.Pipette.MainProgressValue == 100);
-                program.Until(() => program.Element.IsConnected && !program.Element.IsBusy);
+                program.UpgradeFirmware(3, "BaseUnitRom", "S113000000000000000000000000000000000000EC\nS9030000FC\n",
+                    program.OnUi(() => program.Controller.LanguageManager[TEXT.TEXT_DOWNLOAD_COMPLETE_PLEASE_RESTART_YOUR_PC_AND_OR_PIPETTE]), baseUnit: true);
             }
         }
 
@@ -309,6 +255,31 @@ namespace Gartatec.Tests
             public T OnUi<T>(Func<T> read) => _program.OnUi(read);
 
             public void OnUi(Action action) => _program.OnUi(action);
+
+            /// <summary>
+            /// Opens a firmware of version 9.0 on the Firmware tab (of the base unit, where asked), checks the version
+            /// it shows, starts the update (connecting the base unit's charger to power, as the program asks) and waits
+            /// until it ends in the given text and the pipette answers again.
+            /// </summary>
+            public void UpgradeFirmware(int type, string romElement, string image, string completed, bool baseUnit = false)
+            {
+                var open = RunningProgram.Answer("Open", _program.Firmware("9.0", type, romElement, image));
+                OnUi(() =>
+                {
+                    if (baseUnit)
+                        Pipette.BaseUnit = true;
+                    Pipette.FirmwareOpenCommand.Execute();
+                });
+                Assert.True(open.Wait(30000));
+                Assert.Equal(new Version(9, 0), OnUi(() => Pipette.NewVersion));
+
+                OnUi(() => Pipette.FirmwareStartUpgradeCommand.Execute());
+                if (baseUnit)
+                    StandIn.ConnectCharger();
+                Until(() => Pipette.MainProgressStatusText == completed && Pipette.MainProgressValue == 100);
+                // Auto-connect resumes and finds the pipette again.
+                Until(() => Element.IsConnected && !Element.IsBusy);
+            }
 
             public void Until(Func<bool> condition)
             {

@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using GARTATEC;
 using GARTATEC.Database;
+using Ionic.Zip;
 using Xunit;
 
 namespace Gartatec.Tests
@@ -165,6 +166,24 @@ namespace Gartatec.Tests
                 Controller.MainForm.Invoke((Action)Application.Exit);
             _ended.Wait(3000);
             ForgetControllers();
+        }
+
+        /// <summary>
+        /// A firmware file in this folder, as the program opens it: a zip of Firmware.xml (the version, the device
+        /// type and the image, under the element that names its kind) and the image. The program's firmware folder
+        /// is this one.
+        /// </summary>
+        public string Firmware(string version, int type, string romElement, string image)
+        {
+            var file = Path.Combine(Folder, "Pipette.vdl");
+            using (var zip = new ZipFile())
+            {
+                zip.AddEntry("Firmware.xml", $"<Firmware><Version>{version}</Version><Type>{type}</Type><{romElement}>Image.txt</{romElement}></Firmware>");
+                zip.AddEntry("Image.txt", image);
+                zip.Save(file);
+            }
+            ApplicationController.FirmwarePath = Folder;
+            return file;
         }
 
         public void Dispose()

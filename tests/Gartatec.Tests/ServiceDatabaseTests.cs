@@ -8,7 +8,6 @@ using GARTATEC;
 using GARTATEC.Database;
 using GARTATEC.Library;
 using GARTATEC.View.ServiceView;
-using Ionic.Zip;
 using Xunit;
 
 namespace Gartatec.Tests
@@ -137,20 +136,9 @@ namespace Gartatec.Tests
             }
         }
 
-        // A firmware file in the program's folder: a zip of Firmware.xml (version, type 10 = PIPETTE-III) and the
-        // internal ROM's lines.
-        static string Firmware(RunningProgram program)
-        {
-            var firmware = Path.Combine(program.Folder, "Pipette.vdl");
-            using (var zip = new ZipFile())
-            {
-                zip.AddEntry("Firmware.xml", "<Firmware><Version>5.1</Version><Type>10</Type><InternalRom>Internal.hex</InternalRom></Firmware>");
-                zip.AddEntry("Internal.hex", ":10000000000102030405060708090A0B0C0D0E0F78\n:00000001FF\n");
-                zip.Save(firmware);
-            }
-            ApplicationController.FirmwarePath = program.Folder;
-            return firmware;
-        }
+        // A PIPETTE-III (type 10) firmware 5.1 in the program's folder.
+        static string Firmware(RunningProgram program) =>
+            program.Firmware("5.1", 10, "InternalRom", ":10000000000102030405060708090A0B0C0D0E0F78\n:00000001FF\n");
 
         [Fact]
         public void BatchProgrammingFlashesEveryTickedPipette()
