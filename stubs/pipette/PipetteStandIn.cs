@@ -176,21 +176,17 @@ namespace PipetteStandIn
         /// <summary>Called every few milliseconds while nothing arrives.</summary>
         public void Tick()
         {
-            // The bootloader announces itself until the host answers; the host discards what came before it listens.
-            if (_mode == Mode.Banner && (DateTime.Now - _lastBanner).TotalMilliseconds > 200)
-            {
-                _lastBanner = DateTime.Now;
-                _send(Latin1.GetBytes(DeviceString + "\r\n"));
-            }
             if (ChargerConnected && (_firmwareId == 6 || _firmwareId == 2))
             {
                 ChargerConnected = false;
                 _mode = Mode.BaseUnitBanner;
             }
-            if (_mode == Mode.BaseUnitBanner && (DateTime.Now - _lastBanner).TotalMilliseconds > 200)
+            // A bootloader announces itself until the host answers (the base unit's as "VIAFLO96"); the host
+            // discards what came before it listens.
+            if ((_mode == Mode.Banner || _mode == Mode.BaseUnitBanner) && (DateTime.Now - _lastBanner).TotalMilliseconds > 200)
             {
                 _lastBanner = DateTime.Now;
-                _send(Latin1.GetBytes("VIAFLO96\r\n"));
+                _send(Latin1.GetBytes((_mode == Mode.Banner ? DeviceString : "VIAFLO96") + "\r\n"));
             }
             // The firmware has arrived when no line has come for half a second after the first: the new firmware starts.
             if (_mode == Mode.Lines && (DateTime.Now - _lastLine).TotalMilliseconds > 500)
@@ -210,20 +206,12 @@ namespace PipetteStandIn
                     if (b == 'U') { _mode = Mode.Unlock; _text.Clear(); }
                     _text.Append((char)b);
                     if (_mode == Mode.Unlock && _text.ToString() == "U2E5BF271")
-                    {
-                        _mode = Mode.Lines;
-                        _lastLine = DateTime.MaxValue;
-                        _send(Latin1.GetBytes("UOK\r\n"));
-                    }
+                        Unlocked();
                     return;
                 case Mode.BaseUnitBanner:
                     // The base unit's bootloader takes a plain "U".
                     if (b == 'U')
-                    {
-                        _mode = Mode.Lines;
-                        _lastLine = DateTime.MaxValue;
-                        _send(Latin1.GetBytes("UOK\r\n"));
-                    }
+                        Unlocked();
                     return;
                 case Mode.Lines:
                     if (b == '\n')
@@ -299,6 +287,14 @@ namespace PipetteStandIn
             else if (b == Stx) _frame.Clear();
             else if (b == Etx) { _inFrame = false; Handle(_frame.ToArray()); }
             else _frame.Add(b);
+        }
+
+        /// <summary>The bootloader is unlocked ("UOK"): the firmware lines follow.</summary>
+        private void Unlocked()
+        {
+            _mode = Mode.Lines;
+            _lastLine = DateTime.MaxValue;
+            _send(Latin1.GetBytes("UOK\r\n"));
         }
 
         private void Handle(byte[] body)
