@@ -14,9 +14,10 @@ namespace BusinessObject.CustomProgram.Step.Provider
 
 		public static void Validate(ICustomProgramStepPositionYProvider step)
 		{
-			// Clamps a local copy only; the step's PositionY is left as it is.
+			// Clamps the step's PositionY into the allowed range.
 			var positionY = step.PositionY;
 			MinMaxValidator.ValidateMinMaxValue(ref positionY, Min(step), Max(step));
+			step.PositionY = positionY;
 		}
 
 		/// <summary>
