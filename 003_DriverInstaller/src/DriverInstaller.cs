@@ -24,9 +24,9 @@ namespace DriverInstaller
             // Errors are only logged, so setup never fails here.
             try
             {
-                // IntPtr.Size is 8 only when this process runs as 64-bit, so that decides which
-                // installer is used.
-                var command = String.Format("\"{0}\"", Path.Combine(path, IntPtr.Size == 8 ? "dpinst64.exe" : "dpinst32.exe"));
+                // The operating system's bitness decides which installer is used, also when this
+                // process runs as 32-bit under WOW64.
+                var command = String.Format("\"{0}\"", Path.Combine(path, Environment.Is64BitOperatingSystem ? "dpinst64.exe" : "dpinst32.exe"));
                 var arguments = String.Format(@"/SW /SA /PATH ""{0}""", path);
                 var processInfo = 
                     new ProcessStartInfo(command, arguments)
