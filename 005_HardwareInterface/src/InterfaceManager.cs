@@ -93,9 +93,10 @@ namespace HardwareInterface
 
         public void AddPortManager(PortManagerBase portManager)
         {
-            // The manager is only checked against PortManager here, never added to it. So the
-            // guard does not stop repeated calls, and Dispose does not reach this manager.
+            // The manager is recorded in PortManager, so repeated calls return early and Dispose
+            // reaches this manager.
             if (PortManager.Contains(portManager)) return;
+            PortManager.Add(portManager);
 
             portManager.PortsChanging += OnPortsChanging;
             portManager.PortsChanged += OnPortsChanged;
@@ -108,9 +109,10 @@ namespace HardwareInterface
         public void RemovePortManager(PortManagerBase portManager)
         {
             if (!PortManager.Contains(portManager)) return;
+            PortManager.Remove(portManager);
 
-            // PortsChanged stays subscribed.
             portManager.PortsChanging -= OnPortsChanging;
+            portManager.PortsChanged -= OnPortsChanged;
             foreach (var port in portManager.Ports)
             {
                 RemoveInterface(port);
