@@ -139,8 +139,8 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
             bool onOff = false;
 
             // Loops until the bootloader answers "T" with exactly 4 bytes and the erase succeeds.
-            // The loop throws after more than 20 unanswered probes. If the probe succeeds but the
-            // erase fails, nothing is counted, so the loop retries without a limit.
+            // The loop throws after more than 20 failed rounds, counting unanswered probes and
+            // failed erases together.
             for (;;)
             {
                 SerialPort.DiscardInBuffer();
@@ -186,6 +186,11 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                 if (btOk)
                 {
                     onOff = EraseInternalFlash();
+                    if (!onOff && ++errCount > 20)
+                    {
+                        Console.WriteLine("Int. flash erase not possible!");
+                        throw new FirmwareUpgradeException("Int. flash erase not possible!");
+                    }
                 }
 
                 if (onOff) break;
