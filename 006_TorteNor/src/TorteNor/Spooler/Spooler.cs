@@ -49,12 +49,18 @@ namespace TorteNor.Spooler
 
 		public void Clear()
 		{
-			_pool.Clear();
+			lock (_lockObject)
+			{
+				_pool.Clear();
+			}
 		}
 
 		public void Add(TItem item)
 		{
-			_pool.Enqueue(item);
+			lock (_lockObject)
+			{
+				_pool.Enqueue(item);
+			}
 			ProcessItems();
 		}
 
@@ -96,7 +102,19 @@ namespace TorteNor.Spooler
 			worker.DoWork -= OnProcessItem;
 			worker.Dispose();
 
-			ProcessItem((TItem)e.Argument);
+			try
+			{
+				ProcessItem((TItem)e.Argument);
+			}
+			catch
+			{
+				lock (_lockObject)
+				{
+					_isProcessing = false;
+				}
+				ProcessItems();
+				throw;
+			}
 		}
 
 		public event EventHandler<SpoolerEventArgs<TItem>> ProcessItemStarting;
