@@ -274,6 +274,11 @@ namespace GARTATEC.Config
         /// </summary>
         private void LoadBackupAdvertisingFile()
         {
+            if (!new Uri(this.AdvertisingOfflineUrl).IsFile)
+            {
+                return;
+            }
+
             DbCommand comm = this._context.DatabaseManager.CreateNewCommand("SELECT fldAdvertisingBackupFile FROM viewConfigApplication WHERE fldId = @fldId");
             // The id is cast to short here, while the other queries pass the enum value as it is.
             comm.Parameters.Add(this._context.DatabaseManager.CreateNewParameter("@fldId", (short)(int)this.Id));
@@ -432,9 +437,9 @@ namespace GARTATEC.Config
                 this._context.DatabaseManager.ExecuteNonQuery(rc);
                 foreach (string port in value)
                 {
-                    // The id is the table row count plus one, read as a short, and the count is
-                    // taken again before each insert.
-                    int newId = this._context.DatabaseManager.GetDbValue<short>(this._context.DatabaseManager.CreateNewCommand("SELECT COUNT(fldId) FROM tblConfigPort")) + 1;
+                    // The id is the highest id in the table plus one, read as a short, and the
+                    // highest id is taken again before each insert.
+                    int newId = this._context.DatabaseManager.GetDbValue<short>(this._context.DatabaseManager.CreateNewCommand("SELECT COALESCE(MAX(fldId), 0) FROM tblConfigPort")) + 1;
                     DbCommand wc = this._context.DatabaseManager.CreateNewCommand("INSERT INTO tblConfigPort(fldId, fldConfigUserId, fldPortName, fldUse) VALUES(@fldId, @fldConfigUserId, @fldPortName, @fldUse)");
                     wc.Parameters.Add(this._context.DatabaseManager.CreateNewParameter("@fldId", newId));
                     wc.Parameters.Add(this._context.DatabaseManager.CreateNewParameter("@fldConfigUserId", this.ConfigUserId));
