@@ -201,6 +201,7 @@ namespace GARTATEC.Database
         var impExpManager = new ImportExportManager(VolumeTypes, PipettorTypes);
 
         var exportPath = Path.Combine(new FileInfo(DefaultDatabaseFullFileName).Directory.FullName, Path.GetRandomFileName().Replace(".", ""));
+        Directory.CreateDirectory(exportPath);
 
         //Export custom programs
         foreach (var library in Libraries)
@@ -264,6 +265,11 @@ namespace GARTATEC.Database
               ((SynchronizedSortableBindingList<CustomProgram>)library.CustomPrograms).Sort();
           }
         }
+      }
+      catch
+      {
+        result = false;
+        throw;
       }
       finally
       {
