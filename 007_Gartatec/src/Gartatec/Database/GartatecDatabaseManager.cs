@@ -26,6 +26,8 @@ namespace GARTATEC.Database
 
     internal const int VersionTableDatabaseId = 3;
     private Version _version;
+    // The manager that wrote the last backup; it knows that backup's file for RestoreBackup.
+    private UpdaterManager _backupUpdateManager;
 
     public GartatecDatabaseManager(string databaseFullFilename, bool validateDbVersion = true) : base(databaseFullFilename)
     {
@@ -133,8 +135,8 @@ namespace GARTATEC.Database
     {
       var dbBackupManager = new GartatecDatabaseManager(Filename,false);
 
-      var updateManager = new UpdaterManager(this, dbBackupManager);
-      updateManager.CreateBackup(dbBackupManager);
+      _backupUpdateManager = new UpdaterManager(this, dbBackupManager);
+      _backupUpdateManager.CreateBackup(dbBackupManager);
 
       Logger.Instance().Write(LogLevel.Info, $"Backup of database {Filename} created.");
     }
@@ -143,7 +145,7 @@ namespace GARTATEC.Database
     {
       var dbBackupManager = new GartatecDatabaseManager(Filename, false);
 
-      var updateManager = new UpdaterManager(this, dbBackupManager);
+      var updateManager = _backupUpdateManager ?? new UpdaterManager(this, dbBackupManager);
       updateManager.RestoreBackup(dbBackupManager);
 
       Logger.Instance().Write(LogLevel.Info, $"Backup of database {Filename} restored.");

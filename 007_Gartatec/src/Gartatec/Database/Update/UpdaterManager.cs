@@ -18,6 +18,11 @@ namespace GARTATEC.Database.Update
         private bool disposedValue;
 
         /// <summary>
+        ///     The backup file written by the last successful CreateBackup
+        /// </summary>
+        private string _backupFilename;
+
+        /// <summary>
         ///     The target database
         /// </summary>
         private IGartatecDatabaseManager _targetDatabase;
@@ -211,10 +216,9 @@ namespace GARTATEC.Database.Update
         {
             var fi = new FileInfo(targetDatabase.Filename);
             // Counts every file in the database directory whose name contains ".bak", not only
-            // backups of this database. A new backup takes the next index, and a restore takes the
-            // last index, which after CreateBackup is the file just written. Example: two matching
-            // files exist, so the backup is written as "<db>.bak2". At restore there are three, so
-            // "<db>.bak2" is read back.
+            // backups of this database. A new backup takes the next index. Example: two matching
+            // files exist, so the backup is written as "<db>.bak2". A restore reads back the file
+            // that CreateBackup wrote, whatever the count is then.
             var i = Directory.GetFiles(fi.DirectoryName, "*.bak*").Length;
             return $"{targetDatabase.Filename}.bak{(toRestore ? i - 1 : i)}";
         }
@@ -234,6 +238,7 @@ namespace GARTATEC.Database.Update
             }
 
             File.Copy(targetDatabase.Filename, backupFilename);
+            _backupFilename = backupFilename;
         }
 
         /// <summary>
@@ -242,10 +247,16 @@ namespace GARTATEC.Database.Update
         /// <param name="targetDatabase">The target database.</param>
         internal void RestoreBackup(IGartatecDatabaseManager targetDatabase)
         {
+            // Without a completed backup there is nothing to restore, so the database is kept.
+            if (_backupFilename == null)
+            {
+                return;
+            }
+
             // File.Move throws when the destination exists, so the current database is deleted
             // first. The move uses up the backup file, which lowers the backup count again.
             File.Delete(targetDatabase.Filename);
-            File.Move(GetBackupFilename(targetDatabase, true), targetDatabase.Filename);
+            File.Move(_backupFilename, targetDatabase.Filename);
         }
 
         /// <summary>
@@ -314,9 +325,9 @@ namespace GARTATEC.Database.Update
                     updateDialog.ShowButton = true;
                     updateDialog.RunProgress = false;
 
-                    // On failure the dialog stays open until the user confirms with OK, and
-                    // messages keep being pumped meanwhile.
-                    while (updateDialog.DialogResult != DialogResult.OK)
+                    // On failure the dialog stays open until the user confirms with OK or closes
+                    // it, and messages keep being pumped meanwhile.
+                    while (updateDialog.DialogResult != DialogResult.OK && !updateDialog.IsDisposed && updateDialog.Visible)
                     {
                         Application.DoEvents();
                     }
