@@ -127,7 +127,15 @@ namespace GARTATEC.Download
             Stream stream = this.Download(FullFilenameServer);
             if (stream != null)
             {
-                CreateFileFromStream(stream, FullFilenameLocal);
+                try
+                {
+                    CreateFileFromStream(stream, FullFilenameLocal);
+                }
+                catch (IOException e)
+                {
+                    OnDownloadError(new DownloadExceptionEventArgs(e, FullFilenameLocal));
+                    return;
+                }
                 OnDownloadCompleted(new DownloadCompletedEventArgs(FullFilenameLocal));
             }  
         }
@@ -160,7 +168,7 @@ namespace GARTATEC.Download
                 sourceStream.Read(bytes, 0, bytes.Length);
                 stream.Write(bytes, 0, bytes.Length);
             }
-            catch (IOException) { }
+            catch (IOException) { throw; }
             finally
             {
                 sourceStream.Close();
