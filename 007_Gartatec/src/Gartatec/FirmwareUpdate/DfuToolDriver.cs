@@ -98,6 +98,7 @@ namespace Gartatec.FirmwareUpdate
         {
             // try 3 times to search for attached device
             Int32 devId = 0;
+            bool deviceFound = false;
 
             // Runs the listing command up to MAX_RETRY times, pausing one second after each failed
             // attempt.
@@ -118,6 +119,7 @@ namespace Gartatec.FirmwareUpdate
 
                     if (AvailableDevicesHandler(detectedDevices, deviceNameToUpdate, out devId) && index <= 3)
                     {
+                        deviceFound = true;
                         break;
                     }
 
@@ -136,10 +138,20 @@ namespace Gartatec.FirmwareUpdate
                 Thread.Sleep(1000);
             }
 
-            // If no device was found, devId is still 0, so the download goes to device 0.
+            // The download is started only when the named device was found.
+            if (!deviceFound)
+            {
+                if (ErrorEvent != null)
+                {
+                    ErrorEvent(this, 0, "No device attached");
+                }
+                Terminated = true;
+                return;
+            }
+
             ProcessBuilder pbDownload = new ProcessBuilder();
             pbDownload.SetProcessPath(ApplicationController.DfuToolPath)
-                .SetProcessArguments(String.Format("-c --de {0} -d --v --fn {1}", devId, firmware.FullName))
+                .SetProcessArguments(String.Format("-c --de {0} -d --v --fn \"{1}\"", devId, firmware.FullName))
                 .UseShellExecute(false)
                 .ShowWindow(false)
                 .RedirectStandardOutput(true)
@@ -159,9 +171,8 @@ namespace Gartatec.FirmwareUpdate
                 Thread.Sleep(1000);
             }
 
-            // Only cancellation is handled here; when the 240 seconds run out without
-            // cancellation, the code carries on to the reset step.
-            if (token.IsCancellationRequested)
+            // Cancellation and a process still running after 240 seconds are both handled here.
+            if (token.IsCancellationRequested || !downloadProcessExecutor.Process.HasExited)
             {
                 try
                 {
@@ -178,6 +189,7 @@ namespace Gartatec.FirmwareUpdate
                     ErrorEvent(this, 0, "User abort or timeout occured during DFU");
                 }
                 Terminated = true;
+                return;
             }
 
             // Resets the device only when no error was reported in the output and the user did not
@@ -193,7 +205,7 @@ namespace Gartatec.FirmwareUpdate
                 downloadProcessExecutor = new ProcessExecutor(contResetStatus.Build(), 5000);
 
                 // A single output line is checked for a request to replug the device; any other
-                // count is treated as success.
+                // output is treated as success.
                 if (downloadProcessExecutor.ReceivedData.Count == 1)
                 {
                     Regex needReconnectOfDevice = new Regex(@"Plug in.*Device");
@@ -209,15 +221,12 @@ namespace Gartatec.FirmwareUpdate
                         return;
                     }
                 }
-                else
-                {
-                    if (SuccessEvent != null)
-                    {
-                        SuccessEvent(this);
-                    }
-                    Terminated = true;
-                }
 
+                if (SuccessEvent != null)
+                {
+                    SuccessEvent(this);
+                }
+                Terminated = true;
             }
             else
             {
