@@ -113,12 +113,16 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps
 
         public override void Deactivate(ref bool cancel)
         {
-            // Undoes Activate in the same three steps, again only while connected over Assist.
-            if (IsConnectedOverAssist)
+            // The handler and the position polling are always switched off; slewing mode, whose
+            // setter needs the device, only while connected over Assist.
+            if (_device != null)
             {
                 _device.PositionChanged -= OnPositionChanged;
-                _device.SlewingModeEnabled = false;
                 _device.PositionChangedEventEnabled = false;
+            }
+            if (IsConnectedOverAssist)
+            {
+                _device.SlewingModeEnabled = false;
             }
         }
     }
