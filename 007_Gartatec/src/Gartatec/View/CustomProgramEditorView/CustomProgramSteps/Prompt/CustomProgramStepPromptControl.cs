@@ -118,7 +118,8 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Prompt
             }
             // The limit is recomputed only when this box gains focus. Text already longer than the
             // new limit is not shortened.
-            this.txtLine1.MaxLength = charsRemaining;
+            this.txtLine1.ReadOnly = charsRemaining <= 0 && this.txtLine1.TextLength == 0;
+            this.txtLine1.MaxLength = Math.Max(charsRemaining, this.txtLine1.TextLength);
             // The counter is refreshed so it is correct even before the first edit.
             this.OnTextChanged(this, new EventArgs());
         }
@@ -133,7 +134,8 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Prompt
             {
                 charsRemaining = this.MaxCharsAllowedPerLine;
             }
-            this.txtLine2.MaxLength = charsRemaining;
+            this.txtLine2.ReadOnly = charsRemaining <= 0 && this.txtLine2.TextLength == 0;
+            this.txtLine2.MaxLength = Math.Max(charsRemaining, this.txtLine2.TextLength);
             this.OnTextChanged(this, new EventArgs());
         }
         /// <summary>
@@ -147,7 +149,8 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Prompt
             {
                 charsRemaining = this.MaxCharsAllowedPerLine;
             }
-            this.txtLine3.MaxLength = charsRemaining;
+            this.txtLine3.ReadOnly = charsRemaining <= 0 && this.txtLine3.TextLength == 0;
+            this.txtLine3.MaxLength = Math.Max(charsRemaining, this.txtLine3.TextLength);
             this.OnTextChanged(this, new EventArgs());
         }
         /// <summary>
