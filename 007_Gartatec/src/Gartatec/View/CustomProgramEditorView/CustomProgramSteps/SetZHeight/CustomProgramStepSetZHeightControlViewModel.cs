@@ -101,10 +101,11 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.SetZHeight {
 
         /// <summary>
         /// Copies the live height and reflects the live A or B in the radios; the radios' own
-        /// handlers are not run here, so the step's position is not written by this method.
+        /// handlers are not run here, so the step's position is written directly by this method.
         /// </summary>
         private void OnCopyActualPositionCommandExecuted(object sender, System.EventArgs e) {
             this.Step.ZHeight = this.ActualZHeight;
+            this.Step.ZHeightPos = this.ActualZHeightPos;
             this.ACommand.Checked = (this.ActualZHeightPos == BusinessObject.ZHeightPos.A);
             this.BCommand.Checked = (this.ActualZHeightPos == BusinessObject.ZHeightPos.B);
         }
