@@ -65,11 +65,11 @@ namespace GARTATEC.View.HelperClasses
         /// </summary>
         private bool IsCharAllowed(ref char c)
         {
+            if (AlwaysUpper)
+                c = char.ToUpper(c);
             if (AllowedChars.Count > 0)
             {
                 c = Convert.ToChar(c.ToString(CultureInfo.InvariantCulture));
-                if (AlwaysUpper)
-                    c = char.ToUpper(c);
                 return AllowedChars.Contains(c);
             }
             return true;
@@ -120,13 +120,16 @@ namespace GARTATEC.View.HelperClasses
         {
             char c = e.KeyChar;
 
-            // Backspace, Ctrl+V and Ctrl+C pass through unfiltered; paste content is checked in
-            // WndProc instead.
+            // Backspace, Ctrl+V, Ctrl+C, Ctrl+X, Ctrl+A and Ctrl+Z pass through unfiltered; paste
+            // content is checked in WndProc instead.
             switch (c)
             {
                 case '\b':
                 case '\x16':
                 case '\x3':
+                case '\x18':
+                case '\x1':
+                case '\x1A':
                     if (BalloonTipEnabled)
                         HideBallonTip();
                     base.OnKeyPress(e);
@@ -160,7 +163,17 @@ namespace GARTATEC.View.HelperClasses
             {
                 if (CheckClipboardText())
                 {
-                    base.WndProc(ref m);
+                    if (AlwaysUpper && !this.ReadOnly && Clipboard.ContainsText())
+                    {
+                        // Setting SelectedText lifts MaxLength, so the text is cut to the room left.
+                        string text = Clipboard.GetText().ToUpper();
+                        int room = MaxLength - TextLength + SelectionLength;
+                        if (MaxLength > 0 && text.Length > room)
+                            text = text.Substring(0, Math.Max(0, room));
+                        this.SelectedText = text;
+                    }
+                    else
+                        base.WndProc(ref m);
                     if (BalloonTipEnabled)
                         HideBallonTip();
                 }
