@@ -324,9 +324,9 @@ namespace GARTATEC.View.HelperClasses
                 {
                     Step = StepCoarse;
                     ckbCoarse.Checked = true;
-                    // Switching to coarse re-rounds the current value, offset by MinValue, to the
+                    // Switching to coarse re-rounds the current value, counted from MinValue, to the
                     // coarse step.
-                    Value = MinValue + BusinessObject.HelperClasses.Math.Round(Value, StepCoarse);
+                    Value = MinValue + BusinessObject.HelperClasses.Math.Round(Value - MinValue, StepCoarse);
                 }
             }
         }
