@@ -215,7 +215,13 @@ namespace GARTATEC.View.Navigation.Pipettor.Generation1.FirmwareManager
 
         private void HandleReadVersionCommandCompleted(Command command)
         {
+            if (command.State != Command.CommandState.Success)
+                return;
+
             var results = (Version[]) command.Result;
+
+            if (results == null || results.Length == 0)
+                return;
 
             Pipettor.PipetteVersion = results[0];
         }
@@ -410,8 +416,8 @@ namespace GARTATEC.View.Navigation.Pipettor.Generation1.FirmwareManager
             CurrentProgressStartValue = ExternalRomProgressEndValue;
             CurrentProgressEndValue = ProgressEndValue;
             OnProgressChanged();
-            // Recovery begins by reading the firmware version. Any completion with results is
-            // expected to carry at least one Version.
+            // Recovery begins by reading the firmware version. A failed or empty read leaves
+            // PipetteVersion as it was.
             EnqueueCommand(new Command(Command.CommandType.ReadVersion));
         }
 
