@@ -36,8 +36,8 @@ namespace GARTATEC.View.Navigation.Pipettor.Generation1.FirmwareManager
                                 MessageBoxButtons.RetryCancel,
                                 MessageBoxIcon.Error) == DialogResult.Retry)
                 {
-                    // The retry path re-enters transparent mode and then goes straight to the
-                    // external firmware, without writing the internal ROM again.
+                    // The retry path re-enters transparent mode and then writes the internal ROM
+                    // again before the external firmware.
                     EnterTransparentMode(OnReenterTransparentModeForInternalRomCompleted);
                 }
                 else
@@ -130,14 +130,13 @@ namespace GARTATEC.View.Navigation.Pipettor.Generation1.FirmwareManager
         }
 
         /// <summary>
-        /// Used only when retrying after a failed internal write; skips the internal write and its
-        /// progress setup.
+        /// Used only when retrying after a failed internal write; writes the internal ROM again.
         /// </summary>
         private void OnReenterTransparentModeForInternalRomCompleted(Command command)
         {
             if (command.State == Command.CommandState.Success)
             {
-                EnqueueExternalFirmwareUpgradeCommand();
+                PrepareWritingInternalRom();
             }
             else
             {
