@@ -143,9 +143,20 @@ namespace GARTATEC.View.Navigation.Pipettor.Generation1.FirmwareManager
                 }
                 else if ((o = _stateVision) == FirmwareUpgradeStateVision.WaitForSetModel)
                 {
-                    // While waiting for the model to be set, a failed connect is retried with no
-                    // limit and without asking the user.
-                    EnqueueCommand(new Command(Command.CommandType.Connect));
+                    // While waiting for the model to be set, a failed connect is retried only if
+                    // the user asks for it; otherwise the upgrade is canceled.
+                    if(Context.Show(LanguageManager[(int)Language.LanguageText.TextInterruptedSetModelPipettor],
+                                    ApplicationController.ApplicationName,
+                                    MessageBoxButtons.RetryCancel,
+                                    MessageBoxIcon.Error) == DialogResult.Retry)
+                    {
+                        EnqueueCommand(new Command(Command.CommandType.Connect));
+                    }
+                    else
+                    {
+                        _stateVision = FirmwareUpgradeStateVision.None;
+                        OnFirmwareUpgradeCanceled();
+                    }
                 }
             }
         }
