@@ -75,7 +75,7 @@ namespace GARTATEC.View.Navigation.Pipettor.Generation2.FirmwareManager
 
         protected void OnFirmwareUpdateCompleted(Command command)
         {
-            // On failure nothing happens: no message, no cancel, and the workflow stays busy.
+            // On failure the workflow reports cancellation and completes.
             if (command.State == Command.CommandState.Success)
             {
                 // Send blocks until the user confirms the reboot message, so progress and
@@ -85,6 +85,10 @@ namespace GARTATEC.View.Navigation.Pipettor.Generation2.FirmwareManager
                     MessageBoxEx.ShowDialog(DisconnectMessage, LanguageManager[(int)LANGUAGE.TEXT.TEXT_REBOOT], DialogResult.OK, SystemIcons.Information, this.Context.MainForm);
                 }, null);
                 OnFirmwareUpgradeDone();
+            }
+            else
+            {
+                OnFirmwareUpgradeCanceled();
             }
         }
 
