@@ -1602,7 +1602,7 @@ namespace GARTATEC.View.Navigation.Pipettor
             // Any failed poll disconnects the device, which also ends the loop.
             if (command.State != Command.CommandState.Success)
             {
-                Disconnect();
+                Context.GuiSyncContext.Send(state => Disconnect(), null);
                 return;
             }
 
@@ -1633,7 +1633,10 @@ namespace GARTATEC.View.Navigation.Pipettor
                 }
                 _ActualYPositionCounter += 1;
                 System.Threading.Thread.Sleep(500);
-                EnqueueGetActualYPositionCommand();
+                if (HardwareInterface != null)
+                {
+                    EnqueueGetActualYPositionCommand();
+                }
             }
             else
             {
@@ -1728,7 +1731,7 @@ namespace GARTATEC.View.Navigation.Pipettor
         {
             if (command.State != Command.CommandState.Success)
             {
-                Disconnect();
+                Context.GuiSyncContext.Send(state => Disconnect(), null);
                 return;
             }
 
@@ -1757,7 +1760,10 @@ namespace GARTATEC.View.Navigation.Pipettor
                 }
                 _counter += 1;
                 System.Threading.Thread.Sleep(500);
-                EnqueueGetActualPositionCommand();
+                if (HardwareInterface != null)
+                {
+                    EnqueueGetActualPositionCommand();
+                }
             }
             else
             {
