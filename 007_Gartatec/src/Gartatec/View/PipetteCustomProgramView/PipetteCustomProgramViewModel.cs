@@ -43,8 +43,7 @@ namespace GARTATEC.View.PipetteCustomProgramView
             PipettorElement.PropertyChanged += OnPipettorElementPropertyChanged;
             PipettorElement.CustomPrograms.PositionChanged += OnCustomProgramsPositionChanged;
             // May return null when no library exists for the pipette type.
-            // RefreshAvailableCustomPrograms allows for that, but the library transfer commands do
-            // not check for it.
+            // RefreshAvailableCustomPrograms and the to-library command allow for that.
             LibraryElement = Context.MainViewModel.GetLibraryOf(pipettorElement.Pipettor.Type.PipetteId);
         }
         #endregion
@@ -565,6 +564,7 @@ namespace GARTATEC.View.PipetteCustomProgramView
         /// </summary>
         private void OnToLibraryCommandExecuted(object sender, EventArgs e)
         {
+            if (LibraryElement == null) return;
             foreach (CustomProgram program in PipettorSelectedCustomPrograms)
             {
                 CustomProgram copy = program.Copy();
@@ -772,7 +772,7 @@ namespace GARTATEC.View.PipetteCustomProgramView
 
             EditCustomProgramCommand.Enabled = PipettorSelectedCustomPrograms.Count == 1;
 
-            ToLibraryCommand.Enabled = PipettorSelectedCustomPrograms.Count > 0;
+            ToLibraryCommand.Enabled = PipettorSelectedCustomPrograms.Count > 0 && LibraryElement != null;
 
             // Moving programs to the pipette requires the device programs to be loaded and the
             // device not busy, unlike Add and Copy.
