@@ -117,7 +117,7 @@ namespace GARTATEC.View.ServiceView
             var wpfHost = new ElementHost();
             var view = new BatchProgrammingView
             {
-                DataContext = new BatchProgrammingVM(ViewModel)
+                DataContext = this
             };
             wpfHost.Child = view;
             return wpfHost;
