@@ -238,6 +238,12 @@ namespace GARTATEC.View.ServiceView
         {
             _offlinePipetteInterface?.Clear();
             _offlinePipetteInterface?.Dispose();
+            _offlinePipetteInterface = null;
+
+            if (_onlinePipetteInterface != null)
+            {
+                _onlinePipetteInterface.Enabled = true;
+            }
 
             FirmwareUpdateCommand?.CancelAsync();
             Context.MainViewModel.Cursor = System.Windows.Forms.Cursors.Default;
@@ -265,11 +271,6 @@ namespace GARTATEC.View.ServiceView
                 Context.Show(LanguageManager[LANGUAGE.TEXT.TEXT_DeviceConnectedOnSelectedCOMPortUpdateTheFirmwareInFirmwareTabOrDisconnectSwitchOffDevice],
                     ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
-            }
-
-            if (_onlinePipetteInterface != null)
-            {
-                _onlinePipetteInterface.Enabled = false;
             }
 
             FirmwareFile firmwareFile = FirmwareFile.SelectAndExtractFile();
@@ -316,6 +317,11 @@ namespace GARTATEC.View.ServiceView
                 return;
             }
 
+            if (_onlinePipetteInterface != null)
+            {
+                _onlinePipetteInterface.Enabled = false;
+            }
+
             // The wait cursor is set only once all checks have passed. The cancel handler and the
             // completion handler both reset it to the default cursor.
             Context.MainViewModel.Cursor = System.Windows.Forms.Cursors.WaitCursor;
@@ -354,11 +360,6 @@ namespace GARTATEC.View.ServiceView
                 return;
             }
 
-            if (_onlinePipetteInterface != null)
-            {
-                _onlinePipetteInterface.Enabled = false;
-            }
-
             FirmwareFile firmware = FirmwareFile.SelectAndExtractFile();
 
             if (firmware == null)
@@ -387,6 +388,11 @@ namespace GARTATEC.View.ServiceView
                     case FirmwareFile.ErrorStatus.UserAbort:
                         return;
                 }
+            }
+
+            if (_onlinePipetteInterface != null)
+            {
+                _onlinePipetteInterface.Enabled = false;
             }
 
             // Here the interface is created before the dialog and the command, unlike the pipettor
@@ -432,8 +438,12 @@ namespace GARTATEC.View.ServiceView
                 }
                 else
                 {
-                    _offlinePipetteInterface.Dispose();
+                    _offlinePipetteInterface?.Dispose();
                     _offlinePipetteInterface = null;
+                    if (_onlinePipetteInterface != null)
+                    {
+                        _onlinePipetteInterface.Enabled = true;
+                    }
                 }
             })
             {
@@ -480,11 +490,6 @@ namespace GARTATEC.View.ServiceView
                 return;
             }
 
-            if (_onlinePipetteInterface != null)
-            {
-                _onlinePipetteInterface.Enabled = false;
-            }
-
             FirmwareFile firmware = FirmwareFile.SelectAndExtractFile();
 
             if (firmware == null)
@@ -522,6 +527,11 @@ namespace GARTATEC.View.ServiceView
                 return;
             }
 
+            if (_onlinePipetteInterface != null)
+            {
+                _onlinePipetteInterface.Enabled = false;
+            }
+
             _offlinePipetteInterface = new InterfaceRS232(new PortInformationRS232(SelectedComPort.PortName), firmware.FirmwareId);
 
             MessageBoxEx dialog = new MessageBoxEx(Context.LanguageManager[147], Context.LanguageManager[24],
@@ -556,8 +566,12 @@ namespace GARTATEC.View.ServiceView
                 }
                 else
                 {
-                    _offlinePipetteInterface.Dispose();
+                    _offlinePipetteInterface?.Dispose();
                     _offlinePipetteInterface = null;
+                    if (_onlinePipetteInterface != null)
+                    {
+                        _onlinePipetteInterface.Enabled = true;
+                    }
                 }
             })
             {
@@ -597,11 +611,6 @@ namespace GARTATEC.View.ServiceView
                 return;
             }
 
-            if (_onlinePipetteInterface != null)
-            {
-                _onlinePipetteInterface.Enabled = false;
-            }
-
             FirmwareFile firmware = FirmwareFile.SelectAndExtractFile();
 
             if (firmware == null)
@@ -638,6 +647,11 @@ namespace GARTATEC.View.ServiceView
                 TopMost = true,
                 StartPosition = FormStartPosition.CenterParent
             };
+
+            if (_onlinePipetteInterface != null)
+            {
+                _onlinePipetteInterface.Enabled = false;
+            }
 
             _offlinePipetteInterface = new InterfaceRS232(new PortInformationRS232(SelectedComPort.PortName), firmware.FirmwareId);
             // The completion wrapper closes the waiting dialog before the shared completion
@@ -709,11 +723,6 @@ namespace GARTATEC.View.ServiceView
                 return;
             }
 
-            if (_onlinePipetteInterface != null)
-            {
-                _onlinePipetteInterface.Enabled = false;
-            }
-
             FirmwareFile firmware = FirmwareFile.SelectAndExtractFile();
 
             if (firmware == null)
@@ -748,6 +757,11 @@ namespace GARTATEC.View.ServiceView
                 TopMost = true,
                 StartPosition = FormStartPosition.CenterParent
             };
+
+            if (_onlinePipetteInterface != null)
+            {
+                _onlinePipetteInterface.Enabled = false;
+            }
 
             _offlinePipetteInterface = new InterfaceRS232(new PortInformationRS232(SelectedComPort.PortName), firmware.FirmwareId);
             CommandFirmwareUpgrade command = new CommandFirmwareUpgrade(HardwareCommand.CommandType.WriteInternalRom, firmware.InternalRomFileName, command1 =>
@@ -805,11 +819,6 @@ namespace GARTATEC.View.ServiceView
                     return;
                 }
 
-                if (_onlinePipetteInterface != null)
-                {
-                    _onlinePipetteInterface.Enabled = false;
-                }
-
                 FirmwareFile firmware = FirmwareFile.SelectAndExtractFile();
 
                 if (firmware == null)
@@ -844,6 +853,11 @@ namespace GARTATEC.View.ServiceView
                             return;
                     }
                 }
+                if (_onlinePipetteInterface != null)
+                {
+                    _onlinePipetteInterface.Enabled = false;
+                }
+
                 _offlinePipetteInterface = new InterfaceRS232(new PortInformationRS232(SelectedComPort.PortName), firmware.FirmwareId);
                 FirmwareUpdateCommand = new CommandFirmwareUpgrade(HardwareCommand.CommandType.WriteInternalRom, firmware.InternalRomFileName, 
                     command1 =>
@@ -907,8 +921,8 @@ namespace GARTATEC.View.ServiceView
             MainProgressStatusText = mainProgress;
 
             // The online interface on the same port was disabled when the update started, so both
-            // ends keep the port exclusive. It is enabled again only here, after the offline
-            // interface is gone.
+            // ends keep the port exclusive. It is enabled again here, after the offline interface
+            // is gone, and on Cancel or a failed bootloader or transparent-mode entry.
             if (_onlinePipetteInterface != null)
             {
                 _onlinePipetteInterface.Enabled = true;
@@ -1165,9 +1179,8 @@ namespace GARTATEC.View.ServiceView
             };
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                // File.Copy without overwrite throws if the target exists. The dialog's own
-                // overwrite prompt does not change that.
-                System.IO.File.Copy(ApplicationController.DatabaseFullFilename, dlg.FileName);
+                // An existing target is replaced, after the dialog's own overwrite prompt.
+                System.IO.File.Copy(ApplicationController.DatabaseFullFilename, dlg.FileName, true);
             }
         }
 
