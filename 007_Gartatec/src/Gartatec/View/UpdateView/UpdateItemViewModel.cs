@@ -141,6 +141,9 @@ namespace GARTATEC.View.UpdateView
 
             // UpdateProgress already sets the working flag to true; the synchronous send below
             // sets it again on the GUI thread before the check starts.
+            // The label, cleared when no update was found or after a download, is set again, so
+            // that an update this check finds can be downloaded.
+            DownloadButtonText = LanguageManager?[LANGUAGE.TEXT.TEXT_Download] ?? string.Empty;
             UpdateProgress(LanguageManager[LANGUAGE.TEXT.TEXT_SearchingForUpdates], false, true);
             Context.GuiSyncContext.Send(state => IsUpdateProgressWorking = true, null);
             UpdateManager.CheckForUpdate();
