@@ -110,6 +110,8 @@ namespace HardwareInterface.HelperClasses
     public unsafe void InitCurrentPixel()
     {
       LockBitmap();
+      _xLocation = 0;
+      _yLocation = 0;
       _pCurrentPixel = (PixelData*)_pBase;
     }
 
@@ -121,21 +123,20 @@ namespace HardwareInterface.HelperClasses
     {
       var res = _pCurrentPixel;
 
+      if (_yLocation == _size.Y)
+      {
+        UnlockBitmap();
+        return null;
+      }
+
+      _xLocation++;
+      _pCurrentPixel++;
       if (_xLocation == _size.X)
       {
         _xLocation = 0;
         _yLocation++;
-        if (_yLocation == _size.Y)
-        {
-          UnlockBitmap();
-          return null;
-        }
-        _pCurrentPixel = this[0, _yLocation];
-      }
-      else
-      {
-        _xLocation++;
-        _pCurrentPixel++;
+        if (_yLocation < _size.Y)
+          _pCurrentPixel = this[0, _yLocation];
       }
 
       return res;
