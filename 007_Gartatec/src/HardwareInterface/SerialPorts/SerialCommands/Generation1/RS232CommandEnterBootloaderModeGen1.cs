@@ -120,6 +120,10 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                 {
                     OnCompleted(new RS232CommandCompletedEventArgs(null));
                 }
+                else
+                {
+                    throw new FirmwareUpgradeException("Error 2: Wrong answer to command 'U'");
+                }
             }
             catch (CommandCanceledException)
             {
