@@ -58,8 +58,8 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                     c = (char)SerialPort.ReadByte();
                     sb.Append(c);
                 }
-                // A mismatched banner is not treated as an exception here; the 'T' step is
-                // skipped.
+                // A mismatched banner is not thrown here; the 'T' step is skipped and a failure
+                // is reported below.
                 if (sb.ToString().IndexOf("VIAFLO96\r\n", StringComparison.Ordinal) == 0)
                     startConfig = true;
 
@@ -107,6 +107,14 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                     {
                         OnCompleted(new RS232CommandCompletedEventArgs(null));
                     }
+                    else
+                    {
+                        OnFailed(new RS232ExceptionEventArgs(new Exception("Unexpected reply to transparent mode request.")));
+                    }
+                }
+                else
+                {
+                    OnFailed(new RS232ExceptionEventArgs(new Exception("Unexpected device banner.")));
                 }
             }
             catch (CommandCanceledException)
