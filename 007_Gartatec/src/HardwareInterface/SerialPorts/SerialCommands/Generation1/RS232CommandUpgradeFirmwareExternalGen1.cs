@@ -160,7 +160,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                     }
                     System.Threading.Thread.Sleep(50);
 
-                    char answer = (char)SerialPort.ReadByte();
+                    char answer = error ? '\0' : (char)SerialPort.ReadByte();
 
                     if (!error && answer != 'Z')
                     {
