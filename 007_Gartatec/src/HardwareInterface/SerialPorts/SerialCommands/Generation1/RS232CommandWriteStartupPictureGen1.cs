@@ -219,6 +219,11 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                 _currentPage = 0;
                 WritePageData();
             }
+            else
+            {
+                OnFailed(new RS232ExceptionEventArgs(
+                    new InvalidOperationException("Picture flash page not available on device!")));
+            }
         }
 
         private void WritePageData()
