@@ -126,6 +126,10 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
                 {
                     OnCompleted(new RS232CommandCompletedEventArgs());
                 }
+                else
+                {
+                    throw new FirmwareUpgradeException("Error 2: Wrong answer to command 'U'");
+                }
                 return;
             }
             catch (CommandCanceledException)
