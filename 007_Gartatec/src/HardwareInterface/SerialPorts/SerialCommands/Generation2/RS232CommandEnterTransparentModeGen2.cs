@@ -96,6 +96,14 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
                     {
                         OnCompleted(new RS232CommandCompletedEventArgs());
                     }
+                    else
+                    {
+                        throw new InvalidOperationException("Unexpected reply to transparent mode request.");
+                    }
+                }
+                else
+                {
+                    throw new InvalidOperationException("Connected device is not a base unit.");
                 }
             }
             catch (CommandCanceledException)
