@@ -130,7 +130,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 						else if (cBuffer == '\n') // Ende vom String...
 						{
 							subStr = sbBuffer.ToString();
-							if (subStr.IndexOf(DeviceString) == 0)
+							if (subStr.IndexOf(DeviceString) == 0 && (subStr == DeviceString || DeviceString.Length == 0 || !DeviceStrings.Contains(subStr)))
 							{
 								bDetected = true;
 							}
