@@ -138,13 +138,14 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
                     buffer.Append(responseChar);
                 }
 
-                // Completed is raised only on an exact "UOK\r\n". Any other reply returns without
-                // raising Completed or Failed.
+                // Completed is raised only on an exact "UOK\r\n". Any other reply is reported as
+                // Failed.
                 if (buffer.ToString().IndexOf("UOK\r\n", StringComparison.Ordinal) == 0)
                 {
                     OnCompleted(new RS232CommandCompletedEventArgs(null));
                     return;
                 }
+                throw new FirmwareUpgradeException("Error 2: Wrong answer to command 'U'");
 
 
                 #endregion Check for detection U
