@@ -35,8 +35,8 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
                 var responseChar = '0';
 
                 bool available = false;
-                // If the announcement does not match, "T" is never sent and the method returns
-                // without raising any event.
+                // If the announcement does not match, "T" is never sent and the command is
+                // reported as failed.
                 bool gotVerification = false;
                 #region Wait for detection V
 
@@ -140,9 +140,17 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
                     {
                         OnCompleted(new RS232CommandCompletedEventArgs(null));
                     }
+                    else
+                    {
+                        OnFailed(new RS232ExceptionEventArgs(new Exception("Unexpected response to transparent mode request.")));
+                    }
 
 
                     #endregion Check for detection T
+                }
+                else
+                {
+                    OnFailed(new RS232ExceptionEventArgs(new Exception("Unexpected device announcement.")));
                 }
             }
             catch (CommandCanceledException)
