@@ -34,7 +34,7 @@ namespace UTILS.Logging
             // Rules from NLog.config are loaded first. The file target below is added on top and
             // receives every level from every logger name ("*").
             _configuration = new XmlLoggingConfiguration("NLog.config");
-            _logfile = new FileTarget("file");
+            _logfile = new FileTarget("file") { FileName = LogfileName };
             _configuration.AddRuleForAllLevels(this._logfile, "*");
 
             // GetCurrentClassLogger names the logger after this class, so every message shares one
