@@ -24,6 +24,7 @@ namespace UTILS
             catch (Exception err)
             {
                 MessageBox.Show(err.Message, "Error");
+                return "";
             }
             // This returns the name of the root element, such as "Config" for a file whose
             // outermost tag is Config.
@@ -65,7 +66,7 @@ namespace UTILS
                 // Elements with no attributes at all are skipped.
                 if (node.Attributes.Count != 0)
                 {
-                    if (node.Attributes[NodeAttribute].InnerText == AttributeValue)
+                    if (node.Attributes[NodeAttribute] != null && node.Attributes[NodeAttribute].InnerText == AttributeValue)
                     {
                         // Only direct children are searched, not deeper descendants.
                         foreach (XmlNode child_node in node.ChildNodes)
@@ -74,7 +75,7 @@ namespace UTILS
                             {
                                 if (child_node.Attributes.Count != 0)
                                 {
-                                    if (child_node.Attributes[ChildNodeAttribute].InnerText == ChildNodeAttributeValue)
+                                    if (child_node.Attributes[ChildNodeAttribute] != null && child_node.Attributes[ChildNodeAttribute].InnerText == ChildNodeAttributeValue)
                                     {
                                         // InnerXml returns the child's content as markup. Nested
                                         // elements come back as tags, and special characters stay
