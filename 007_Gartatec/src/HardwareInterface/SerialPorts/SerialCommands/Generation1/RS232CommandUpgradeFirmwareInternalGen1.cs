@@ -174,8 +174,8 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
 
 
             // Sync needs exactly the 4 bytes "T\r\n?" in reply to "T". Otherwise it sends 0x44 and
-            // nine "q" and tries again, throwing after 21 failures. A failed erase after a good
-            // sync leaves ret false and repeats the loop.
+            // nine "q" and tries again. Failed syncs and failed erases count together; the 21st
+            // failure throws.
             while (!ret)
             {
                 SerialPort.DiscardInBuffer();
@@ -230,6 +230,11 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                 if (bootloader)
                 {
                     ret = EraseInternalFlash();
+                    if (!ret && ++cntToStatusBufchars > 20)
+                    {
+                        System.Console.WriteLine("Int. flash erase not possible!");
+                        throw new Exceptions.FirmwareUpgradeException("Int. flash erase not possible!");
+                    }
                 }
             }
 
