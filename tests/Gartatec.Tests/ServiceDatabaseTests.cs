@@ -64,6 +64,13 @@ namespace Gartatec.Tests
             }
         }
 
+        [Fact]
+        public void AReIndexOfADatabaseWithoutProgramsSucceeds()
+        {
+            using (var program = new RunningProgram())
+                Assert.True(new GartatecDatabaseManager(program.Database).ReindexingDatabase());
+        }
+
         // Runs the command of the service screen while the next dialog is answered with the button (and file name).
         static void Run(RunningProgram program, Command command, string button, string fileName = null)
         {
@@ -83,7 +90,11 @@ namespace Gartatec.Tests
                 var db = (GartatecDatabaseManager)program.Controller.DatabaseManager;
                 var saved = program.OnUi(() => Save(db, "Serial dilution", "Mix plate"));
 
+                // The file is there already: the export replaces it once the user agrees.
+                File.WriteAllText(exported, "an older file");
+                var replace = RunningProgram.Answer("OK");
                 Run(program, service.ExportButtonCommand, "Save", exported);
+                Assert.True(replace.Wait(30000));
                 program.OnUi(() => saved.ToList().ForEach(db.Delete));
                 Run(program, service.LoadDatabaseButtonCommand, "Open", exported);
                 Assert.Equal(new[] { "Filename " + exported, "Version 5.7.0.0" }, service.DatabaseProperties.Select(p => p.Name + " " + p.Value));
@@ -136,9 +147,9 @@ namespace Gartatec.Tests
             }
         }
 
-        // A PIPETTE-III (type 10) firmware 5.1 in the program's folder.
-        static string Firmware(RunningProgram program) =>
-            program.Firmware("5.1", 10, "InternalRom", ":10000000000102030405060708090A0B0C0D0E0F78\n:00000001FF\n");
+        // A PIPETTE-III (type 10), or another type's, firmware 5.1 in the program's folder.
+        static string Firmware(RunningProgram program, int type = 10) =>
+            program.Firmware("5.1", type, "InternalRom", ":10000000000102030405060708090A0B0C0D0E0F78\n:00000001FF\n");
 
         [Fact]
         public void BatchProgrammingFlashesEveryTickedPipette()
@@ -198,6 +209,30 @@ namespace Gartatec.Tests
                     Thread.Sleep(200);
                 Assert.Equal(done, service.MainProgressStatusText);
                 Assert.True(service.PipettorCommand.CanExecute(null));
+            }
+        }
+
+        [Fact]
+        public void AnAssistFirmwareIsNotFlashedOntoAnAssistPlus()
+        {
+            using (var pipette = new StandInPipette(9))
+            using (var program = new RunningProgram())
+            {
+                program.Start();
+                var firmware = Firmware(program, 7);
+                var service = program.OnUi(() =>
+                {
+                    var screen = new ServiceViewModel(program.Controller);
+                    screen.Activate();
+                    screen.SelectedComPort = screen.ComPorts.Single(p => p.PortName == pipette.PortName);
+                    return screen;
+                });
+                var error = RunningProgram.Answer("OK");
+                Run(program, service.FwAssist, "Open", firmware);
+
+                // The bootloader announces ASSIST_PLUS: the upgrade stops with the error message.
+                Assert.True(error.Wait(60000));
+                Assert.Equal("An error occurred during the firmware update.", program.OnUi(() => service.MainProgressStatusText));
             }
         }
     }

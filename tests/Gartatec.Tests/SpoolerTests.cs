@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Threading;
 using TorteNor.Spooler;
@@ -11,10 +12,13 @@ namespace Gartatec.Tests
         class RecordingSpooler : Spooler<int>
         {
             public readonly List<string> Log = new List<string>();
+            public int Failing = -1;
             int _running;
 
             protected override void ProcessItem(int item)
             {
+                if (item == Failing)
+                    throw new InvalidOperationException("item " + item + " failed");
                 OnProcessItemStarting(new SpoolerEventArgs<int>(item));
                 lock (Log)
                 {
@@ -45,6 +49,20 @@ namespace Gartatec.Tests
             Assert.Equal(new[] { "start 1", "run 1", "done 1", "start 2", "run 2", "done 2", "start 3", "run 3", "done 3" }, spooler.Log);
             Assert.Equal(new List<State> { State.Busy, State.Idle }, states);
             Assert.Equal(0, spooler.Count);
+        }
+
+        [Fact]
+        public void AnItemThatThrowsDoesNotHoldUpTheNextOne()
+        {
+            var spooler = new RecordingSpooler { Failing = 1 };
+            var done = new ManualResetEventSlim();
+            spooler.ProcessItemCompleted += (s, e) => done.Set();
+
+            spooler.Add(1);
+            spooler.Add(2);
+
+            Assert.True(done.Wait(5000), "the item after the failing one did not run");
+            Assert.Equal(new[] { "run 2" }, spooler.Log);
         }
     }
 }
