@@ -4,7 +4,7 @@
 # --update-server (first) also serves stubs/update-server, the stand-in download server, on 127.0.0.1:8090.
 set -eu
 cd "$(dirname "$0")"
-exe=$PWD/007_Gartatec/bin/Debug/net48/Gartatec.exe
+exe=$PWD/Gartatec/bin/Debug/net48/Gartatec.exe
 [ -f "$exe" ] || dotnet build Gartatec.sln -nologo -v q -clp:ErrorsOnly
 server=
 if [ "${1:-}" = "--update-server" ]; then
