@@ -123,7 +123,7 @@ namespace Gartatec.Tests
             using (var program = new ProgramWithPipette(firmwareId))
             {
                 program.UpgradeFirmware(firmwareId, "InternalRom", ":10000000000102030405060708090A0B0C0D0E0F78\n:00000001FF\n",
-                    program.OnUi(() => program.Controller.LanguageManager[132]));
+                    program.OnUi(() => program.Controller.LanguageManager[TEXT.TEXT_TheFirmwareUpdateCompletedSuccessfully]));
             }
         }
 
@@ -138,7 +138,7 @@ namespace Gartatec.Tests
                 // A generation-1 image: "@" address lines and lines of hex bytes, at least 2000 lines, ended by "q".
                 var image = "@4000\n" + string.Concat(Enumerable.Range(0, 2000).Select(i =>
                     string.Join(" ", Enumerable.Range(i * 16, 16).Select(n => (n * 7 % 256).ToString("X2"))) + "\n")) + "q\n";
-                program.UpgradeFirmware(1, "InternalRom", image, program.OnUi(() => program.Controller.LanguageManager[132]));
+                program.UpgradeFirmware(1, "InternalRom", image, program.OnUi(() => program.Controller.LanguageManager[TEXT.TEXT_TheFirmwareUpdateCompletedSuccessfully]));
             }
         }
 

@@ -217,7 +217,7 @@ namespace GARTATEC.HelperClasses
 
         private bool ConfirmDelete(IEnumerable<CustomProgram> customPrograms)
         {
-            string question = _context.LanguageManager[171];
+            string question = _context.LanguageManager[LANGUAGE.TEXT.TEXT_RemoveTheFollowingCustomProgram];
             question += Environment.NewLine + Environment.NewLine;
             foreach (CustomProgram customProgram in customPrograms)
             {

@@ -27,7 +27,7 @@ namespace GARTATEC.View.LibraryView
 
         public override void SetLanguage()
         {
-            this.TabEditLibraryCommand.Text = this.LanguageManager[79];
+            this.TabEditLibraryCommand.Text = this.LanguageManager[LANGUAGE.TEXT.TEXT_EditCustomProgram];
         }
 
         #endregion

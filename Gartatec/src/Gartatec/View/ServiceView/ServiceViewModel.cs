@@ -295,11 +295,11 @@ namespace GARTATEC.View.ServiceView
                     default:
                         return;
                     case FirmwareFile.ErrorStatus.NoFirmwareFile:
-                        Context.Show(LanguageManager[98],
+                        Context.Show(LanguageManager[LANGUAGE.TEXT.TEXT_TheSelectedFileIsNotAFirmwareFile],
                                    ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     case FirmwareFile.ErrorStatus.FirmwareCorrupt:
-                        Context.Show(LanguageManager[100],
+                        Context.Show(LanguageManager[LANGUAGE.TEXT.TEXT_TheFirmwareFileIsCorrupted],
                     ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     case FirmwareFile.ErrorStatus.UserAbort:
@@ -380,10 +380,10 @@ namespace GARTATEC.View.ServiceView
                     default:
                         return;
                     case FirmwareFile.ErrorStatus.NoFirmwareFile:
-                        Context.Show(LanguageManager[98], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        Context.Show(LanguageManager[LANGUAGE.TEXT.TEXT_TheSelectedFileIsNotAFirmwareFile], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     case FirmwareFile.ErrorStatus.FirmwareCorrupt:
-                        Context.Show(LanguageManager[100], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        Context.Show(LanguageManager[LANGUAGE.TEXT.TEXT_TheFirmwareFileIsCorrupted], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     case FirmwareFile.ErrorStatus.UserAbort:
                         return;
@@ -399,7 +399,7 @@ namespace GARTATEC.View.ServiceView
             // path, because the bootloader command's callback refers to it.
             _offlinePipetteInterface = new InterfaceRS232(new PortInformationRS232(SelectedComPort.PortName), firmware.FirmwareId);
 
-            MessageBoxEx dialog = new MessageBoxEx(Context.LanguageManager[147], Context.LanguageManager[24],
+            MessageBoxEx dialog = new MessageBoxEx(Context.LanguageManager[LANGUAGE.TEXT.TEXT_SwitchTheVIAFLO96384OffAndOnAgain], Context.LanguageManager[LANGUAGE.TEXT.TEXT_Cancel],
                 DialogResult.Cancel, SystemIcons.Information, null)
             {
                 TopMost = true,
@@ -507,10 +507,10 @@ namespace GARTATEC.View.ServiceView
                     default:
                         return;
                     case FirmwareFile.ErrorStatus.NoFirmwareFile:
-                        Context.Show(LanguageManager[98], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        Context.Show(LanguageManager[LANGUAGE.TEXT.TEXT_TheSelectedFileIsNotAFirmwareFile], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     case FirmwareFile.ErrorStatus.FirmwareCorrupt:
-                        Context.Show(LanguageManager[100], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        Context.Show(LanguageManager[LANGUAGE.TEXT.TEXT_TheFirmwareFileIsCorrupted], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     case FirmwareFile.ErrorStatus.UserAbort:
                         return;
@@ -534,7 +534,7 @@ namespace GARTATEC.View.ServiceView
 
             _offlinePipetteInterface = new InterfaceRS232(new PortInformationRS232(SelectedComPort.PortName), firmware.FirmwareId);
 
-            MessageBoxEx dialog = new MessageBoxEx(Context.LanguageManager[147], Context.LanguageManager[24],
+            MessageBoxEx dialog = new MessageBoxEx(Context.LanguageManager[LANGUAGE.TEXT.TEXT_SwitchTheVIAFLO96384OffAndOnAgain], Context.LanguageManager[LANGUAGE.TEXT.TEXT_Cancel],
                  DialogResult.Cancel, SystemIcons.Information, null)
             {
                 TopMost = true,
@@ -629,10 +629,10 @@ namespace GARTATEC.View.ServiceView
                     default:
                         return;
                     case FirmwareFile.ErrorStatus.NoFirmwareFile:
-                        Context.Show(LanguageManager[98], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        Context.Show(LanguageManager[LANGUAGE.TEXT.TEXT_TheSelectedFileIsNotAFirmwareFile], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     case FirmwareFile.ErrorStatus.FirmwareCorrupt:
-                        Context.Show(LanguageManager[100], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        Context.Show(LanguageManager[LANGUAGE.TEXT.TEXT_TheFirmwareFileIsCorrupted], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     case FirmwareFile.ErrorStatus.UserAbort:
                         return;
@@ -641,7 +641,7 @@ namespace GARTATEC.View.ServiceView
 
             // The Assist dialog stays open while the device is detected. The progress handler
             // closes it on the detection marker, or the completion handler closes it at the end.
-            MessageBoxEx dialog = new MessageBoxEx(Context.LanguageManager[254], Context.LanguageManager[24],
+            MessageBoxEx dialog = new MessageBoxEx(Context.LanguageManager[LANGUAGE.TEXT.TEXT_SwitchTheVIAFLOASSISTOffAndOnAgain], Context.LanguageManager[LANGUAGE.TEXT.TEXT_Cancel],
                 DialogResult.Cancel, SystemIcons.Information, null)
             {
                 TopMost = true,
@@ -741,17 +741,17 @@ namespace GARTATEC.View.ServiceView
                     default:
                         return;
                     case FirmwareFile.ErrorStatus.NoFirmwareFile:
-                        Context.Show(LanguageManager[98], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        Context.Show(LanguageManager[LANGUAGE.TEXT.TEXT_TheSelectedFileIsNotAFirmwareFile], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     case FirmwareFile.ErrorStatus.FirmwareCorrupt:
-                        Context.Show(LanguageManager[100], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        Context.Show(LanguageManager[LANGUAGE.TEXT.TEXT_TheFirmwareFileIsCorrupted], ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     case FirmwareFile.ErrorStatus.UserAbort:
                         return;
                 }
             }
 
-            MessageBoxEx dialog = new MessageBoxEx(Context.LanguageManager[254], Context.LanguageManager[24],
+            MessageBoxEx dialog = new MessageBoxEx(Context.LanguageManager[LANGUAGE.TEXT.TEXT_SwitchTheVIAFLOASSISTOffAndOnAgain], Context.LanguageManager[LANGUAGE.TEXT.TEXT_Cancel],
                 DialogResult.Cancel, SystemIcons.Information, null)
             {
                 TopMost = true,
@@ -837,12 +837,12 @@ namespace GARTATEC.View.ServiceView
                     switch (fwError)
                     {
                         case FirmwareFile.ErrorStatus.NoFirmwareFile:
-                            String logmsg = LanguageManager[98];
+                            String logmsg = LanguageManager[LANGUAGE.TEXT.TEXT_TheSelectedFileIsNotAFirmwareFile];
                             Logger.Instance().Write(LogLevel.Warning, logmsg);
                             Context.Show(logmsg, ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return;
                         case FirmwareFile.ErrorStatus.FirmwareCorrupt:
-                            String logmsg2 = LanguageManager[100];
+                            String logmsg2 = LanguageManager[LANGUAGE.TEXT.TEXT_TheFirmwareFileIsCorrupted];
                             Logger.Instance().Write(LogLevel.Warning, logmsg2);
                             Context.Show(logmsg2, ApplicationController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return;

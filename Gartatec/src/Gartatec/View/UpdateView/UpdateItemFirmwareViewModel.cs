@@ -61,7 +61,7 @@ namespace GARTATEC.View.UpdateView
         {
             base.OnDownloadError(sender, e);
 
-            UpdateProgress(String.Format(LanguageManager[156], ApplicationController.ApplicationName), false, false);
+            UpdateProgress(String.Format(LanguageManager[LANGUAGE.TEXT.TEXT_AnErrorOccurredDuringTheDownloadPleaseTryAgain], ApplicationController.ApplicationName), false, false);
         }
     }
 }

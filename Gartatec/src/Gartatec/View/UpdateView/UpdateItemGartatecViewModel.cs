@@ -47,9 +47,9 @@ namespace GARTATEC.View.UpdateView
 
             // Answering No keeps the downloaded update uninstalled and leaves the entry showing
             // the server version.
-            if (Context.Show(String.Format(LanguageManager[157], ApplicationController.ApplicationName), ApplicationController.ApplicationName,
+            if (Context.Show(String.Format(LanguageManager[LANGUAGE.TEXT.TEXT_InstallingTheNewVersionWillClose0Continue], ApplicationController.ApplicationName), ApplicationController.ApplicationName,
                     MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.No) return;
-            UpdateProgress(String.Format(LanguageManager[155], ApplicationController.ApplicationName), false, true);
+            UpdateProgress(String.Format(LanguageManager[LANGUAGE.TEXT.TEXT_InstallingNewVersion0WillBeClosed], ApplicationController.ApplicationName), false, true);
             ((GartatecUpdateManager) UpdateManager).Install();
         }
 
@@ -57,7 +57,7 @@ namespace GARTATEC.View.UpdateView
         {
             base.OnDownloadError(sender, e);
 
-            UpdateProgress(String.Format(LanguageManager[156], ApplicationController.ApplicationName), false, false);
+            UpdateProgress(String.Format(LanguageManager[LANGUAGE.TEXT.TEXT_AnErrorOccurredDuringTheDownloadPleaseTryAgain], ApplicationController.ApplicationName), false, false);
         }
     }
 }

@@ -243,7 +243,7 @@ namespace GARTATEC.View.UpdateView
             // Marked as working before the download starts, so StartUpdate returns early while the
             // download runs.
             IsUpdateProgressWorking = true;
-            UpdateProgress(LanguageManager[154], false, true);
+            UpdateProgress(LanguageManager[LANGUAGE.TEXT.TEXT_DownloadingNewVersionPleaseWait], false, true);
             UpdateManager.Download();
         }
 

@@ -205,9 +205,9 @@ namespace GARTATEC.View.Navigation.Pipettor
         public override void SetLanguage()
         {
             base.SetLanguage();
-            ToolTipTextDisconnect = LanguageManager[49];
-            ToolTipTextRemove = LanguageManager[59];
-            ToolTipTextShowMenu = LanguageManager[64];
+            ToolTipTextDisconnect = LanguageManager[LANGUAGE.TEXT.TEXT_DisconnectDevice];
+            ToolTipTextRemove = LanguageManager[LANGUAGE.TEXT.TEXT_RemoveFromDatabase];
+            ToolTipTextShowMenu = LanguageManager[LANGUAGE.TEXT.TEXT_DisplayDeviceMenus];
         }
 
         #region IsBusy
@@ -359,7 +359,7 @@ namespace GARTATEC.View.Navigation.Pipettor
                 NavigationControl.Parent.Controls.Remove(NavigationControl);
             }
 
-            MainViewModel.StatusText = string.Format(Context.LanguageManager[170], Pipettor.Owner);
+            MainViewModel.StatusText = string.Format(Context.LanguageManager[LANGUAGE.TEXT.TEXT_Device0Removed], Pipettor.Owner);
         }
 
         /// <summary>
@@ -390,7 +390,7 @@ namespace GARTATEC.View.Navigation.Pipettor
                 return;
             }
 
-            if (Context.Show(string.Format(LanguageManager[148], Pipettor.Owner, ApplicationController.ApplicationName), ApplicationController.ApplicationName, MessageBoxButtons.YesNo,
+            if (Context.Show(string.Format(LanguageManager[LANGUAGE.TEXT.TEXT_RemoveDevice0FromThe1Database], Pipettor.Owner, ApplicationController.ApplicationName), ApplicationController.ApplicationName, MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question) == DialogResult.No)
             {
                 return;
@@ -432,7 +432,7 @@ namespace GARTATEC.View.Navigation.Pipettor
                 return;
             }
 
-            if (Context.Show(LanguageManager[67], ApplicationController.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (Context.Show(LanguageManager[LANGUAGE.TEXT.TEXT_TheDeviceWillBeDisconnectedContinue], ApplicationController.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
                 return;
             }
@@ -1866,12 +1866,12 @@ namespace GARTATEC.View.Navigation.Pipettor
                     HardwareInterface.Add(command);
                     return;
                 }
-                OnProgressChanged(new ProgressChangedEventArgs(100, LanguageManager[133]));
+                OnProgressChanged(new ProgressChangedEventArgs(100, LanguageManager[LANGUAGE.TEXT.TEXT_TheFirmwareUpdateCompletedNotSuccessfully]));
                 OnFirmwareUpgradeFinished();
                 return;
             }
 
-            OnProgressChanged(new ProgressChangedEventArgs(100, LanguageManager[132]));
+            OnProgressChanged(new ProgressChangedEventArgs(100, LanguageManager[LANGUAGE.TEXT.TEXT_TheFirmwareUpdateCompletedSuccessfully]));
             OnFirmwareUpgradeFinished();
         }
 
@@ -1962,7 +1962,7 @@ namespace GARTATEC.View.Navigation.Pipettor
             {
                 HardwareInterface.Disconnected += OnHardwareInterfaceDisconnected;
                 HardwareInterface.CommandCompleted += OnCommandCompleted;
-                MainViewModel.StatusText = string.Format(Context.LanguageManager[103], Pipettor.Owner, HardwareInterface.Port);
+                MainViewModel.StatusText = string.Format(Context.LanguageManager[LANGUAGE.TEXT.TEXT_Device0ConnectedOnInterface1], Pipettor.Owner, HardwareInterface.Port);
 
                 // Connecting or disconnecting changes the connected state, so the control is moved
                 // again in the list order.
@@ -2034,7 +2034,7 @@ namespace GARTATEC.View.Navigation.Pipettor
             }
             else
             {
-                MainViewModel.StatusText = $"{Context.LanguageManager[105]} '{Pipettor.Owner}'";
+                MainViewModel.StatusText = $"{Context.LanguageManager[LANGUAGE.TEXT.TEXT_DeviceDisconnected]} '{Pipettor.Owner}'";
                 ServiceHistoryLoaded = false;
                 CustomProgramsLoaded = false;
                 MoveFirstUnselected();

@@ -81,12 +81,12 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Mix
         {
             // The unit suffix is added here rather than in the localized text, so every language
             // shows "(µl)" unchanged.
-            VolumeText = String.Format("{0} (µl)", languageManager[54]);
-            SpeedText = languageManager[70];
-            CyclesText = languageManager[73];
-            StepFineText = languageManager[71];
-            StepCoarseText = languageManager[72];
-            Hint = languageManager[336];
+            VolumeText = String.Format("{0} (µl)", languageManager[LANGUAGE.TEXT.TEXT_Volume]);
+            SpeedText = languageManager[LANGUAGE.TEXT.TEXT_Speed];
+            CyclesText = languageManager[LANGUAGE.TEXT.TEXT_Cycles];
+            StepFineText = languageManager[LANGUAGE.TEXT.TEXT_Fine];
+            StepCoarseText = languageManager[LANGUAGE.TEXT.TEXT_Coarse];
+            Hint = languageManager[LANGUAGE.TEXT.TEXT_MixesWithTheSelectedVolumeWithoutBlowoutStepFinishesWithTheSameVolumeInTipAsWhenItStarted];
         }
 
     }

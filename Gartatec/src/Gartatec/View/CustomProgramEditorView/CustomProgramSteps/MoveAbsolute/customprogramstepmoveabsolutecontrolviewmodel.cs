@@ -140,8 +140,8 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.MoveAbsolute
         /// </summary>
         public override void SetLanguage(LocalizationManager languageManager)
         {
-            CurrentSettingLabelCommand.Text = languageManager[183];
-            ActualPositionLabelCommand.Text = languageManager[192];
+            CurrentSettingLabelCommand.Text = languageManager[LANGUAGE.TEXT.TEXT_CurrentSetting];
+            ActualPositionLabelCommand.Text = languageManager[LANGUAGE.TEXT.TEXT_ActualPosition];
 
             // This language must not displayed, when the pipette is the Micropump (NBO)
             if (Step.CustomProgram.PipetteId == BusinessObject.PipetteId.Viaflo96)
@@ -152,7 +152,7 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.MoveAbsolute
             {
                 HeadMovingLabelCommand.Text = String.Empty;
             }
-            Hint = languageManager[227];
+            Hint = languageManager[LANGUAGE.TEXT.TEXT_MovesToTheSelectedPositionXZPosition];
         }
     }
 }

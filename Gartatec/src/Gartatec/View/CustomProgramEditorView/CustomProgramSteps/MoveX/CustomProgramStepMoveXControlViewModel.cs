@@ -117,16 +117,16 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.MoveX
 
         public override void SetLanguage(LocalizationManager languageManager)
         {
-            PositionXText = languageManager[204]; // travel distance
-            PositionXLessZeroText = languageManager[205]; // distance < 0: move to the left
-            PositionXGreaterZeroText = languageManager[206]; // distance > 0: move to the right
-            DefaultValuesText = languageManager[78]; // default values
+            PositionXText = languageManager[LANGUAGE.TEXT.TEXT_TravelDistance]; // travel distance
+            PositionXLessZeroText = languageManager[LANGUAGE.TEXT.TEXT_Distance0MoveToTheLeft]; // distance < 0: move to the left
+            PositionXGreaterZeroText = languageManager[LANGUAGE.TEXT.TEXT_Distance0MoveToTheRight]; // distance > 0: move to the right
+            DefaultValuesText = languageManager[LANGUAGE.TEXT.TEXT_DefaultValues]; // default values
             // One format text serves all three plate labels; only the well count differs.
-            Well24Text = string.Format(languageManager[208], 24); // well plate format
-            Well96Text = string.Format(languageManager[208], 96); // well plate format
-            Well384Text = string.Format(languageManager[208], 384); // well plate format
-            NestText = languageManager[207]; // nest A to nest B
-            Hint = languageManager[228];
+            Well24Text = string.Format(languageManager[LANGUAGE.TEXT.TEXT_0WellPlate], 24); // well plate format
+            Well96Text = string.Format(languageManager[LANGUAGE.TEXT.TEXT_0WellPlate], 96); // well plate format
+            Well384Text = string.Format(languageManager[LANGUAGE.TEXT.TEXT_0WellPlate], 384); // well plate format
+            NestText = languageManager[LANGUAGE.TEXT.TEXT_NestAToNestB]; // nest A to nest B
+            Hint = languageManager[LANGUAGE.TEXT.TEXT_TravelsTheSetDistanceInXdirectionRelativeToTheCurrentPosition];
         }
 
         #endregion

@@ -169,11 +169,11 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.SetZHeight {
         /// entries.
         /// </summary>
         public override void SetLanguage(LocalizationManager languageManager) {
-            this.ResetValueCommand.Text = languageManager[185];
-            this.CurrentSettingLabelCommand.Text = languageManager[183];
-            this.ActualHeightLabelCommand.Text = languageManager[184];
-            this.HeadMovingLabelCommand.Text = languageManager[244];
-            this.Hint = languageManager[225];
+            this.ResetValueCommand.Text = languageManager[LANGUAGE.TEXT.TEXT_ToClearTheZHeightSetValueToAfontColor00000000mmfonta];
+            this.CurrentSettingLabelCommand.Text = languageManager[LANGUAGE.TEXT.TEXT_CurrentSetting];
+            this.ActualHeightLabelCommand.Text = languageManager[LANGUAGE.TEXT.TEXT_ActualHeight];
+            this.HeadMovingLabelCommand.Text = languageManager[LANGUAGE.TEXT.TEXT_HeadMovingEnabled];
+            this.Hint = languageManager[LANGUAGE.TEXT.TEXT_LimitsVerticalMovementToSetZheight];
         }
 
         /// <summary>

@@ -242,13 +242,13 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.TipAlign
     /// </summary>
     public override void SetLanguage(LocalizationManager languageManager)
     {
-      PositionAText = languageManager[187];
+      PositionAText = languageManager[LANGUAGE.TEXT.TEXT_PositionA];
 
-      PositionBText = languageManager[188];
-      ColumnDetentText = languageManager[189];
-      AlignmentStrengthText = languageManager[190];
+      PositionBText = languageManager[LANGUAGE.TEXT.TEXT_PositionB];
+      ColumnDetentText = languageManager[LANGUAGE.TEXT.TEXT_ColumnDetents];
+      AlignmentStrengthText = languageManager[LANGUAGE.TEXT.TEXT_AlignmentStrength];
 
-      Hint = languageManager[226];
+      Hint = languageManager[LANGUAGE.TEXT.TEXT_PositioningAidToAlignThePipettingHeadToA96384WellGridOrToAlignByColumn];
     }
 
   }
