@@ -194,49 +194,49 @@ namespace GARTATEC.HelperClasses
             IsBaseUnit = false;
             switch (type)
             {
-                case 1:
-                    FirmwareId = 1;
+                case (int)FirmwareFileIdTyp.Pipette:
+                    FirmwareId = (int)GetInfoFirmwareIdTyp.Pipette;
                     break;
-                case 2:
-                    FirmwareId = 2;
+                case (int)FirmwareFileIdTyp.V96_CU:
+                    FirmwareId = (int)GetInfoFirmwareIdTyp.V96;
                     break;
-                case 3:
-                    FirmwareId = 2;
+                case (int)FirmwareFileIdTyp.V96_BU:
+                    FirmwareId = (int)GetInfoFirmwareIdTyp.V96;
                     IsBaseUnit = true;
                     break;
-                case 4:
-                    FirmwareId = 4;
+                case (int)FirmwareFileIdTyp.PipetteII:
+                    FirmwareId = (int)GetInfoFirmwareIdTyp.PipetteII;
                     break;
-                case 5:
-                    FirmwareId = 6;
+                case (int)FirmwareFileIdTyp.V96_CUII:
+                    FirmwareId = (int)GetInfoFirmwareIdTyp.V96II;
                     break;
-                case 6:
-                    FirmwareId = 6;
+                case (int)FirmwareFileIdTyp.V96_BUII:
+                    FirmwareId = (int)GetInfoFirmwareIdTyp.V96II;
                     IsBaseUnit = true;
                     break;
-                case 7:
-                    FirmwareId = 5;
+                case (int)FirmwareFileIdTyp.Assist:
+                    FirmwareId = (int)GetInfoFirmwareIdTyp.Assist;
                     break;
-                case 8:
-                    FirmwareId = 8;
+                case (int)FirmwareFileIdTyp.VoyagerII:
+                    FirmwareId = (int)GetInfoFirmwareIdTyp.VoyagerII;
                     break;
-                case 9:
-                    FirmwareId = 9;
+                case (int)FirmwareFileIdTyp.AssistPlus:
+                    FirmwareId = (int)GetInfoFirmwareIdTyp.AssistPlus;
                     break;
-                case 10:
-                    FirmwareId = 10;
+                case (int)FirmwareFileIdTyp.PipetteIII:
+                    FirmwareId = (int)GetInfoFirmwareIdTyp.PipetteIII;
                     break;
-                case 11:
-                    FirmwareId = 11;
+                case (int)FirmwareFileIdTyp.VoyagerIII:
+                    FirmwareId = (int)GetInfoFirmwareIdTyp.VoyagerIII;
                     break;
-                case 12:
-                    FirmwareId = 12;
+                case (int)FirmwareFileIdTyp.Mini96:
+                    FirmwareId = (int)GetInfoFirmwareIdTyp.Mini96;
                     break;
-                case 13:
-                    FirmwareId = 13;
+                case (int)FirmwareFileIdTyp.SingleChannel:
+                    FirmwareId = (int)GetInfoFirmwareIdTyp.SingleChannel;
                     break;
-                case 14:
-                    FirmwareId = 14;
+                case (int)FirmwareFileIdTyp.Intramag:
+                    FirmwareId = (int)GetInfoFirmwareIdTyp.Intramag;
                     break;
             }
         }

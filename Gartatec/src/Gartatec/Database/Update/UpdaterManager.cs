@@ -123,7 +123,7 @@ namespace GARTATEC.Database.Update
             command.Parameters.Add(_targetDatabase.CreateNewParameter("@fldMinor", Version.Minor));
             command.Parameters.Add(_targetDatabase.CreateNewParameter("@fldBuild", Version.Build));
             command.Parameters.Add(_targetDatabase.CreateNewParameter("@fldRevision", Version.Revision));
-            command.Parameters.Add(_targetDatabase.CreateNewParameter("@fldId", 3));
+            command.Parameters.Add(_targetDatabase.CreateNewParameter("@fldId", GartatecDatabaseManager.VersionTableDatabaseId));
             _targetDatabase.ExecuteNonQuery(command);
             Logger.Instance().Write(LogLevel.Debug, $"Write database version to DB ({Version})");
 

@@ -204,7 +204,7 @@ namespace GARTATEC.View.MainView
 
                 if (isSupported(e.PipettorInterface))
                 {
-                    pipetteElement = new PipetteElement(Context, e.PipettorInterface, (e.PipettorInterface as InterfaceRS232).Generation == 3 || e.PipettorInterface.FirmwareId == 14);
+                    pipetteElement = new PipetteElement(Context, e.PipettorInterface, (e.PipettorInterface as InterfaceRS232).Generation == 3 || e.PipettorInterface.FirmwareId == (int)BusinessObject.GetInfoFirmwareIdTyp.Intramag);
                 }
                 else
                 {

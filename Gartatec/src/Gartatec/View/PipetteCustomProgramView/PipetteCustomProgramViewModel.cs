@@ -945,7 +945,7 @@ namespace GARTATEC.View.PipetteCustomProgramView
 
             // The generation is taken from the program being added, not from the pipette. This
             // differs from the copy command, which tests the pipette's generation.
-            if ((int)progToAdd.Generation == 3)
+            if (progToAdd.Generation == CustomProgramGeneration.Generation3)
             {
                 if (progToAdd.IsAssistCustomProgram && progToAdd.AssistVersion == CustomProgramAssistVersion.Standard)
                 {

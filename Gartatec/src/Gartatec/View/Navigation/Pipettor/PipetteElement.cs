@@ -223,13 +223,13 @@ namespace GARTATEC.View.Navigation.Pipettor
         }
 
         /// <summary>
-        /// The lock is released first so the setter accepts the new value. The value comes from the
-        /// interface state cast to 1, or is false when there is no interface.
+        /// The lock is released first so the setter accepts the new value. The value is whether the
+        /// interface's state is Busy, or false when there is no interface.
         /// </summary>
         protected void UnlockBusyState()
         {
             _isBusyStateLocked = false;
-            IsBusy = HardwareInterface != null && HardwareInterface.State == (State)1;
+            IsBusy = HardwareInterface != null && HardwareInterface.State == State.Busy;
         }
 
         public bool IsBusy
@@ -1210,9 +1210,9 @@ namespace GARTATEC.View.Navigation.Pipettor
             if (command.State != Command.CommandState.Success)
             {
                 RS232Exception rs232Exception = command.Exception.InnerException as RS232Exception;
-                // Error code 106 on a picture read is marked handled and produces no dialog. The
-                // images stay unchanged.
-                if (rs232Exception != null && rs232Exception.ErrorCode == 106)
+                // Error code 106 (startup screen not available) on a picture read is marked handled
+                // and produces no dialog. The images stay unchanged.
+                if (rs232Exception != null && rs232Exception.ErrorCode == (int)Command.ResponseTypes.StartupScreenNotAvailable)
                 {
                     command.Exception.Handled = true;
                     return;
@@ -1971,7 +1971,7 @@ namespace GARTATEC.View.Navigation.Pipettor
                 // Model numbers 0x1f and 0x20 are resolved by firmware id and model alone, because
                 // their unique identifier is all zero. Other devices with a nonzero identifier use
                 // it, and the rest fall back to volume and channel data.
-                if (HardwareInterface.ModelNumber == (PipetteModels)0x1f || HardwareInterface.ModelNumber == (PipetteModels)0x20)
+                if (HardwareInterface.ModelNumber == PipetteModels.MODEL_VOYAGER_SC_20 || HardwareInterface.ModelNumber == PipetteModels.MODEL_VOYAGER_SC_125)
                 {
                     // these models have pipette classes, but no device unique identifiers (all zero)
                     Pipettor.Type = Context.DatabaseManager.GetPipettorType(HardwareInterface.FirmwareId, HardwareInterface.ModelNumber);

@@ -62,7 +62,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                 // Error code 104 means an empty slot, and reading goes on with the next slot. When
                 // this happens on slot 20, ReadCustomProgram moves on to slot 21 and the index
                 // never matches the stop value again.
-                if (rs232Exception.ErrorCode == 104) //program empty => next program fetch!
+                if (rs232Exception.ErrorCode == (int)Command.ResponseTypes.ProgramNumberNotInRangeOrNotAvailable) //program empty => next program fetch!
                 {
                     ReadCustomProgram();
                     return;

@@ -103,7 +103,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
             {
                 // Error codes 101 and 104 end the command as completed with no result, which the
                 // program list reader takes as the end of the list.
-                if ((ex.ErrorCode == 101) || (ex.ErrorCode == 104))
+                if ((ex.ErrorCode == (int)Command.ResponseTypes.ValueOutOfRange) || (ex.ErrorCode == (int)Command.ResponseTypes.ProgramNumberNotInRangeOrNotAvailable))
                 {
                     OnCompleted(new RS232CommandCompletedEventArgs());
                     return;

@@ -91,7 +91,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
             RS232Exception ex = e.Exception.InnerException as RS232Exception;
             if (ex != null)
             {
-                if (ex.ErrorCode == 104) //Program not available
+                if (ex.ErrorCode == (int)Command.ResponseTypes.ProgramNumberNotInRangeOrNotAvailable) //Program not available
                 {
                     OnCompleted(new RS232CommandCompletedEventArgs(_result));
                     return;

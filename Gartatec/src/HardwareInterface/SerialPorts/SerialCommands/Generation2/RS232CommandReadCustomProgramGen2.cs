@@ -144,7 +144,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
             {
                 // Codes 101 and 104 complete with a null result instead of failing, which tells
                 // the caller that no program exists at that id.
-                if ((ex.ErrorCode == 101) || (ex.ErrorCode == 104))
+                if ((ex.ErrorCode == (int)Command.ResponseTypes.ValueOutOfRange) || (ex.ErrorCode == (int)Command.ResponseTypes.ProgramNumberNotInRangeOrNotAvailable))
                 {
                     OnCompleted(new RS232CommandCompletedEventArgs());
                     return;

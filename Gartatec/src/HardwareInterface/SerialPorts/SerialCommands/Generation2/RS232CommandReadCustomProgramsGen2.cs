@@ -78,7 +78,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 
 			// Error 104 counts as normal completion rather than failure, so the programs read
 			// before it are still returned.
-			if (exc != null && exc.ErrorCode == 104)	// 104 : Last custom program reached
+			if (exc != null && exc.ErrorCode == (int)Command.ResponseTypes.ProgramNumberNotInRangeOrNotAvailable)	// 104 : Last custom program reached
 			{
 				OnCompleted(new RS232CommandCompletedEventArgs(_result));
 			}

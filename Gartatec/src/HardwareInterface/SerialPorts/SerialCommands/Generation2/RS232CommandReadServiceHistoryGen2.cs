@@ -86,7 +86,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 			if(e.Exception != null)
 			{
 				// invalid service id or no more entrys
-				if((e.Exception.ErrorCode == 101) || (e.Exception.ErrorCode == 103))
+				if((e.Exception.ErrorCode == (int)Command.ResponseTypes.ValueOutOfRange) || (e.Exception.ErrorCode == (int)Command.ResponseTypes.ServiceHistoryEntryNotAvailable))
 				{
 					OnCompleted(new RS232CommandCompletedEventArgs(_serviceHistory));
 					return;

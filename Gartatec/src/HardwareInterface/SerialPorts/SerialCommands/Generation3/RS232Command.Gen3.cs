@@ -211,8 +211,8 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
             {
                 // Errors 101 and 104 mean there is no program at this id; the command completes
                 // with a null result, and the multi-read stops there.
-                if (exception.ErrorCode == 101 ||
-                    exception.ErrorCode == 104)
+                if (exception.ErrorCode == (int)Command.ResponseTypes.ValueOutOfRange ||
+                    exception.ErrorCode == (int)Command.ResponseTypes.ProgramNumberNotInRangeOrNotAvailable)
                 {
                     // No custom program set -> ignore error and give a null program back.
                     OnCompleted(new RS232CommandCompletedEventArgs(null));
@@ -380,8 +380,8 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
             var exception = e.Exception;
             if (exception != null)
             {
-                if (exception.ErrorCode == 101 ||
-                    exception.ErrorCode == 104)
+                if (exception.ErrorCode == (int)Command.ResponseTypes.ValueOutOfRange ||
+                    exception.ErrorCode == (int)Command.ResponseTypes.ProgramNumberNotInRangeOrNotAvailable)
                 {
                     // No custom program set -> ignore error and give a null program back.
                     OnCompleted(new RS232CommandCompletedEventArgs(null));
@@ -492,7 +492,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
             // Here the error code is taken from the inner exception; error 104 ends with the
             // partial result.
             var exception = e.Exception.InnerException as RS232Exception;
-            if (exception != null && exception.ErrorCode == 104)
+            if (exception != null && exception.ErrorCode == (int)Command.ResponseTypes.ProgramNumberNotInRangeOrNotAvailable)
             {
                 // No timer counting.
                 OnCompleted(new RS232CommandCompletedEventArgs(_result));
@@ -583,7 +583,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
             var exception = e.Exception.InnerException as RS232Exception;
             // Error 104 in the inner exception returns the programs read so far instead of
             // failing.
-            if (exception != null && exception.ErrorCode == 104)
+            if (exception != null && exception.ErrorCode == (int)Command.ResponseTypes.ProgramNumberNotInRangeOrNotAvailable)
             {
                 // No timer counting.
                 OnCompleted(new RS232CommandCompletedEventArgs(_result));
@@ -733,8 +733,8 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
             {
                 // Error 101 or 103 is taken as the end of stored entries; everything read so far
                 // is returned as a normal result.
-                if (e.Exception.ErrorCode == 101 ||
-                    e.Exception.ErrorCode == 103)
+                if (e.Exception.ErrorCode == (int)Command.ResponseTypes.ValueOutOfRange ||
+                    e.Exception.ErrorCode == (int)Command.ResponseTypes.ServiceHistoryEntryNotAvailable)
                 {
                     OnCompleted(new RS232CommandCompletedEventArgs(_serviceHistory));
                     return;

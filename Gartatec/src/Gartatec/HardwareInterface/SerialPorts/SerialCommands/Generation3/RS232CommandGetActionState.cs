@@ -21,7 +21,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
 
         override protected void OnFailed(RS232ExceptionEventArgs e)
         {
-            if (e.Exception.ErrorCode == 0x72)
+            if (e.Exception.ErrorCode == (int)Command.ResponseTypes.WrongCommunicationMode)
             {
                 OnCompleted(new RS232CommandCompletedEventArgs(false));
             }
