@@ -41,8 +41,7 @@ namespace GARTATEC.HelperClasses
 
         public override int Add(object value)
         {
-            var cProg = value as CustomProgram;
-            return Add(cProg);
+            return Add(value as CustomProgram);
         }
 
         public int Add(CustomProgram customProgram)

@@ -122,8 +122,8 @@ public class CustomProgramStepAspirate : CustomProgramStepLiquidHandling,
 
         CustomProgramStepVolumeProvider.Validate(this, validationData);
         CustomProgramStepSpeedProvider.Validate(this);
-        CustomProgramStepTrackingProvider.Validate((CustomProgramStep)this, validationData);
-        CustomProgramStepPositionZProvider.Validate((CustomProgramStep)this, validationData);
+        CustomProgramStepTrackingProvider.Validate(this, validationData);
+        CustomProgramStepPositionZProvider.Validate(this, validationData);
 
         // Added before the check, so an aspirate that overfills the tip reports the overload.
         validationData.TotalVolume += Volume;

@@ -10,8 +10,6 @@ public class CustomProgramStepBeep : CustomProgramStep
 
     protected override void ValidateInternal(ValidationData validationData)
     {
-        var customProgram = CustomProgram;
-
         base.ValidateInternal(validationData);
     }
 }

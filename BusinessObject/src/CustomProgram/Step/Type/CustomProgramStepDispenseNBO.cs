@@ -184,8 +184,8 @@ public class CustomProgramStepDispenseNBO : CustomProgramStepLiquidHandling,
 
         CustomProgramStepVolumeProvider.Validate(this, validationData);
         CustomProgramStepSpeedProvider.Validate(this);
-        CustomProgramStepTrackingProvider.Validate((CustomProgramStep)this, validationData);
-        CustomProgramStepPositionZProvider.Validate((CustomProgramStep)this, validationData);
+        CustomProgramStepTrackingProvider.Validate(this, validationData);
+        CustomProgramStepPositionZProvider.Validate(this, validationData);
 
         // Subtracted before the error check so GetError sees the volume still left after this
         // dispense.

@@ -56,8 +56,7 @@ public class CustomProgramStepLoop : CustomProgramStep
             // Another loop between the target and this step would nest in this one.
             for (var i = 0; i < index; i++)
             {
-                var other = CustomProgram.Steps[i] as CustomProgramStepLoop;
-                if (other != null && i + 1 >= LoopToStep)
+                if (CustomProgram.Steps[i] is CustomProgramStepLoop && i + 1 >= LoopToStep)
                 {
                     validationData.AddError(StepErrorType.NestedLoop, this);
                     break;

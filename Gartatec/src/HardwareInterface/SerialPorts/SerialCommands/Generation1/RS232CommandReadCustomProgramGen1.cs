@@ -183,11 +183,10 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
         private CustomProgramStep ParseCustomProgramStepFromResult (string result, ref int index)
         {
             var actionId = ParserMethods.ParseIntValue(result, ref index, 1);
-            var result1 = (ActionId) actionId;
             
             // The volume steps multiplicator is looked up by the program volume, so VolumeType
             // must be set before any step is parsed.
-            return ParserMethods.ParseCustomProgramStep(result, ref index, result1, RS232CommandWriteCustomProgramGen1.VolumeStepsMultiplicatorMap[_customProgram.VolumeType.Volume], _customProgram);
+            return ParserMethods.ParseCustomProgramStep(result, ref index, (ActionId) actionId, RS232CommandWriteCustomProgramGen1.VolumeStepsMultiplicatorMap[_customProgram.VolumeType.Volume], _customProgram);
         }
 
         

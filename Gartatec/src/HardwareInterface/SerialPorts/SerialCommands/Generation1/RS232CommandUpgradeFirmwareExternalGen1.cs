@@ -160,9 +160,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                     }
                     System.Threading.Thread.Sleep(50);
 
-                    char answer = error ? '\0' : (char)SerialPort.ReadByte();
-
-                    if (!error && answer != 'Z')
+                    if (!error && (char)SerialPort.ReadByte() != 'Z')
                     {
                         error = true;
                         StringBuilder bufferSb = new StringBuilder() { Length = 0 };

@@ -132,16 +132,15 @@ namespace GARTATEC.View.Navigation.Pipettor.Generation1.FirmwareManager
             }
             else
             {
-                FirmwareUpgradeStateVision o;
                 if (command.State == Command.CommandState.Success &&
-                    (o = _stateVision) == FirmwareUpgradeStateVision.WaitForSetModel)
+                    _stateVision == FirmwareUpgradeStateVision.WaitForSetModel)
                 {
                     // State is cleared before recovery is queued, so later Connect results go back
                     // to the base handling.
                     _stateVision = FirmwareUpgradeStateVision.None;
                     EnqueueRecoveryCommand();
                 }
-                else if ((o = _stateVision) == FirmwareUpgradeStateVision.WaitForSetModel)
+                else if (_stateVision == FirmwareUpgradeStateVision.WaitForSetModel)
                 {
                     // While waiting for the model to be set, a failed connect is retried only if
                     // the user asks for it; otherwise the upgrade is canceled.

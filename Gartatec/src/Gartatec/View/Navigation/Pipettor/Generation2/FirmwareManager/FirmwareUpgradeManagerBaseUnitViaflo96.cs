@@ -43,7 +43,7 @@ namespace GARTATEC.View.Navigation.Pipettor.Generation2.FirmwareManager
         {
             this._baseUnitRomFilename = filename;
 
-            this.OnProgressChanged(new System.ComponentModel.ProgressChangedEventArgs((int)0, this.LanguageManager[(int)LANGUAGE.MESSAGE.MESSAGE_PLEASE_WAIT_WHILE_CONNECTING_TO_DEVICE]));
+            this.OnProgressChanged(new System.ComponentModel.ProgressChangedEventArgs(0, this.LanguageManager[(int)LANGUAGE.MESSAGE.MESSAGE_PLEASE_WAIT_WHILE_CONNECTING_TO_DEVICE]));
 
             this.EnterBaseUnitBootloader(this.OnEnterBaseUnitBootloaderCompleted);
         }
@@ -73,7 +73,7 @@ namespace GARTATEC.View.Navigation.Pipettor.Generation2.FirmwareManager
         {
             // 1% marks the point where the bootloader has been entered and the download is
             // starting.
-            this.OnProgressChanged(new System.ComponentModel.ProgressChangedEventArgs((int)1, this.LanguageManager[(int)LANGUAGE.TEXT.TEXT_DOWNLOADING_PLEASE_WAIT]));
+            this.OnProgressChanged(new System.ComponentModel.ProgressChangedEventArgs(1, this.LanguageManager[(int)LANGUAGE.TEXT.TEXT_DOWNLOADING_PLEASE_WAIT]));
 
             CommandFirmwareUpgrade command = new CommandFirmwareUpgrade(Command.CommandType.BaseUnitFirmwareUpgrade, this._baseUnitRomFilename, null, true);
 
@@ -115,13 +115,13 @@ namespace GARTATEC.View.Navigation.Pipettor.Generation2.FirmwareManager
         {
             // Both completion paths report 100% before ending, so progress displays always reach
             // the end.
-            this.OnProgressChanged(new System.ComponentModel.ProgressChangedEventArgs((int)100, this.LanguageManager[(int)LANGUAGE.TEXT.TEXT_DOWNLOAD_COMPLETE_PLEASE_RESTART_YOUR_PC_AND_OR_PIPETTE]));
+            this.OnProgressChanged(new System.ComponentModel.ProgressChangedEventArgs(100, this.LanguageManager[(int)LANGUAGE.TEXT.TEXT_DOWNLOAD_COMPLETE_PLEASE_RESTART_YOUR_PC_AND_OR_PIPETTE]));
             this.OnWorkflowCompleted();
         }
 
         protected virtual void OnFirmwareUpgradeCanceled()
         {
-            this.OnProgressChanged(new System.ComponentModel.ProgressChangedEventArgs((int)100, this.LanguageManager[(int)LANGUAGE.TEXT.TEXT_DOWNLOAD_CANCELED]));
+            this.OnProgressChanged(new System.ComponentModel.ProgressChangedEventArgs(100, this.LanguageManager[(int)LANGUAGE.TEXT.TEXT_DOWNLOAD_CANCELED]));
             this.OnWorkflowCompleted();
         }
 
