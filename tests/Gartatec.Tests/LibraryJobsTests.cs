@@ -135,7 +135,3 @@ namespace Gartatec.Tests
         });
     }
 }
-// order 1 16384
-// order 2 12562
-// order 3 19939
-// order 4 15748

@@ -444,7 +444,7 @@ namespace GARTATEC.View.LibraryCustomProgramView
                 // rejected for its generation or declined by the user.
                 _lastImportPath = Path.GetDirectoryName(dialog.FileName);
 
-                // Only generations Four and Five are accepted; any other generation offers to open
+                // Only generations 2 and 3 are accepted; any other generation offers to open
                 // the product web page instead.
                 if (importedProgram.Generation == CustomProgramGeneration.Generation2 || importedProgram.Generation == CustomProgramGeneration.Generation3)
                 {
@@ -551,7 +551,7 @@ namespace GARTATEC.View.LibraryCustomProgramView
                 {
                     copiedProgram.IsAssistCustomProgram = false;
                 }
-                // A VIAFLO96 target receives Generation Five programs downgraded to Four.
+                // A VIAFLO96 target receives generation 3 programs downgraded to generation 2.
                 if (libraryElement.Library.SupportedPipetteId == PipetteId.Viaflo96 && copiedProgram.Generation == CustomProgramGeneration.Generation3)
                 {
                     copiedProgram.Generation = CustomProgramGeneration.Generation2;

@@ -68,8 +68,8 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
             customprogram.Owner = _pipettor;
 
 
-            // This overwrites the generation set in the initializer: generation 3 maps to Ads and
-            // everything else to BravoA.
+            // This overwrites the generation set in the initializer: generation 3 maps to Generation3 and
+            // everything else to Generation2.
             if (_pipettor.Type.Generation == 3)
             {
                 customprogram.Generation = CustomProgramGeneration.Generation3;

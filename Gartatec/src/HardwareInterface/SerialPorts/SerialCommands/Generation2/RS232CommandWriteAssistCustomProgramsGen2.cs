@@ -142,7 +142,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
     }
 
     /// <summary>
-    /// Only the Std assist version has slots; any other version yields 0.
+    /// Only the Standard assist version has slots; any other version yields 0.
     /// </summary>
     private int MaxCustomProgramCount
     {
