@@ -40,7 +40,7 @@ namespace HardwareInterface.SerialPorts
         public InterfaceRS232(PortInformationRS232 port, int firmwareId) : this(port)
         {
             FirmwareId = firmwareId;
-            CommandFactory = RS232CommandFactory.GetCommandFactoryByFirmwareType(Generation);
+            CommandFactory = RS232CommandFactory.GetCommandFactoryByGeneration(Generation);
         }
         
         public InterfaceRS232(PortInformationRS232 port) : base(port)
@@ -175,7 +175,7 @@ namespace HardwareInterface.SerialPorts
                 if(e.Item.State == Command.CommandState.Success)
                 {
                     // A successful connect switches to the factory for the detected generation.
-                    CommandFactory = RS232CommandFactory.GetCommandFactoryByFirmwareType(Generation);
+                    CommandFactory = RS232CommandFactory.GetCommandFactoryByGeneration(Generation);
                 }
                 else
                 {

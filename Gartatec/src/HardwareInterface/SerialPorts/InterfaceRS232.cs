@@ -26,7 +26,7 @@ namespace HardwareInterface.SerialPorts
         {
             // FirmwareId must be set first because Generation is derived from it.
             FirmwareId = firmwareId;
-            CommandFactory = RS232CommandFactory.GetCommandFactoryByFirmwareType(Generation);
+            CommandFactory = RS232CommandFactory.GetCommandFactoryByGeneration(Generation);
         }
 
         public InterfaceRS232(PortInformationRS232 port) : base(port)
@@ -146,7 +146,7 @@ namespace HardwareInterface.SerialPorts
                 // Generation depends on FirmwareId, which a successful Connect is expected to have
                 // set. A failed Connect closes the port, so the next attempt reopens it.
                 if (e.Item.State == Command.CommandState.Success)
-                    CommandFactory = RS232CommandFactory.GetCommandFactoryByFirmwareType(Generation);
+                    CommandFactory = RS232CommandFactory.GetCommandFactoryByGeneration(Generation);
                 else
                     CloseSerialPortSecure();
             }

@@ -24,7 +24,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands
         /// <summary>
         /// The factory marked with RS232CommandFactoryMapping(generation), or the default factory.
         /// </summary>
-        public static RS232CommandFactory GetCommandFactoryByFirmwareType(int generation)
+        public static RS232CommandFactory GetCommandFactoryByGeneration(int generation)
         {
             var factoryType = CommandAssemblyTypes().FirstOrDefault(type => type.GetCustomAttributes(typeof(RS232CommandFactoryMappingAttribute), false)
                 .Cast<RS232CommandFactoryMappingAttribute>().Any(attribute => attribute.Generation == generation));

@@ -136,7 +136,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
             int n;
             var sb = new StringBuilder();
             int errCount = 0;
-            bool onOff = false;
+            bool erased = false;
 
             // Loops until the bootloader answers "T" with exactly 4 bytes and the erase succeeds.
             // The loop throws after more than 20 failed rounds, counting unanswered probes and
@@ -185,22 +185,22 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
 
                 if (btOk)
                 {
-                    onOff = EraseInternalFlash();
-                    if (!onOff && ++errCount > 20)
+                    erased = EraseInternalFlash();
+                    if (!erased && ++errCount > 20)
                     {
                         Console.WriteLine("Int. flash erase not possible!");
                         throw new FirmwareUpgradeException("Int. flash erase not possible!");
                     }
                 }
 
-                if (onOff) break;
+                if (erased) break;
             }
 
             // Mirror of the flash image, used to compute the checksum locally. It holds 48128
             // bytes, indexed from address 0x4000 upward, and is preset to 0xff, the value of
             // erased flash.
             var ck = new int[48128];
-            bool ready = false;
+            bool error = false;
             bool flashOk = false;
             for (int i = 0; i < 48128; i++)
             {
@@ -208,7 +208,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
             }
             errCount = 0;
             // Each pass rereads the file from the beginning and writes all of it again.
-            while ((!ready) && (!flashOk))
+            while ((!error) && (!flashOk))
             {
                 string line;
                 int adr = 0;
@@ -239,28 +239,28 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                     }
                     else
                     {
-                        ready = true;
+                        error = true;
                         Console.WriteLine("Writing flash error...");
                     }
                 }
                 else
                 {
-                    ready = true;
+                    error = true;
                 }
 
                 bool endseen = false;
-                while ((!endseen) && (!ready))
+                while ((!endseen) && (!error))
                 {
                     line = tr.ReadLine();
                     if (line == null)
                     {
-                        ready = true;
+                        error = true;
                     }
                     else
                     {
                         line += " \n";
                     }
-                    if (!ready)
+                    if (!error)
                     {
                         bool wrFlag = false;
                         if (String.Compare(line, 0, "@", 0, 1) == 0)
@@ -302,11 +302,11 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                                 if (j >= 2000)
                                 {
                                     Console.WriteLine("Timeout writing flash.");
-                                    ready = true;
+                                    error = true;
                                     break;
                                 }
                             }
-                            if (!ready)
+                            if (!error)
                             {
                                 n = SerialPort.BytesToRead;
                                 sb.Length = 0;
@@ -332,13 +332,13 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                                 }
                                 else
                                 {
-                                    ready = true;
+                                    error = true;
                                 }
                             }
                         }
                     }
                 }
-                if (!ready)
+                if (!error)
                 {
                     SerialPort.Write(" \n");
                     Thread.Sleep(100);
@@ -375,19 +375,19 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                         cnt++;
                         if (cnt >= 3)
                         {
-                            ready = true;
+                            error = true;
                             break;
                         }
                     }
                 }
                 // After a failed pass, the flash is erased again and the write restarts. Once
-                // errCount reaches 20 the loop ends with ready still true, and the method throws.
-                if (ready)
+                // errCount reaches 20 the loop ends with error still true, and the method throws.
+                if (error)
                 {
                     errCount++;
                     if (errCount < 20)
                     {
-                        ready = !EraseInternalFlash();
+                        error = !EraseInternalFlash();
                         continue;
                     }
                 }
@@ -397,7 +397,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                 }
             }
 
-            if (!ready)
+            if (!error)
             {
                 SerialPort.Write("g");
                 Console.WriteLine("Exit bootloader.\n");

@@ -15,8 +15,8 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
         #region Fields
 
         private readonly CustomProgram _customProgram;
-        private readonly bool _firstProgramId;
-        private readonly bool _lastProgramId;
+        private readonly bool _isFirstEmptyProgram;
+        private readonly bool _isLastEmptyProgram;
 
         #endregion
 
@@ -26,8 +26,8 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
             : base(interfaceSerial, command, commandCompletedHandler)
         {
             _customProgram = ((CommandWriteEmptyCustomProgram) command).CustomProgram;
-            _firstProgramId = ((CommandWriteEmptyCustomProgram) command).FirstEmptyPrg;
-            _lastProgramId = ((CommandWriteEmptyCustomProgram)command).LastEmptyPrg;
+            _isFirstEmptyProgram = ((CommandWriteEmptyCustomProgram) command).FirstEmptyPrg;
+            _isLastEmptyProgram = ((CommandWriteEmptyCustomProgram)command).LastEmptyPrg;
         }
 
         #endregion
@@ -57,7 +57,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
 
                 // Only the first placeholder sends this opening frame; repeating it mid-sequence
                 // would restart the write.
-                if(_firstProgramId)
+                if(_isFirstEmptyProgram)
                 {
                     parameter = string.Empty;
                     parameter += ((char) Controlcodes.StartOfHeader);
@@ -87,7 +87,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
 
                 // Only the last slot sends end of transmission, closing the sequence opened by the
                 // first slot.
-                if (_lastProgramId)
+                if (_isLastEmptyProgram)
                 {
                     parameter = string.Empty;
                     parameter += (char)Controlcodes.EndOfTransmission;

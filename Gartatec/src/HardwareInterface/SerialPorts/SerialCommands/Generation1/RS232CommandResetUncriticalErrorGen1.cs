@@ -24,7 +24,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
         /// <summary>
         /// Ignores the communicator result and always completes the command with a null payload.
         /// </summary>
-        private void OnResetCriticalErrorCompleted(object sender,RS232CommunicatorCompletedEventArgs e )
+        private void OnResetUncriticalErrorCompleted(object sender,RS232CommunicatorCompletedEventArgs e )
         {
             //command completed successfully
             OnCompleted(new RS232CommandCompletedEventArgs(null));
@@ -38,7 +38,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
         {
 
             // Empty payload; the final argument pair allows up to three attempts before giving up.
-            Add(SerialPortCommandType.ResetUncriticalError, string.Empty, OnResetCriticalErrorCompleted, true, sendCountMaximum:3);
+            Add(SerialPortCommandType.ResetUncriticalError, string.Empty, OnResetUncriticalErrorCompleted, true, sendCountMaximum:3);
 
         }
 

@@ -207,13 +207,13 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
         private Boolean VerifyBlockExtFlash(byte[] byteArray, int startPageNumber)
         {
             int i;
-            Boolean doItAgain = false;
+            Boolean allPagesVerified = false;
             int pageNo = startPageNumber;
 
             Boolean error = false;
             int cntAttempts = 0;
 
-            while (!doItAgain && !error)
+            while (!allPagesVerified && !error)
             {
                 byte[] aryCommand = new byte[2];
 
@@ -283,7 +283,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                     // gesamt 16 Seiten...
                     if (pageNo >= startPageNumber + 16)
                     {
-                        doItAgain = true;
+                        allPagesVerified = true;
                     }
                 }
                 else

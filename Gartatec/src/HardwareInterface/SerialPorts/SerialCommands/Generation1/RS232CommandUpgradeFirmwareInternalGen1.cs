@@ -75,7 +75,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
             // reply starting with "FFFFK". Gives up after 21 failed rounds, 500 ms apart.
             Boolean ret = false;
             StringBuilder strBuffer = new StringBuilder();
-            int cntBufChars = 0;
+            int errCount = 0;
 
             while (!ret)
             {
@@ -133,8 +133,8 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                 {
                     System.Console.WriteLine("Error erase internal flash!");
                     System.Threading.Thread.Sleep(500);
-                    cntBufChars++;
-                    if (cntBufChars > 20)
+                    errCount++;
+                    if (errCount > 20)
                     {
                         System.Console.WriteLine("Int. flash erase not possible!");
                         break;
@@ -169,7 +169,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
             int bufferToRead;
 
             StringBuilder strBuffer = new StringBuilder();
-            int cntToStatusBufchars = 0;
+            int errCount = 0;
             Boolean ret = false;
 
 
@@ -216,8 +216,8 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                     }
                     System.Threading.Thread.Sleep(200);
 
-                    cntToStatusBufchars++;
-                    if (cntToStatusBufchars > 20)
+                    errCount++;
+                    if (errCount > 20)
                     {
                         System.Console.WriteLine("Enter bootloader not possible!");
                         throw new Exceptions.FirmwareUpgradeException("Enter bootloader not possible!");
@@ -230,7 +230,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                 if (bootloader)
                 {
                     ret = EraseInternalFlash();
-                    if (!ret && ++cntToStatusBufchars > 20)
+                    if (!ret && ++errCount > 20)
                     {
                         System.Console.WriteLine("Int. flash erase not possible!");
                         throw new Exceptions.FirmwareUpgradeException("Int. flash erase not possible!");
@@ -256,7 +256,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
             }
 
 
-            cntToStatusBufchars = 0;
+            errCount = 0;
             while (!error && !bootfinished)
             {
                 int ramadd = 0;
@@ -479,10 +479,10 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                 if (error)
                 {
                     // eintelliges? pruefendes? forschendes? neuversuchendes erase flash...
-                    cntToStatusBufchars++;
+                    errCount++;
                     // Allows up to 19 re-erases, each followed by a full resend. When they run out
                     // or an erase fails, error stays set and the pass loop ends.
-                    if (cntToStatusBufchars < 20)
+                    if (errCount < 20)
                     {
                         error = !EraseInternalFlash();
                     }

@@ -63,10 +63,9 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                 if (!_isDeleteSupported)
                 {
                     // First placeholder after the real programs; it opens the placeholder
-                    // sequence. The names look swapped relative to the parameters they are passed
-                    // to, but they are passed positionally as written.
-                    var isLastEmptyPrg = _index == _customPrograms.Count + 1;
-                    var isFirstEmptyPrg = _index == MaxCustomProgramCount;
+                    // sequence.
+                    var isFirstEmptyPrg = _index == _customPrograms.Count + 1;
+                    var isLastEmptyPrg = _index == MaxCustomProgramCount;
                     var cmd = new CommandWriteEmptyCustomProgram(
                         new CustomProgram
                                 {
@@ -76,8 +75,8 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
                                     VolumeType = _pipette.Type.VolumeTypes[0],
                                     TipSpacingType = _pipette.Type.TipSpacingType
                                 }, 
-                        isLastEmptyPrg, 
-                        isFirstEmptyPrg,
+                        isFirstEmptyPrg, 
+                        isLastEmptyPrg,
                         null);
                     Add(cmd, OnCommandCompleted);
                 }

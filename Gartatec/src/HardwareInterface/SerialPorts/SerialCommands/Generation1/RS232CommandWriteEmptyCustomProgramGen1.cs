@@ -15,18 +15,18 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
         /// <summary>
         /// Set for the first placeholder slot; it makes this command send the initial step packet.
         /// </summary>
-        private readonly bool _firstProgramId;
+        private readonly bool _isFirstEmptyProgram;
         /// <summary>
         /// Set for the last placeholder slot; only then is the 0x03 end packet sent.
         /// </summary>
-        private readonly bool _lastProgramId;
+        private readonly bool _isLastEmptyProgram;
 
         public RS232CommandWriteEmptyCustomProgramGen1(InterfaceRS232 interfaceSerial, Command command, CommandCompletedHandler commandCompletedHandler = null) : 
             base(interfaceSerial, command, commandCompletedHandler)
         {
             _customProgram = ((CommandWriteEmptyCustomProgram)command).CustomProgram;
-            _firstProgramId = ((CommandWriteEmptyCustomProgram)command).FirstEmptyPrg;
-            _lastProgramId = ((CommandWriteEmptyCustomProgram)command).LastEmptyPrg;
+            _isFirstEmptyProgram = ((CommandWriteEmptyCustomProgram)command).FirstEmptyPrg;
+            _isLastEmptyProgram = ((CommandWriteEmptyCustomProgram)command).LastEmptyPrg;
         }
 
         private void OnWriteCustomProgramCompleted(object sender, System.EventArgs e)
@@ -44,7 +44,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
 
             string parameters;
             // Only the placeholder that starts the sequence sends the fixed step packet.
-            if (_firstProgramId)
+            if (_isFirstEmptyProgram)
             {
                 parameters = string.Empty;
                 parameters += (char)0x01;
@@ -72,7 +72,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation1
             #endregion 
 
             #region write end command
-            if (_lastProgramId)
+            if (_isLastEmptyProgram)
             {
                 parameters = string.Empty;
                 parameters += (char)0x03;

@@ -13,7 +13,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 		{
 		}
 
-		void OnResetCriticalErrorCompleted(object sender, RS232CommunicatorCompletedEventArgs e)
+		void OnResetUncriticalErrorCompleted(object sender, RS232CommunicatorCompletedEventArgs e)
 		{
 			// The reply content is not checked; any completed reply counts as success.
 			OnCompleted(new RS232CommandCompletedEventArgs(null));
@@ -21,7 +21,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
 
 		protected override void ExecuteCommandInternal()
 		{
-			Add(SerialPortCommandType.ResetUncriticalError, string.Empty, OnResetCriticalErrorCompleted, true);
+			Add(SerialPortCommandType.ResetUncriticalError, string.Empty, OnResetUncriticalErrorCompleted, true);
 		}
 	}
 }

@@ -88,7 +88,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
         // Incremented before sending, so the completion callback moves on to the next block.
         _blockNumber++;
 
-        Add(SerialPortCommandType.WriteStartupScreen, parameter, OnReadBlockCompleted, true, 0, 2);
+        Add(SerialPortCommandType.WriteStartupScreen, parameter, OnWriteBlockCompleted, true, 0, 2);
       }
       else
       {
@@ -97,7 +97,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation2
       }
     }
 
-    private void OnReadBlockCompleted(object sender, RS232CommunicatorCompletedEventArgs e)
+    private void OnWriteBlockCompleted(object sender, RS232CommunicatorCompletedEventArgs e)
     {
       WriteBlock();
     }

@@ -813,10 +813,10 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
 
                 // The first two bytes of each block reply hold a big-endian status value; anything
                 // but zero fails the whole picture with that value as the error.
-                int receiveDataLength = (result[offset] * 256) + result[offset + 1];
-                if (receiveDataLength != 0)
+                int errorCode = (result[offset] * 256) + result[offset + 1];
+                if (errorCode != 0)
                 {
-                    OnFailed(new RS232ExceptionEventArgs(new RS232Exception(receiveDataLength)));
+                    OnFailed(new RS232ExceptionEventArgs(new RS232Exception(errorCode)));
                     return;
                 }
 
@@ -1031,14 +1031,14 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
     {
         public RS232CommandResetUncriticalErrorGen3(InterfaceRS232 interfaceSerial, Command command, CommandCompletedHandler commandCompletedHandler = null) : base(interfaceSerial, command, commandCompletedHandler)
         { }
-        private void OnResetCriticalErrorCompleted(object sender, RS232CommunicatorCompletedEventArgs e)
+        private void OnResetUncriticalErrorCompleted(object sender, RS232CommunicatorCompletedEventArgs e)
         {
             OnCompleted(new RS232CommandCompletedEventArgs(null));
         }
 
         protected override void ExecuteCommandInternal()
         {
-            Add(SerialPortCommandType.ResetUncriticalError, string.Empty, OnResetCriticalErrorCompleted);
+            Add(SerialPortCommandType.ResetUncriticalError, string.Empty, OnResetUncriticalErrorCompleted);
         }
     }
     #endregion

@@ -31,9 +31,9 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
             InterfaceSerial.PipettorVersion = new Version(versionMajor, versionMinor, versionRevision);
             InterfaceSerial.ProtocolVersion = new Version(ParserMethods.ParseIntValue(e.Result, 46, 1), ParserMethods.ParseIntValue(e.Result, 47, 1), ParserMethods.ParseIntValue(e.Result, 48, 1));
 
-            var boolMajor = ParserMethods.ParseIntValue(e.Result, 34, 1);
-            var boolMinor = ParserMethods.ParseIntValue(e.Result, 35, 1);
-            InterfaceSerial.PipettorBootloaderVersion = new Version(boolMajor, boolMinor);
+            var bootloaderMajor = ParserMethods.ParseIntValue(e.Result, 34, 1);
+            var bootloaderMinor = ParserMethods.ParseIntValue(e.Result, 35, 1);
+            InterfaceSerial.PipettorBootloaderVersion = new Version(bootloaderMajor, bootloaderMinor);
             // The serial number is 10 characters starting at offset 22. Unlike the owner, it is
             // not trimmed.
             InterfaceSerial.SerialNumber = ParserMethods.ParseStringValue(e.Result, 22, 10);

@@ -82,7 +82,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
                 _blockNumber++;
 
                 // Each block's completion triggers the next, until _blockNumber reaches 8.
-                Add(SerialPortCommandType.WriteStartupScreen, commandStr, OnReadBlockCompleted, true, 0);
+                Add(SerialPortCommandType.WriteStartupScreen, commandStr, OnWriteBlockCompleted, true, 0);
             }
             else
             {
@@ -92,7 +92,7 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
             }
         }
 
-        private void OnReadBlockCompleted(object sender, RS232CommunicatorCompletedEventArgs e)
+        private void OnWriteBlockCompleted(object sender, RS232CommunicatorCompletedEventArgs e)
         {
             WriteBlock();
         }
