@@ -283,13 +283,13 @@ namespace GARTATEC.Config
             // The id is cast to short here, while the other queries pass the enum value as it is.
             comm.Parameters.Add(this._context.DatabaseManager.CreateNewParameter("@fldId", (short)(int)this.Id));
             
-            byte[] tbl = this._context.DatabaseManager.GetDbValue<byte[]>(comm);
+            byte[] advertisingFile = this._context.DatabaseManager.GetDbValue<byte[]>(comm);
             if (File.Exists(this.AdvertisingOfflineUrl))
             {
                 File.Delete(this.AdvertisingOfflineUrl);
             }
 
-            File.WriteAllBytes(this.AdvertisingOfflineUrl, tbl);
+            File.WriteAllBytes(this.AdvertisingOfflineUrl, advertisingFile);
         }
 
         #endregion Methods 

@@ -84,13 +84,13 @@ namespace TorteNor.Spooler
 
 				var item = _pool.Dequeue();
 
-				var backgroundThread = new BackgroundWorker()
+				var worker = new BackgroundWorker()
 				{
 					WorkerSupportsCancellation = true,
 					WorkerReportsProgress = true
 				};
-				backgroundThread.DoWork += OnProcessItem;
-				backgroundThread.RunWorkerAsync(item);
+				worker.DoWork += OnProcessItem;
+				worker.RunWorkerAsync(item);
 			}
 		}
 

@@ -26,16 +26,16 @@ namespace BusinessObject.CustomProgram.Step.Provider
 		/// </summary>
 		public static void Validate(CustomProgramStep step, ValidationData validator)
 		{
-			var assist = (ICustomProgramStepPositionYProvider)step;
-			if (assist.CustomProgram.IsAssistCustomProgram || assist.CustomProgram.PipetteId == PipetteId.Viaflo96)
+			var provider = (ICustomProgramStepPositionYProvider)step;
+			if (provider.CustomProgram.IsAssistCustomProgram || provider.CustomProgram.PipetteId == PipetteId.Viaflo96)
 			{
 				// Checks the cumulative Y across steps against ±28000, not this step's own value.
-				if (validator.TotalPositionY < Min(assist))
+				if (validator.TotalPositionY < Min(provider))
 				{
 					validator.AddError(StepErrorType.YPositionUnderload, step);
 				}
 
-				if (validator.TotalPositionY > Max(assist))
+				if (validator.TotalPositionY > Max(provider))
 				{
 					validator.AddError(StepErrorType.YPositionOverload, step);
 				}

@@ -29,17 +29,17 @@ namespace BusinessObject.CustomProgram.Step.Provider
       ICustomProgramStepTrackingProvider stepTrackingProvider = (ICustomProgramStepTrackingProvider) step;
       // Example: TotalPositionZ 10 with an Aspirate tracking 3 gives 7; a following Dispense
       // tracking 3 brings it back to 10.
-      Decimal num = validator.TotalPositionZ;
+      Decimal totalPositionZ = validator.TotalPositionZ;
       switch (step.ActionId)
       {
         case ActionId.Aspirate:
-          num -= stepTrackingProvider.Tracking;
+          totalPositionZ -= stepTrackingProvider.Tracking;
           break;
         case ActionId.Dispense:
-          num += stepTrackingProvider.Tracking;
+          totalPositionZ += stepTrackingProvider.Tracking;
           break;
       }
-      validator.TotalPositionZ = num;
+      validator.TotalPositionZ = totalPositionZ;
     }
   }
 }

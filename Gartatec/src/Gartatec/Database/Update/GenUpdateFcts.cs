@@ -274,13 +274,13 @@ namespace GARTATEC.Database.Update
       // Reopens the target from its file so its Libraries reflect the current database contents
       // rather than what the passed manager already holds.
       target = new GartatecDatabaseManager(target.Filename, false);
-      var existingCustomPrograms = target.Libraries;      
+      var targetLibraries = target.Libraries;      
       var foundCP= false;
       // Only libraries whose name exists in both databases are considered; source libraries
       // missing from the target are not created.
       foreach (var oneSourceLibrary in source.Libraries)
       {
-        foreach (var oneTargetLibrary in existingCustomPrograms)
+        foreach (var oneTargetLibrary in targetLibraries)
         {
           if (oneTargetLibrary.Name == oneSourceLibrary.Name)
           {            

@@ -283,10 +283,10 @@ namespace GARTATEC.Database.Update
         bool IUpdater.ApplyUpdate(IGartatecDatabaseManager targetDatabase, IGartatecDatabaseManager defaultDatabase)
         {
             // Detect test environment
-            var process = Process.GetCurrentProcess().ProcessName;
+            var processName = Process.GetCurrentProcess().ProcessName;
             // Under a test host no dialog is created, so updateDialog stays null and every use of
             // it is guarded by this same flag.
-            var isTest = process.Contains("testhost") || process.Contains("vstest.console");
+            var isTest = processName.Contains("testhost") || processName.Contains("vstest.console");
 
             UpdateDialog updateDialog = null;
             if (!isTest)
@@ -300,12 +300,12 @@ namespace GARTATEC.Database.Update
             }
 
             // Create a background thread for database update
-            var thread = new BackgroundWorker();
-            thread.DoWork += DoWork;
-            thread.RunWorkerAsync();
+            var worker = new BackgroundWorker();
+            worker.DoWork += DoWork;
+            worker.RunWorkerAsync();
 
             // Wait until update process is complete
-            while (thread.IsBusy)
+            while (worker.IsBusy)
             {
                 // DoWork runs on a background thread. Pumping messages here keeps the dialog
                 // responsive while this method waits for the worker. _success is read only after

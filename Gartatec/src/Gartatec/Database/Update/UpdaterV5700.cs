@@ -24,12 +24,12 @@ namespace GARTATEC.Database.Update
         public bool ApplyUpdate(IGartatecDatabaseManager targetDatabase, IGartatecDatabaseManager defaultDatabase)
         {
             GenUpdateFcts.DeleteTable("tblpipettetype", targetDatabase);
-            bool pipettetype = GenUpdateFcts.CopyOneTableFromDbToAnother("tblpipettetype", targetDatabase, defaultDatabase);
+            bool pipetteTypesCopied = GenUpdateFcts.CopyOneTableFromDbToAnother("tblpipettetype", targetDatabase, defaultDatabase);
 
             GenUpdateFcts.DeleteTable("tblPipettorImages", targetDatabase);
             // The image copy runs even when the type copy failed. The result is true only if both
             // copies succeeded.
-            return pipettetype && GenUpdateFcts.CopyOneTableFromDbToAnother("tblPipettorImages", targetDatabase, defaultDatabase)
+            return pipetteTypesCopied && GenUpdateFcts.CopyOneTableFromDbToAnother("tblPipettorImages", targetDatabase, defaultDatabase)
                 && AddProgramColumnsAndTables(targetDatabase, defaultDatabase);
         }
 

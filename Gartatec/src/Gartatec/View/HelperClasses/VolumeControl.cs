@@ -257,11 +257,11 @@ namespace GARTATEC.View.HelperClasses
             if (value >= MaxValue)
                 return MaxAngle;
             var max = MaxValue - MinValue;
-            var value75 = (value - MinValue) * (100 / max);
+            var percent = (value - MinValue) * (100 / max);
             // The 160-degree sweep is split into 100 percent units of 1.6 degrees. For example,
             // range 0..50 and value 25 gives 50 percent, so -80 + 80 = 0 degrees, pointing
             // straight up.
-            return MinAngle + 1.6 * value75;
+            return MinAngle + 1.6 * percent;
         }
 
         private double CalculateValueOfAngle(double angle)

@@ -152,12 +152,12 @@ namespace GARTATEC.View.LibraryCustomProgramView
             EditCustomProgramCommand.Enabled = SelectedCustomPrograms.Count == 1;
             ImportCommand.Enabled = true;
             ExportCommand.Enabled = SelectedCustomPrograms.Count == 1;
-            var expression = SelectedCustomPrograms.Count > 0;
+            var canConvert = SelectedCustomPrograms.Count > 0;
             foreach (var customProgram in SelectedCustomPrograms)
             {
-                expression &= customProgram.VolumeType.Volume != 5000m;
+                canConvert &= customProgram.VolumeType.Volume != 5000m;
             }
-            ConvertCommand.Enabled = expression;
+            ConvertCommand.Enabled = canConvert;
             // For Mini96 libraries the convert command and the generation and constraint
             // columns are hidden, not just disabled.
             ConvertCommand.Visible = !(LibraryElement.Library.SupportedPipetteId == PipetteId.Mini96);

@@ -531,12 +531,12 @@ namespace GARTATEC.View.MainView
         {
             foreach (GartatecNavigationElement element in Libraries)
             {
-                LibraryElementCustomPrograms enel = element as LibraryElementCustomPrograms;
-                if (enel != null)
+                LibraryElementCustomPrograms libraryElement = element as LibraryElementCustomPrograms;
+                if (libraryElement != null)
                 {
-                    if (enel.Library.SupportedPipetteId == pipetteId)
+                    if (libraryElement.Library.SupportedPipetteId == pipetteId)
                     {
-                        return enel;
+                        return libraryElement;
                     }
                 }
             }
@@ -547,10 +547,10 @@ namespace GARTATEC.View.MainView
         {
             foreach (GartatecNavigationElement element in Libraries)
             {
-                LibraryElementStartupPictures enel = element as LibraryElementStartupPictures;
-                if (enel != null)
+                LibraryElementStartupPictures startupPicturesElement = element as LibraryElementStartupPictures;
+                if (startupPicturesElement != null)
                 {
-                    return enel.Library;
+                    return startupPicturesElement.Library;
                 }
             }
             throw new InvalidOperationException("Startup picture library not found.");

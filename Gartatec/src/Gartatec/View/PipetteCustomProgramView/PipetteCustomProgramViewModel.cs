@@ -449,7 +449,7 @@ namespace GARTATEC.View.PipetteCustomProgramView
                         // loop ends only once ModifyNameConsideringMaximalLength yields a name no
                         // other program in the category uses.
                         currentCustomProgram.Name = CustomProgramCopyNameModifier.ModifyNameConsideringMaximalLength(currentCustomProgram.Name, CustomProgram.MAX_PROGRAM_NAME_LENGTH);
-                    } while (!CheckIfCustomProgramNameExist(currentCustomProgram));
+                    } while (!IsCustomProgramNameUnique(currentCustomProgram));
                     checkpassed = true;
                 }
                 else
@@ -601,7 +601,7 @@ namespace GARTATEC.View.PipetteCustomProgramView
                 // skipped without a message of their own.
                 if (!CheckIfCustomProgramCanBeAdded(program)) break;
 
-                if(CheckIfCustomProgramNameExist(program))
+                if(IsCustomProgramNameUnique(program))
                 {
                     // The library program's steps are loaded from the database before copying, so
                     // the device receives the full program rather than only its header.
@@ -934,12 +934,12 @@ namespace GARTATEC.View.PipetteCustomProgramView
         }
 
         /// <summary>
-        /// Despite the name, this returns true when the name is free and false when a program with
-        /// the same name already exists in the same category. The check applies only to generation
+        /// Returns true when the name is free and false when a program with the same name already
+        /// exists in the same category. The check applies only to generation
         /// 3 programs; for any other generation it always returns true. The comparison is an exact,
         /// case-sensitive string equality.
         /// </summary>
-        private bool CheckIfCustomProgramNameExist(CustomProgram progToAdd)
+        private bool IsCustomProgramNameUnique(CustomProgram progToAdd)
         {
             bool checkPassed = true;
 

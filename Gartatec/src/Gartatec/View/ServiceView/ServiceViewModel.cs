@@ -62,10 +62,10 @@ namespace GARTATEC.View.ServiceView
         {
             // Reindexing runs only for the Gartatec manager. The restart afterwards reloads the
             // application against the reindexed database.
-            GartatecDatabaseManager dhmn = Context.DatabaseManager as GartatecDatabaseManager;
-            if(dhmn != null)
+            GartatecDatabaseManager databaseManager = Context.DatabaseManager as GartatecDatabaseManager;
+            if(databaseManager != null)
             {
-                dhmn.ReindexingDatabase();
+                databaseManager.ReindexingDatabase();
                 System.Windows.Forms.Application.Restart();
             }
         }
@@ -946,9 +946,9 @@ namespace GARTATEC.View.ServiceView
         /// This maps a firmware file type to the device id that accepts it. Types not listed, for
         /// example IntraMag, return false without showing any message.
         /// </summary>
-        internal bool IsFirmwareCompatible(FirmwareFile firmwareFile, FirmwareFileIdTyp internalPipetteId, bool baseUnit = false)
+        internal bool IsFirmwareCompatible(FirmwareFile firmwareFile, FirmwareFileIdTyp firmwareFileType, bool baseUnit = false)
         {
-            switch (internalPipetteId)
+            switch (firmwareFileType)
             {
                 case FirmwareFileIdTyp.AssistPlus:
                     return IsFirmwareCompatible(firmwareFile, PipetteId.AssistPlus, baseUnit);

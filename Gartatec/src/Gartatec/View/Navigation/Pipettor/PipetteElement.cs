@@ -1289,10 +1289,10 @@ namespace GARTATEC.View.Navigation.Pipettor
         /// </summary>
         public void WriteCustomPrograms()
         {
-            // Programs are split into three groups: ASSIST PLUS, ASSIST 2, and pipette-only. Each
+            // Programs are split into three groups: ASSIST, ASSIST PLUS, and pipette-only. Each
             // group is numbered separately, starting at 1.
+            CustomProgramCollection assistCustomPrograms = new CustomProgramCollection(Pipettor);
             CustomProgramCollection assistPlusCustomPrograms = new CustomProgramCollection(Pipettor);
-            CustomProgramCollection assist2CustomPrograms = new CustomProgramCollection(Pipettor);
             CustomProgramCollection pipetteCustomPrograms = new CustomProgramCollection(Pipettor);
 
             foreach (CustomProgram customProgram in Pipettor.CustomPrograms)
@@ -1300,14 +1300,14 @@ namespace GARTATEC.View.Navigation.Pipettor
                 if (customProgram.IsAssistCustomProgram &&
                     customProgram.AssistVersion == CustomProgramAssistVersion.Standard)
                 {
-                    assistPlusCustomPrograms.Add(customProgram);
+                    assistCustomPrograms.Add(customProgram);
                     continue;
                 }
 
                 if (customProgram.IsAssistCustomProgram &&
                     customProgram.AssistVersion == CustomProgramAssistVersion.Plus)
                 {
-                    assist2CustomPrograms.Add(customProgram);
+                    assistPlusCustomPrograms.Add(customProgram);
                     continue;
                 }
 
@@ -1320,13 +1320,13 @@ namespace GARTATEC.View.Navigation.Pipettor
             {
                 pipetteCustomPrograms[i].SortId = i + 1;
             }
+            for (var i = 0; i < assistCustomPrograms.Count; i++)
+            {
+                assistCustomPrograms[i].SortId = i + 1;
+            }
             for (var i = 0; i < assistPlusCustomPrograms.Count; i++)
             {
                 assistPlusCustomPrograms[i].SortId = i + 1;
-            }
-            for (var i = 0; i < assist2CustomPrograms.Count; i++)
-            {
-                assist2CustomPrograms[i].SortId = i + 1;
             }
 
             Command command = new CommandWriteCustomPrograms(pipetteCustomPrograms, Pipettor, OnWriteCustomProgramComplete)
@@ -1335,13 +1335,13 @@ namespace GARTATEC.View.Navigation.Pipettor
             };
             Add(command);
 
-            // The ASSIST PLUS set is written only for multichannel types that are neither Voyager,
+            // The ASSIST set is written only for multichannel types that are neither Voyager,
             // Viaflo96 nor Mini96.
             if (Pipettor.Type.MultiChannel && !Pipettor.Type.Voyager && !Pipettor.IsViaflo96 && !Pipettor.IsMini96)
             {
                 Command commandAssist =
                     new CommandWriteAssistCustomPrograms(
-                        assistPlusCustomPrograms,
+                        assistCustomPrograms,
                         Pipettor,
                         CustomProgramAssistVersion.Standard,
                         OnWriteCustomProgramComplete)
@@ -1351,7 +1351,7 @@ namespace GARTATEC.View.Navigation.Pipettor
                 Add(commandAssist);
             }
 
-            // The ASSIST 2 set is written only for generation 3 multichannel or Voyager types that
+            // The ASSIST PLUS set is written only for generation 3 multichannel or Voyager types that
             // are not Viaflo96 or Mini96.
             if (Pipettor.Type.MultiChannel || Pipettor.Type.Voyager)
             {
@@ -1359,7 +1359,7 @@ namespace GARTATEC.View.Navigation.Pipettor
                 {
                     Command commandAssist =
                         new CommandWriteAssistCustomPrograms(
-                            assist2CustomPrograms,
+                            assistPlusCustomPrograms,
                             Pipettor,
                             CustomProgramAssistVersion.Plus,
                             OnWriteCustomProgramComplete)
@@ -1372,7 +1372,7 @@ namespace GARTATEC.View.Navigation.Pipettor
 
             // On a Mini96 with no programs at all, program 1 is deleted so the device matches the
             // empty list.
-            if (!pipetteCustomPrograms.Any() && !assistPlusCustomPrograms.Any() && !assist2CustomPrograms.Any() && Pipettor.IsMini96)
+            if (!pipetteCustomPrograms.Any() && !assistCustomPrograms.Any() && !assistPlusCustomPrograms.Any() && Pipettor.IsMini96)
             {
                 Command commandDelete = new CommandDeleteCustomProgram(1)
                 {

@@ -148,10 +148,10 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.Call
             if (cbo != null)
             {
                 // The cast assumes an item is selected.
-                BusinessObject.CustomProgram.CustomProgram temp = (BusinessObject.CustomProgram.CustomProgram)cbo.SelectedValue;
+                BusinessObject.CustomProgram.CustomProgram subProgram = (BusinessObject.CustomProgram.CustomProgram)cbo.SelectedValue;
 
-                Step.NameSubProgram = temp.Name;
-                Step.StringSize = temp.Name.Length;
+                Step.NameSubProgram = subProgram.Name;
+                Step.StringSize = subProgram.Name.Length;
             }
         }
 

@@ -66,14 +66,14 @@ namespace GARTATEC.View.CustomProgramEditorView.CustomProgramSteps.MoveAbsolute
             {
                 // A sender that is not a CustomProgram throws here; a null sender leaves
                 // visibility unchanged.
-                BusinessObject.CustomProgram.CustomProgram tempSender = (BusinessObject.CustomProgram.CustomProgram)sender;
+                BusinessObject.CustomProgram.CustomProgram customProgram = (BusinessObject.CustomProgram.CustomProgram)sender;
 
-                if (tempSender != null)
+                if (customProgram != null)
                 {
                     if (dataCon.IsConnectedOverAssist)
                     {
-                        if ((tempSender.AssistVersion == BusinessObject.CustomProgram.CustomProgramAssistVersion.Standard && (dataCon.ConnectedAssistVersion == 0))
-                            || (tempSender.AssistVersion == BusinessObject.CustomProgram.CustomProgramAssistVersion.Plus && (dataCon.ConnectedAssistVersion == 1)))
+                        if ((customProgram.AssistVersion == BusinessObject.CustomProgram.CustomProgramAssistVersion.Standard && (dataCon.ConnectedAssistVersion == 0))
+                            || (customProgram.AssistVersion == BusinessObject.CustomProgram.CustomProgramAssistVersion.Plus && (dataCon.ConnectedAssistVersion == 1)))
                         {
                             tlpActualPosition.Visible = true;
                         }
