@@ -168,7 +168,6 @@ namespace GARTATEC.Download
                 sourceStream.Read(bytes, 0, bytes.Length);
                 stream.Write(bytes, 0, bytes.Length);
             }
-            catch (IOException) { throw; }
             finally
             {
                 sourceStream.Close();
