@@ -149,7 +149,6 @@ namespace HardwareInterface.SerialPorts.SerialCommands.Generation3
 
 
                 #endregion Check for detection U
-                return;
             }
             catch (CommandCanceledException)
             {
