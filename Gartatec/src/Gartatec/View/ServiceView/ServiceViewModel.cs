@@ -237,6 +237,19 @@ namespace GARTATEC.View.ServiceView
         private void OnCancelCommandExecuted(Object sender, EventArgs e)
         {
             _offlinePipetteInterface?.Clear();
+            ReleaseOfflineInterface();
+
+            FirmwareUpdateCommand?.CancelAsync();
+            Context.MainViewModel.Cursor = System.Windows.Forms.Cursors.Default;
+            DefaultHelptext();
+        }
+
+        /// <summary>
+        /// Disposes and clears the offline interface, which enables the firmware buttons again,
+        /// and gives the port back to the online interface.
+        /// </summary>
+        private void ReleaseOfflineInterface()
+        {
             _offlinePipetteInterface?.Dispose();
             _offlinePipetteInterface = null;
 
@@ -244,10 +257,6 @@ namespace GARTATEC.View.ServiceView
             {
                 _onlinePipetteInterface.Enabled = true;
             }
-
-            FirmwareUpdateCommand?.CancelAsync();
-            Context.MainViewModel.Cursor = System.Windows.Forms.Cursors.Default;
-            DefaultHelptext();
         }
 
         public Command FwPipettor
@@ -438,12 +447,7 @@ namespace GARTATEC.View.ServiceView
                 }
                 else
                 {
-                    _offlinePipetteInterface?.Dispose();
-                    _offlinePipetteInterface = null;
-                    if (_onlinePipetteInterface != null)
-                    {
-                        _onlinePipetteInterface.Enabled = true;
-                    }
+                    ReleaseOfflineInterface();
                 }
             })
             {
@@ -566,12 +570,7 @@ namespace GARTATEC.View.ServiceView
                 }
                 else
                 {
-                    _offlinePipetteInterface?.Dispose();
-                    _offlinePipetteInterface = null;
-                    if (_onlinePipetteInterface != null)
-                    {
-                        _onlinePipetteInterface.Enabled = true;
-                    }
+                    ReleaseOfflineInterface();
                 }
             })
             {
