@@ -147,6 +147,15 @@ namespace Gartatec.Tests
             }
         }
 
+        // The service screen, opened, with the port chosen.
+        static ServiceViewModel ServiceScreenOn(RunningProgram program, string portName) => program.OnUi(() =>
+        {
+            var screen = new ServiceViewModel(program.Controller);
+            screen.Activate();
+            screen.SelectedComPort = screen.ComPorts.Single(p => p.PortName == portName);
+            return screen;
+        });
+
         // A PIPETTE-III (type 10), or another type's, firmware 5.1 in the program's folder.
         static string Firmware(RunningProgram program, int type = 10) =>
             program.Firmware("5.1", type, "InternalRom", ":10000000000102030405060708090A0B0C0D0E0F78\n:00000001FF\n");
@@ -195,13 +204,7 @@ namespace Gartatec.Tests
                 // The program uses no port: the stand-in's is chosen on the service screen.
                 program.Start();
                 var firmware = Firmware(program);
-                var service = program.OnUi(() =>
-                {
-                    var screen = new ServiceViewModel(program.Controller);
-                    screen.Activate();
-                    screen.SelectedComPort = screen.ComPorts.Single(p => p.PortName == pipette.PortName);
-                    return screen;
-                });
+                var service = ServiceScreenOn(program, pipette.PortName);
                 Run(program, service.FwPipettor, "Open", firmware);
 
                 const string done = "The firmware update completed successfully.";
@@ -220,13 +223,7 @@ namespace Gartatec.Tests
             {
                 program.Start();
                 var firmware = Firmware(program, 7);
-                var service = program.OnUi(() =>
-                {
-                    var screen = new ServiceViewModel(program.Controller);
-                    screen.Activate();
-                    screen.SelectedComPort = screen.ComPorts.Single(p => p.PortName == pipette.PortName);
-                    return screen;
-                });
+                var service = ServiceScreenOn(program, pipette.PortName);
                 var error = RunningProgram.Answer("OK");
                 Run(program, service.FwAssist, "Open", firmware);
 
