@@ -278,17 +278,23 @@ namespace HardwareInterface.SerialPorts
 
         private void OnTimeoutTimerTick(object sender, System.EventArgs e)
         {
-            _timeoutTimer.Stop();
+            // Taken with the reader's lock, so a tick never runs beside the parsing of a reply;
+            // a tick that was queued before the exchange finished does nothing.
+            lock (_inBuffer)
+            {
+                if (!_busyFlg) return;
+                _timeoutTimer.Stop();
 
-            // The counter includes the first send, so a timeout triggers a resend only while fewer
-            // than RetryOnError sends have gone out.
-            if (_repeatCount < RetryOnError)
-            {
-                SendMessage();
-            }
-            else
-            {
-                CommunicationFinished(string.Empty, new RS232Exception("See inner exception for more details.", new TimeoutException("Timeout"), 0));
+                // The counter includes the first send, so a timeout triggers a resend only while fewer
+                // than RetryOnError sends have gone out.
+                if (_repeatCount < RetryOnError)
+                {
+                    SendMessage();
+                }
+                else
+                {
+                    CommunicationFinished(string.Empty, new RS232Exception("See inner exception for more details.", new TimeoutException("Timeout"), 0));
+                }
             }
         }
 
