@@ -43,7 +43,7 @@ namespace GARTATEC.Download
       base.OnDownloadCompleted(e);
       if (!File.Exists(FullFilenameLocal))
       {
-        Download(FullFilenameServer);
+        Download();
         return;
       }
       OpenPdfInternal(FullFilenameLocal);
